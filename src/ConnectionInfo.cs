@@ -1,0 +1,8 @@
+namespace JalsaVan
+{
+    public static class ConnectionInfo
+    {
+        public static string MainFolderPath = "";
+        public static string FirmDataFolderPath = "";
+    }
+}

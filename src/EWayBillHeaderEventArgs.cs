@@ -1,0 +1,9 @@
+using System;
+
+namespace JalsaVan
+{
+    public class EWayBillHeaderEventArgs : EventArgs
+    {
+        public EWayBillHeaderFields EWayBillHeaderFields { get; set; }
+    }
+}
