@@ -15,9 +15,9 @@ namespace JalsaVan
         [STAThread]
         static void Main(String[] args)
         {
-            // SetProcessDPIAware is only in user32 from major version 6, so older systems skip the
-            // call.
-            if (Environment.OSVersion.Version.Major >= 6)
+            // SetProcessDPIAware is only in user32 from major version 6, and user32 only on Windows,
+            // so older systems and other platforms skip the call.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6)
             {
                 SetProcessDPIAware();
             }

@@ -37,6 +37,10 @@ namespace JalsaVan
         }
     }
 
+    public class MonthYear
+    {
+    }
+
     public class FilterParameters
     {
         // Properties
