@@ -64,10 +64,18 @@ namespace JalsaVan.DataSetStockistTableAdapters
 
     public class FirmsTableAdapter : StockistTableAdapter
     {
+        private const string FirmSelect = "SELECT firm_cd, firm_nm, firm_yr, firm_gstin, state_cd, state_nm, firm_city, firm_pin, firm_add1, firm_add2, firm_add3, estimate, ei_user, ei_pass, data_dir FROM firm";
+
+        public int Fill(DataSetStockist.FirmsDataTable dataTable)
+        {
+            return Fill(dataTable, MainFolder,
+                FirmSelect + " ORDER BY firm_nm, firm_yr");
+        }
+
         public int FillByFirmCode(DataSetStockist.FirmsDataTable dataTable, string firmCode)
         {
             return Fill(dataTable, MainFolder,
-                "SELECT firm_cd, firm_nm, firm_yr, firm_gstin, state_cd, state_nm, firm_city, firm_pin, firm_add1, firm_add2, firm_add3, estimate, ei_user, ei_pass, data_dir FROM firm WHERE firm_cd = ?",
+                FirmSelect + " WHERE firm_cd = ?",
                 firmCode);
         }
     }

@@ -1,0 +1,133 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace JalsaVan
+{
+    /// <summary>
+    /// The home screen of one firm: its name, GSTIN and year above one menu from which each job
+    /// of the program is opened. A firm code that is not in the firm master is refused with a
+    /// message, and the screen closes.
+    /// </summary>
+    public class ALTAVEXReportingHomeUI : Form
+    {
+        private readonly bool _firmLoaded;
+        private ALTAVEXHeadingBar altavexHeadingBar1;
+        private TableLayoutPanel menuPanel;
+
+        public ALTAVEXReportingHomeUI(string firmCode)
+        {
+            InitializeComponent();
+            _firmLoaded = LoadFirm(firmCode);
+            altavexHeadingBar1.HeadingText = Firm.FirmName + "   GSTIN " + Firm.FirmGSTIN + "   " + Firm.FirmYear;
+            Text = "JalsaVan - " + Firm.FirmName;
+            AddMenuEntry("Exit", Close);
+        }
+
+        /// <summary>
+        /// Reads the firm from the firm master of the program's own folder and fills every Firm.*
+        /// field, both folders of ConnectionInfo and the two connection strings the table adapters
+        /// use. An unknown code leaves them empty and gives false.
+        /// </summary>
+        public static bool LoadFirm(string firmCode)
+        {
+            UseMainFolder();
+            DataSetStockist.FirmsDataTable firms = new DataSetStockist.FirmsDataTable();
+            new DataSetStockistTableAdapters.FirmsTableAdapter().FillByFirmCode(firms, firmCode);
+            DataRow firm = firms.Rows.Count > 0 ? firms.Rows[0] : firms.NewRow();
+
+            Firm.FirmCode = Convert.ToString(firm["firm_cd"]).Trim();
+            Firm.FirmName = Convert.ToString(firm["firm_nm"]).Trim();
+            Firm.FirmYear = Convert.ToString(firm["firm_yr"]).Trim();
+            Firm.FirmGSTIN = Convert.ToString(firm["firm_gstin"]).Trim();
+            Firm.FirmStateCode = Convert.ToString(firm["state_cd"]).Trim();
+            Firm.FirmStateName = Convert.ToString(firm["state_nm"]).Trim();
+            Firm.FirmPOS = Firm.FirmStateCode == "" ? "" : Firm.FirmStateCode + "-" + Firm.FirmStateName;
+            Firm.FirmCity = Convert.ToString(firm["firm_city"]).Trim();
+            Firm.FirmPincode = Convert.ToString(firm["firm_pin"]).Trim();
+            Firm.FirmAddress1 = Convert.ToString(firm["firm_add1"]).Trim();
+            Firm.FirmAddress2 = Convert.ToString(firm["firm_add2"]).Trim();
+            Firm.FirmAddress3 = Convert.ToString(firm["firm_add3"]).Trim();
+            Firm.FirmEstimate = firm["estimate"] != DBNull.Value && (bool)firm["estimate"];
+            Firm.EInvoiceUsername = Convert.ToString(firm["ei_user"]).Trim();
+            Firm.EInvoicePassword = Convert.ToString(firm["ei_pass"]).Trim();
+            string dataFolder = Convert.ToString(firm["data_dir"]).Trim();
+            ConnectionInfo.FirmDataFolderPath = dataFolder == "" ? "" : Path.Combine(ConnectionInfo.MainFolderPath, dataFolder);
+            Properties.Settings.Default["ConnectionStringData"] = "Provider=VFPOLEDB.1;Data Source=" + ConnectionInfo.FirmDataFolderPath + ";";
+            return firms.Rows.Count > 0;
+        }
+
+        /// <summary>The main folder, that of the firm master, is the program's own.</summary>
+        internal static void UseMainFolder()
+        {
+            ConnectionInfo.MainFolderPath = Application.StartupPath;
+            Properties.Settings.Default["ConnectionStringPharma5"] = "Provider=VFPOLEDB.1;Data Source=" + ConnectionInfo.MainFolderPath + ";";
+        }
+
+        /// <summary>Adds one button to the menu that opens a job.</summary>
+        private void AddMenuEntry(string text, Action open)
+        {
+            ALTAVEXButton button = new ALTAVEXButton { Text = text, Margin = new Padding(2) };
+            button.Click += (sender, e) => open();
+            menuPanel.RowCount++;
+            menuPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 40F));
+            menuPanel.Controls.Add(button, 0, menuPanel.RowCount - 1);
+        }
+
+        private void ALTAVEXReportingHomeUI_Shown(object sender, EventArgs e)
+        {
+            if (!_firmLoaded)
+            {
+                MessageBox.Show("This firm code is not in the firm master.", "JalsaVan", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                Close();
+            }
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.Escape)
+            {
+                Close();
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        private void InitializeComponent()
+        {
+            this.altavexHeadingBar1 = new ALTAVEXHeadingBar();
+            this.menuPanel = new TableLayoutPanel();
+            this.SuspendLayout();
+            // 
+            // altavexHeadingBar1
+            // 
+            this.altavexHeadingBar1.Dock = DockStyle.Top;
+            this.altavexHeadingBar1.HeadingFont = new Font("Segoe UI", 12F, FontStyle.Bold);
+            this.altavexHeadingBar1.Name = "altavexHeadingBar1";
+            this.altavexHeadingBar1.Size = new Size(600, 48);
+            // 
+            // menuPanel
+            // 
+            this.menuPanel.AutoScroll = true;
+            this.menuPanel.BackColor = Color.LightGray;
+            this.menuPanel.ColumnCount = 1;
+            this.menuPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            this.menuPanel.Dock = DockStyle.Fill;
+            this.menuPanel.Name = "menuPanel";
+            this.menuPanel.Padding = new Padding(150, 10, 150, 10);
+            this.menuPanel.RowCount = 0;
+            // 
+            // ALTAVEXReportingHomeUI
+            // 
+            this.ClientSize = new Size(600, 560);
+            this.Controls.Add(this.menuPanel);
+            this.Controls.Add(this.altavexHeadingBar1);
+            this.Name = "ALTAVEXReportingHomeUI";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Shown += new EventHandler(this.ALTAVEXReportingHomeUI_Shown);
+            this.ResumeLayout(false);
+        }
+    }
+}
