@@ -15,7 +15,7 @@ namespace JalsaVan
     {
         private readonly bool _firmLoaded;
         private ALTAVEXHeadingBar altavexHeadingBar1;
-        private TableLayoutPanel menuPanel;
+        private FlowLayoutPanel menuPanel;
 
         public ALTAVEXReportingHomeUI(string firmCode)
         {
@@ -53,7 +53,8 @@ namespace JalsaVan
             Firm.FirmEstimate = firm["estimate"] != DBNull.Value && (bool)firm["estimate"];
             Firm.EInvoiceUsername = Convert.ToString(firm["ei_user"]).Trim();
             Firm.EInvoicePassword = Convert.ToString(firm["ei_pass"]).Trim();
-            string dataFolder = Convert.ToString(firm["data_dir"]).Trim();
+            // The master writes the folder the Windows way (DATA2223\ZGM2223).
+            string dataFolder = Convert.ToString(firm["data_dir"]).Trim().Replace('\\', Path.DirectorySeparatorChar);
             ConnectionInfo.FirmDataFolderPath = dataFolder == "" ? "" : Path.Combine(ConnectionInfo.MainFolderPath, dataFolder);
             Properties.Settings.Default["ConnectionStringData"] = "Provider=VFPOLEDB.1;Data Source=" + ConnectionInfo.FirmDataFolderPath + ";";
             return firms.Rows.Count > 0;
@@ -69,11 +70,9 @@ namespace JalsaVan
         /// <summary>Adds one button to the menu that opens a job.</summary>
         private void AddMenuEntry(string text, Action open)
         {
-            ALTAVEXButton button = new ALTAVEXButton { Text = text, Margin = new Padding(2) };
+            ALTAVEXButton button = new ALTAVEXButton { Text = text, Dock = DockStyle.None, Size = new Size(300, 38), Margin = new Padding(2) };
             button.Click += (sender, e) => open();
-            menuPanel.RowCount++;
-            menuPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 40F));
-            menuPanel.Controls.Add(button, 0, menuPanel.RowCount - 1);
+            menuPanel.Controls.Add(button);
         }
 
         private void ALTAVEXReportingHomeUI_Shown(object sender, EventArgs e)
@@ -98,7 +97,7 @@ namespace JalsaVan
         private void InitializeComponent()
         {
             this.altavexHeadingBar1 = new ALTAVEXHeadingBar();
-            this.menuPanel = new TableLayoutPanel();
+            this.menuPanel = new FlowLayoutPanel();
             this.SuspendLayout();
             // 
             // altavexHeadingBar1
@@ -112,12 +111,11 @@ namespace JalsaVan
             // 
             this.menuPanel.AutoScroll = true;
             this.menuPanel.BackColor = Color.LightGray;
-            this.menuPanel.ColumnCount = 1;
-            this.menuPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.menuPanel.Dock = DockStyle.Fill;
             this.menuPanel.Name = "menuPanel";
-            this.menuPanel.Padding = new Padding(150, 10, 150, 10);
-            this.menuPanel.RowCount = 0;
+            this.menuPanel.Padding = new Padding(150, 10, 0, 10);
+            this.menuPanel.FlowDirection = FlowDirection.TopDown;
+            this.menuPanel.WrapContents = false;
             // 
             // ALTAVEXReportingHomeUI
             // 

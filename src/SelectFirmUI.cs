@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,17 +20,18 @@ namespace JalsaVan
             ALTAVEXReportingHomeUI.UseMainFolder();
             DataSetStockist.FirmsDataTable firms = new DataSetStockist.FirmsDataTable();
             new DataSetStockistTableAdapters.FirmsTableAdapter().Fill(firms);
-            dataGridViewBase1.DataSource = firms.DefaultView.ToTable(false, "firm_nm", "firm_cd", "firm_yr");
-            dataGridViewBase1.Columns["firm_nm"].HeaderText = "Firm";
-            dataGridViewBase1.Columns["firm_cd"].HeaderText = "Code";
-            dataGridViewBase1.Columns["firm_yr"].HeaderText = "Year";
+            DataTable firmList = firms.DefaultView.ToTable(false, "firm_nm", "firm_cd", "firm_yr");
+            firmList.Columns["firm_nm"].ColumnName = "Firm";
+            firmList.Columns["firm_cd"].ColumnName = "Code";
+            firmList.Columns["firm_yr"].ColumnName = "Year";
+            dataGridViewBase1.DataSource = firmList;
         }
 
         private void OpenChosenFirm()
         {
             if (dataGridViewBase1.CurrentRow == null)
                 return;
-            string firmCode = Convert.ToString(dataGridViewBase1.CurrentRow.Cells["firm_cd"].Value).Trim();
+            string firmCode = Convert.ToString(dataGridViewBase1.CurrentRow.Cells["Code"].Value).Trim();
             Hide();
             using (ALTAVEXReportingHomeUI home = new ALTAVEXReportingHomeUI(firmCode))
                 home.ShowDialog();

@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace JalsaVan.Tests
@@ -12,8 +13,8 @@ namespace JalsaVan.Tests
                 Assert.Equal("24AAACZ4321K1ZE", Firm.FirmGSTIN);
                 Assert.Equal("24", Firm.FirmStateCode);
                 Assert.Equal("24-Gujarat", Firm.FirmPOS);
-                Assert.EndsWith(@"DATA2223\ZGM2223", ConnectionInfo.FirmDataFolderPath);
-                Assert.EndsWith(@"DATA2223\ZGM2223;", Properties.Settings.Default.ConnectionStringData);
+                Assert.EndsWith(Path.Combine("DATA2223", "ZGM2223"), ConnectionInfo.FirmDataFolderPath);
+                Assert.EndsWith(Path.Combine("DATA2223", "ZGM2223") + ";", Properties.Settings.Default.ConnectionStringData);
             }
         }
 
