@@ -23,7 +23,25 @@ namespace JalsaVan
             _firmLoaded = LoadFirm(firmCode);
             altavexHeadingBar1.HeadingText = Firm.FirmName + "   GSTIN " + Firm.FirmGSTIN + "   " + Firm.FirmYear;
             Text = "JalsaVan - " + Firm.FirmName;
+            foreach (string reportName in GSTReports)
+                AddMenuEntry(reportName.Replace('_', ' '), () => OpenForm(new ReportViewerUI(reportName)));
             AddMenuEntry("Exit", Close);
+        }
+
+        /// <summary>The reports of ReportViewerUI that ask their period themselves, and the GSTIN check.</summary>
+        private static readonly string[] GSTReports =
+        {
+            "Sale_ReturnWise_B2B", "Sale_ReturnWise_B2CL", "Sale_ReturnWise_B2CS", "Sale_ReturnWise_Nil",
+            "CreditNote_NoteWise_Cust", "CreditNote_NoteWise_Supp", "DebitNote_NoteWise_Cust", "DebitNote_NoteWise_Supp",
+            "GSTR1_B2B", "GSTR1_B2CL", "GSTR1_B2CS", "GSTR1_CDNR", "GSTR1_Nil", "GSTR1_HSN",
+            "GSTR2_3", "GSTR2_6C", "GSTR2_7", "GSTR2_13", "GSTR_3B", "GSTR_3B_WithCrDrNote",
+            "GSTR4_4", "GSTR4_DN_Cust", "GSTR4_CN_Cust", "GSTR4_6", "Composition_Sale_DayWise", "ValidateGSTIN"
+        };
+
+        private static void OpenForm(Form form)
+        {
+            using (form)
+                form.ShowDialog();
         }
 
         /// <summary>
@@ -105,7 +123,7 @@ namespace JalsaVan
             this.altavexHeadingBar1.Dock = DockStyle.Top;
             this.altavexHeadingBar1.HeadingFont = new Font("Segoe UI", 12F, FontStyle.Bold);
             this.altavexHeadingBar1.Name = "altavexHeadingBar1";
-            this.altavexHeadingBar1.Size = new Size(600, 48);
+            this.altavexHeadingBar1.Size = new Size(960, 48);
             // 
             // menuPanel
             // 
@@ -113,13 +131,12 @@ namespace JalsaVan
             this.menuPanel.BackColor = Color.LightGray;
             this.menuPanel.Dock = DockStyle.Fill;
             this.menuPanel.Name = "menuPanel";
-            this.menuPanel.Padding = new Padding(150, 10, 0, 10);
+            this.menuPanel.Padding = new Padding(10);
             this.menuPanel.FlowDirection = FlowDirection.TopDown;
-            this.menuPanel.WrapContents = false;
             // 
             // ALTAVEXReportingHomeUI
             // 
-            this.ClientSize = new Size(600, 560);
+            this.ClientSize = new Size(960, 600);
             this.Controls.Add(this.menuPanel);
             this.Controls.Add(this.altavexHeadingBar1);
             this.Name = "ALTAVEXReportingHomeUI";

@@ -18,6 +18,11 @@ namespace JalsaVan
                 for (int i = 0; i < columns.Length; i += 2)
                     Columns.Add((string)columns[i], (Type)columns[i + 1]);
             }
+
+            public DataRow this[int index]
+            {
+                get { return Rows[index]; }
+            }
         }
 
         /// <summary>The firm master row: one firm and year, with its data folder.</summary>
@@ -29,6 +34,143 @@ namespace JalsaVan
                 "firm_city", typeof(string), "firm_pin", typeof(string), "firm_add1", typeof(string),
                 "firm_add2", typeof(string), "firm_add3", typeof(string), "estimate", typeof(bool),
                 "ei_user", typeof(string), "ei_pass", typeof(string), "data_dir", typeof(string))
+            {
+            }
+        }
+
+        /// <summary>Sale bill lines (tax bills T, S, R) with customer, item, company and representative.</summary>
+        public class ItemWiseSalesDataTable : StockistDataTable
+        {
+            public ItemWiseSalesDataTable() : base("ItemWiseSales",
+                "invoice_no", typeof(string), "invoice_date", typeof(DateTime), "invoice_type", typeof(string),
+                "tax_code", typeof(string), "customer_code", typeof(string), "customer_name", typeof(string),
+                "customer_gstin", typeof(string), "state_code", typeof(string), "state_name", typeof(string),
+                "representative_code", typeof(decimal), "representative_name", typeof(string),
+                "sales_manager_code", typeof(decimal), "sales_manager_name", typeof(string),
+                "company_code", typeof(string), "company_name", typeof(string), "item_code", typeof(string),
+                "item_name", typeof(string), "hsn_code", typeof(string), "qty", typeof(decimal), "rate", typeof(decimal),
+                "taxable_amt", typeof(decimal), "gst_rate", typeof(decimal), "igst", typeof(decimal), "sgst", typeof(decimal),
+                "cgst", typeof(decimal), "cess", typeof(decimal), "total_amt", typeof(decimal), "invoice_value", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>Purchase bill lines (receipts T, R) with supplier and item.</summary>
+        public class ItemWisePurchaseDataTable : StockistDataTable
+        {
+            public ItemWisePurchaseDataTable() : base("ItemWisePurchase",
+                "receive_no", typeof(string), "receive_date", typeof(DateTime), "bill_no", typeof(string),
+                "bill_date", typeof(DateTime), "invoice_type", typeof(string), "tax_code", typeof(string),
+                "supplier_code", typeof(string), "supplier_name", typeof(string), "supplier_gstin", typeof(string),
+                "state_code", typeof(string), "state_name", typeof(string), "company_code", typeof(string),
+                "item_code", typeof(string), "item_name", typeof(string), "hsn_code", typeof(string), "qty", typeof(decimal),
+                "rate", typeof(decimal), "taxable_amt", typeof(decimal), "gst_rate", typeof(decimal), "igst", typeof(decimal),
+                "sgst", typeof(decimal), "cgst", typeof(decimal), "cess", typeof(decimal), "total_amt", typeof(decimal),
+                "invoice_value", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>Sale tax bills, one row a bill: taxable and nil-rated values and taxes.</summary>
+        public class GSTSaleInvoicesDataTable : StockistDataTable
+        {
+            public GSTSaleInvoicesDataTable() : base("GSTSaleInvoices",
+                "invoice_no", typeof(string), "invoice_date", typeof(DateTime), "invoice_type", typeof(string),
+                "tax_code", typeof(string), "customer_code", typeof(string), "customer_name", typeof(string),
+                "customer_gstin", typeof(string), "state_code", typeof(string), "state_name", typeof(string),
+                "invoice_value", typeof(decimal), "taxable_amt", typeof(decimal), "nil_amt", typeof(decimal),
+                "igst", typeof(decimal), "sgst", typeof(decimal), "cgst", typeof(decimal), "cess", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>Sale tax bills, one row a bill and GST rate.</summary>
+        public class GSTWiseSaleInvoicesDataTable : StockistDataTable
+        {
+            public GSTWiseSaleInvoicesDataTable() : base("GSTWiseSaleInvoices",
+                "invoice_no", typeof(string), "invoice_date", typeof(DateTime), "tax_code", typeof(string),
+                "customer_name", typeof(string), "customer_gstin", typeof(string), "state_code", typeof(string),
+                "state_name", typeof(string), "invoice_value", typeof(decimal), "gst_rate", typeof(decimal),
+                "taxable_amt", typeof(decimal), "igst", typeof(decimal), "sgst", typeof(decimal), "cgst", typeof(decimal),
+                "cess", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>
+        /// Credit and debit note lines with the customer or supplier. tax1_amt is the SGST, or the
+        /// IGST under tax code C; tax2_amt the CGST. The total queries fill note_value alone.
+        /// </summary>
+        public class CrDrNoteDataTable : StockistDataTable
+        {
+            public CrDrNoteDataTable() : base("CrDrNote",
+                "note_no", typeof(string), "note_date", typeof(DateTime), "bill_no", typeof(string),
+                "bill_date", typeof(DateTime), "tax_code", typeof(string), "party_code", typeof(string),
+                "party_name", typeof(string), "gstin", typeof(string), "state_code", typeof(string),
+                "state_name", typeof(string), "pos", typeof(string), "item_code", typeof(string), "item_name", typeof(string),
+                "hsn_code", typeof(string), "qty", typeof(decimal), "taxable_amt", typeof(decimal), "gst_rate", typeof(decimal),
+                "tax1_amt", typeof(decimal), "tax2_amt", typeof(decimal), "cess", typeof(decimal), "note_value", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>Sale bills with what is received and what is due.</summary>
+        public class DuesAndBalancesDataTable : StockistDataTable
+        {
+            public DuesAndBalancesDataTable() : base("DuesAndBalances",
+                "invoice_no", typeof(string), "invoice_date", typeof(DateTime), "invoice_type", typeof(string),
+                "tax_code", typeof(string), "customer_code", typeof(string), "customer_name", typeof(string),
+                "customer_gstin", typeof(string), "representative_code", typeof(decimal), "representative_name", typeof(string),
+                "sales_manager_code", typeof(decimal), "sales_manager_name", typeof(string), "invoice_value", typeof(decimal),
+                "received_amt", typeof(decimal), "balance_amt", typeof(decimal), "due_date", typeof(DateTime),
+                "overdue_days", typeof(int))
+            {
+            }
+        }
+
+        /// <summary>Purchases for GSTR-2: per bill and rate, nil-rated bills, HSN totals, the bills' total.</summary>
+        public class GSTR2DataTable : StockistDataTable
+        {
+            public GSTR2DataTable() : this("GSTR2")
+            {
+            }
+
+            protected GSTR2DataTable(string tableName) : base(tableName,
+                "receive_no", typeof(string), "bill_no", typeof(string), "bill_date", typeof(DateTime),
+                "supplier_name", typeof(string), "supplier_gstin", typeof(string), "state_code", typeof(string),
+                "pos", typeof(string), "tax_code", typeof(string), "hsn_code", typeof(string), "qty", typeof(decimal),
+                "gst_rate", typeof(decimal), "invoice_value", typeof(decimal), "taxable_amt", typeof(decimal),
+                "igst", typeof(decimal), "sgst", typeof(decimal), "cgst", typeof(decimal), "cess", typeof(decimal),
+                "purch_invoice_value", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>Purchases from registered suppliers for a composition dealer's GSTR-4.</summary>
+        public class GSTR4_PurchaseDataTable : GSTR2DataTable
+        {
+            public GSTR4_PurchaseDataTable() : base("GSTR4_Purchase")
+            {
+            }
+        }
+
+        /// <summary>Sales of a composition dealer: per rate, per day, or the turnover in total_value.</summary>
+        public class GSTR4_SaleDataTable : StockistDataTable
+        {
+            public GSTR4_SaleDataTable() : base("GSTR4_Sale",
+                "invoice_date", typeof(DateTime), "gst_rate", typeof(decimal), "taxable_amt", typeof(decimal),
+                "igst", typeof(decimal), "sgst", typeof(decimal), "cgst", typeof(decimal), "cess", typeof(decimal),
+                "total_value", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>The GSTINs of customers and suppliers; valid is 1 as read.</summary>
+        public class GSTINDataTable : StockistDataTable
+        {
+            public GSTINDataTable() : base("GSTIN",
+                "party_type", typeof(string), "party_code", typeof(string), "party_name", typeof(string),
+                "gstin", typeof(string), "valid", typeof(int))
             {
             }
         }
@@ -123,6 +265,292 @@ namespace JalsaVan.DataSetStockistTableAdapters
         {
             return Fill(dataTable, DataFolder, EInvoiceSelect + "AND fatr0101.inv_dt = ? AND TRIM(fams0401.cus_gstin) <> '' " +
                 "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') ORDER BY fatr0101.inv_no", invoiceDate);
+        }
+    }
+}
+
+namespace JalsaVan.DataSetStockistTableAdapters
+{
+    public class ItemWiseSalesTableAdapter : StockistTableAdapter
+    {
+        private const string SaleLines = "SELECT fatr0101.inv_no AS invoice_no, fatr0101.inv_dt AS invoice_date, fatr0101.inv_tp AS invoice_type, fatr0101.tax_cd AS tax_code, " +
+            "fatr0101.cus_cd AS customer_code, fams0401.cus_nm AS customer_name, fams0401.cus_gstin AS customer_gstin, fams0401.state_cd AS state_code, fams2101.state_nm AS state_name, " +
+            "fatr0101.rep_cd AS representative_code, fams1801.rep_nm AS representative_name, fams1801.asr_cd AS sales_manager_code, fams1802.asr_nm AS sales_manager_name, " +
+            "fams0301.com_cd AS company_code, fams0501.com_nm AS company_name, fatr0102.item_cd AS item_code, fams0301.item_nm AS item_name, fams0301.hsn_cd AS hsn_code, " +
+            "fatr0102.qty_p AS qty, fatr0102.rate, fatr0102.sale_amt AS taxable_amt, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " +
+            "IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00) AS igst, IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00) AS sgst, IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00) AS cgst, " +
+            "fatr0102.tot_cess AS cess, fatr0102.sale_amt + fatr0102.tot_hc + fatr0102.tot_hc2 + fatr0102.tot_cess AS total_amt, fatr0101.net_amt1 AS invoice_value " +
+            "FROM fatr0101, fatr0102, fams0401, fams2101, fams0301, fams0501, fams1801, fams1802 " +
+            "WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd AND fams0401.state_cd = fams2101.state_cd AND fatr0102.item_cd = fams0301.item_cd " +
+            "AND fams0301.com_cd = fams0501.com_cd AND fatr0101.rep_cd = fams1801.rep_cd AND fams1801.asr_cd = fams1802.asr_cd " +
+            "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? ";
+        private const string Rated = "AND fatr0102.hc_per + fatr0102.hc_per2 <> 0 ";
+        private const string B2CL = "TRIM(fams0401.cus_gstin) = '' AND fatr0101.tax_cd = 'C' AND fatr0101.net_amt1 > 250000 ";
+        private const string ByBill = "ORDER BY invoice_date, invoice_no";
+
+        public int FillByPeriod(DataSetStockist.ItemWiseSalesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SaleLines + ByBill, fromDate, toDate);
+        }
+
+        public int Fill_ReturnWise_B2B(DataSetStockist.ItemWiseSalesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SaleLines + Rated + "AND TRIM(fams0401.cus_gstin) <> '' " + ByBill, fromDate, toDate);
+        }
+
+        public int Fill_ReturnWise_B2CL(DataSetStockist.ItemWiseSalesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SaleLines + Rated + "AND " + B2CL + ByBill, fromDate, toDate);
+        }
+
+        public int Fill_ReturnWise_B2CS(DataSetStockist.ItemWiseSalesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SaleLines + Rated + "AND TRIM(fams0401.cus_gstin) = '' AND NOT (" + B2CL + ") " + ByBill, fromDate, toDate);
+        }
+
+        public int Fill_ReturnWise_Nil(DataSetStockist.ItemWiseSalesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SaleLines + "AND fatr0102.hc_per + fatr0102.hc_per2 = 0 " + ByBill, fromDate, toDate);
+        }
+
+        public int FillBy_CompanyAndRep(DataSetStockist.ItemWiseSalesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SaleLines + "ORDER BY company_name, representative_name, item_name", fromDate, toDate);
+        }
+
+        public int Fill_GSTSummary(DataSetStockist.ItemWiseSalesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SaleLines + "ORDER BY gst_rate, invoice_date, invoice_no", fromDate, toDate);
+        }
+    }
+
+    public class ItemWisePurchaseTableAdapter : StockistTableAdapter
+    {
+        private const string PurchaseLines = "SELECT fatr0401.rec_no AS receive_no, fatr0401.recd_dt AS receive_date, fatr0401.bill_no, fatr0401.bill_dt AS bill_date, " +
+            "fatr0401.inv_tp AS invoice_type, fatr0401.tax_cd AS tax_code, fatr0401.sup_cd AS supplier_code, fams0601.sup_nm AS supplier_name, fams0601.sup_gstin AS supplier_gstin, " +
+            "fams0601.state_cd AS state_code, fams2101.state_nm AS state_name, fams0301.com_cd AS company_code, fatr0402.item_cd AS item_code, fams0301.item_nm AS item_name, " +
+            "fams0301.hsn_cd AS hsn_code, fatr0402.qty_p AS qty, fatr0402.purc_rt AS rate, fatr0402.purc_amt AS taxable_amt, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, " +
+            "IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00) AS igst, IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00) AS sgst, IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00) AS cgst, " +
+            "fatr0402.tot_cess AS cess, fatr0402.purc_amt + fatr0402.tot_hc + fatr0402.tot_hc2 + fatr0402.tot_cess AS total_amt, fatr0401.net_amt1 AS invoice_value " +
+            "FROM fatr0401, fatr0402, fams0601, fams2101, fams0301 " +
+            "WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id AND fatr0402.rec_no = fatr0401.rec_no AND fatr0401.sup_cd = fams0601.sup_cd " +
+            "AND fams0601.state_cd = fams2101.state_cd AND fatr0402.item_cd = fams0301.item_cd AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') " +
+            "AND fatr0401.recd_dt BETWEEN ? AND ? ";
+
+        public int FillByPeriod(DataSetStockist.ItemWisePurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, PurchaseLines + "ORDER BY receive_date, receive_no", fromDate, toDate);
+        }
+
+        public int Fill_GSTSummary(DataSetStockist.ItemWisePurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, PurchaseLines + "ORDER BY gst_rate, receive_date, receive_no", fromDate, toDate);
+        }
+    }
+
+    public class GSTSaleInvoicesTableAdapter : StockistTableAdapter
+    {
+        public int FillByPeriod(DataSetStockist.GSTSaleInvoicesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder,
+                "SELECT fatr0101.inv_no AS invoice_no, fatr0101.inv_dt AS invoice_date, fatr0101.inv_tp AS invoice_type, fatr0101.tax_cd AS tax_code, fatr0101.cus_cd AS customer_code, " +
+                "fams0401.cus_nm AS customer_name, fams0401.cus_gstin AS customer_gstin, fams0401.state_cd AS state_code, fams2101.state_nm AS state_name, fatr0101.net_amt1 AS invoice_value, " +
+                "SUM(IIF(fatr0102.hc_per + fatr0102.hc_per2 <> 0, fatr0102.sale_amt, 0.00)) AS taxable_amt, SUM(IIF(fatr0102.hc_per + fatr0102.hc_per2 = 0, fatr0102.sale_amt, 0.00)) AS nil_amt, " +
+                "SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00)) AS sgst, " +
+                "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess " +
+                "FROM fatr0101, fatr0102, fams0401, fams2101 WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd AND fams0401.state_cd = fams2101.state_cd " +
+                "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? " +
+                "GROUP BY fatr0101.inv_no, fatr0101.inv_dt, fatr0101.inv_tp, fatr0101.tax_cd, fatr0101.cus_cd, fams0401.cus_nm, fams0401.cus_gstin, fams0401.state_cd, fams2101.state_nm, fatr0101.net_amt1 " +
+                "ORDER BY invoice_date, invoice_no", fromDate, toDate);
+        }
+    }
+
+    public class GSTWiseSaleInvoicesTableAdapter : StockistTableAdapter
+    {
+        public int FillByPeriod(DataSetStockist.GSTWiseSaleInvoicesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder,
+                "SELECT fatr0101.inv_no AS invoice_no, fatr0101.inv_dt AS invoice_date, fatr0101.tax_cd AS tax_code, fams0401.cus_nm AS customer_name, fams0401.cus_gstin AS customer_gstin, " +
+                "fams0401.state_cd AS state_code, fams2101.state_nm AS state_name, fatr0101.net_amt1 AS invoice_value, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " +
+                "SUM(fatr0102.sale_amt) AS taxable_amt, SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00)) AS sgst, " +
+                "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess " +
+                "FROM fatr0101, fatr0102, fams0401, fams2101 WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd AND fams0401.state_cd = fams2101.state_cd " +
+                "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? " +
+                "GROUP BY fatr0101.inv_no, fatr0101.inv_dt, fatr0101.tax_cd, fams0401.cus_nm, fams0401.cus_gstin, fams0401.state_cd, fams2101.state_nm, fatr0101.net_amt1, gst_rate " +
+                "ORDER BY invoice_date, invoice_no, gst_rate", fromDate, toDate);
+        }
+    }
+
+    public class CrDrNoteTableAdapter : StockistTableAdapter
+    {
+        private const string NoteLines = "SELECT fatr1501.acc_no AS note_no, fatr1501.acc_dt AS note_date, fatr1501.bill_no, fatr1501.bill_dt AS bill_date, fatr1501.tax_cd AS tax_code, " +
+            "fatr1501.acc_cd AS party_code, {0}_nm AS party_name, {0}_gstin AS gstin, {1}.state_cd AS state_code, fams2101.state_nm AS state_name, " +
+            "{1}.state_cd + '-' + fams2101.state_nm AS pos, fatr1502.item_cd AS item_code, fams0301.item_nm AS item_name, fams0301.hsn_cd AS hsn_code, fatr1502.qty_p AS qty, " +
+            "fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis AS taxable_amt, fatr1502.tax_per + fatr1502.tax_per2 AS gst_rate, " +
+            "fatr1502.tot_tax AS tax1_amt, fatr1502.tot_tax2 AS tax2_amt, fatr1502.tot_cess AS cess, fatr1501.net_amt1 AS note_value " +
+            "FROM fatr1501, fatr1502, {1}, fams2101, fams0301 WHERE fatr1501.acc_no = fatr1502.acc_no AND fatr1501.acc_cd = {0}_cd " +
+            "AND {1}.state_cd = fams2101.state_cd AND fatr1502.item_cd = fams0301.item_cd AND fatr1501.acc_tp = ? AND LEFT(fatr1501.acc_no, 1) = ? " +
+            "AND fatr1501.acc_dt BETWEEN ? AND ? ORDER BY note_date, note_no";
+        private const string NoteTotal = "SELECT SUM(net_amt1) AS note_value FROM fatr1501 WHERE acc_tp = ? AND LEFT(acc_no, 1) = ? AND acc_dt BETWEEN ? AND ?";
+        private static readonly string CustomerNotes = string.Format(NoteLines, "fams0401.cus", "fams0401");
+        private static readonly string SupplierNotes = string.Format(NoteLines, "fams0601.sup", "fams0601");
+
+        public int Fill_CreditNote_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, CustomerNotes, "CUST", "C", fromDate, toDate);
+        }
+
+        public int Fill_DebitNote_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, CustomerNotes, "CUST", "D", fromDate, toDate);
+        }
+
+        public int Fill_CreditNote_Supp(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SupplierNotes, "SUPP", "C", fromDate, toDate);
+        }
+
+        public int Fill_DebitNote_Supp(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, SupplierNotes, "SUPP", "D", fromDate, toDate);
+        }
+
+        public int Fill_TotalCreditNoteValue_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, NoteTotal, "CUST", "C", fromDate, toDate);
+        }
+
+        public int Fill_TotalDebitNoteValue_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, NoteTotal, "CUST", "D", fromDate, toDate);
+        }
+
+        public int Fill_TotalDebitNoteValue_Supp(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, NoteTotal, "SUPP", "D", fromDate, toDate);
+        }
+    }
+
+    public class DuesAndBalancesTableAdapter : StockistTableAdapter
+    {
+        private const string Dues = "SELECT fatr0101.inv_no AS invoice_no, fatr0101.inv_dt AS invoice_date, fatr0101.inv_tp AS invoice_type, fatr0101.tax_cd AS tax_code, " +
+            "fatr0101.cus_cd AS customer_code, fams0401.cus_nm AS customer_name, fams0401.cus_gstin AS customer_gstin, fatr0101.rep_cd AS representative_code, " +
+            "fams1801.rep_nm AS representative_name, fams1801.asr_cd AS sales_manager_code, fams1802.asr_nm AS sales_manager_name, fatr0101.net_amt1 AS invoice_value, " +
+            "fatr0101.recd_amt1 + fatr0101.recd_amt2 AS received_amt, fatr0101.net_amt1 - (fatr0101.recd_amt1 + fatr0101.recd_amt2) AS balance_amt, " +
+            "fatr0101.inv_dt + fams0401.cr_days AS due_date, DATE() - (fatr0101.inv_dt + fams0401.cr_days) AS overdue_days " +
+            "FROM fatr0101, fams0401, fams1801, fams1802 WHERE fatr0101.cus_cd = fams0401.cus_cd AND fatr0101.rep_cd = fams1801.rep_cd AND fams1801.asr_cd = fams1802.asr_cd " +
+            "AND fatr0101.inv_dt BETWEEN ? AND ? ";
+        private const string TaxBills = "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') ";
+        private const string ByCustomer = "ORDER BY customer_name, invoice_date, invoice_no";
+
+        public int Fill_Customer_Dues(DataSetStockist.DuesAndBalancesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, Dues + TaxBills + ByCustomer, fromDate, toDate);
+        }
+
+        /// <summary>With the estimate bills too.</summary>
+        public int Fill_RepWiseCustomerCollection_All(DataSetStockist.DuesAndBalancesDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, Dues + ByCustomer, fromDate, toDate);
+        }
+
+        public int FillByRepresentative_Customer_Dues(DataSetStockist.DuesAndBalancesDataTable dataTable, DateTime fromDate, DateTime toDate, decimal representativeCode)
+        {
+            return Fill(dataTable, DataFolder, Dues + TaxBills + "AND fatr0101.rep_cd = ? " + ByCustomer, fromDate, toDate, representativeCode);
+        }
+    }
+
+    public class GSTR2TableAdapter : StockistTableAdapter
+    {
+        /// <summary>Purchase bills of registered suppliers, one row a bill and rate.</summary>
+        internal const string RegisteredPurchases = "SELECT fatr0401.rec_no AS receive_no, fatr0401.bill_no, fatr0401.bill_dt AS bill_date, fams0601.sup_nm AS supplier_name, " +
+            "fams0601.sup_gstin AS supplier_gstin, fams0601.state_cd AS state_code, fams0601.state_cd + '-' + fams2101.state_nm AS pos, fatr0401.tax_cd AS tax_code, " +
+            "fatr0401.net_amt1 AS invoice_value, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, SUM(fatr0402.purc_amt) AS taxable_amt, " +
+            "SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, " +
+            "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, SUM(fatr0402.tot_cess) AS cess " +
+            "FROM fatr0401, fatr0402, fams0601, fams2101 WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id AND fatr0402.rec_no = fatr0401.rec_no " +
+            "AND fatr0401.sup_cd = fams0601.sup_cd AND fams0601.state_cd = fams2101.state_cd AND TRIM(fams0601.sup_gstin) <> '' " +
+            "AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') AND fatr0401.recd_dt BETWEEN ? AND ? " +
+            "GROUP BY fatr0401.rec_no, fatr0401.bill_no, fatr0401.bill_dt, fams0601.sup_nm, fams0601.sup_gstin, fams0601.state_cd, fams2101.state_nm, fatr0401.tax_cd, fatr0401.net_amt1, gst_rate " +
+            "ORDER BY bill_date, receive_no, gst_rate";
+        /// <summary>The value of those bills, each counted once.</summary>
+        internal const string RegisteredPurchasesValue = "SELECT SUM(fatr0401.net_amt1) AS purch_invoice_value FROM fatr0401, fams0601 " +
+            "WHERE fatr0401.trn_id = '07' AND fatr0401.sup_cd = fams0601.sup_cd AND TRIM(fams0601.sup_gstin) <> '' " +
+            "AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') AND fatr0401.recd_dt BETWEEN ? AND ?";
+        private const string PurchaseLines = "FROM fatr0401, fatr0402, fams0301 WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id " +
+            "AND fatr0402.rec_no = fatr0401.rec_no AND fatr0402.item_cd = fams0301.item_cd AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') " +
+            "AND fatr0401.recd_dt BETWEEN ? AND ? ";
+
+        public int Fill_Purchase_3(DataSetStockist.GSTR2DataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, RegisteredPurchases, fromDate, toDate);
+        }
+
+        public int Fill_Purchase_3_TotalInvoiceValue(DataSetStockist.GSTR2DataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, RegisteredPurchasesValue, fromDate, toDate);
+        }
+
+        /// <summary>Nil-rated purchases, within the state and from other states.</summary>
+        public int Fill_Purchase_Nil_7(DataSetStockist.GSTR2DataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fatr0401.tax_cd AS tax_code, SUM(fatr0402.purc_amt) AS taxable_amt " + PurchaseLines +
+                "AND fatr0402.phc_per + fatr0402.phc_per2 = 0 GROUP BY fatr0401.tax_cd ORDER BY tax_code", fromDate, toDate);
+        }
+
+        /// <summary>Purchases by HSN and rate.</summary>
+        public int Fill_HSN_13(DataSetStockist.GSTR2DataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fams0301.hsn_cd AS hsn_code, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, SUM(fatr0402.qty_p) AS qty, " +
+                "SUM(fatr0402.purc_amt) AS taxable_amt, SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, " +
+                "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, SUM(fatr0402.tot_cess) AS cess " + PurchaseLines +
+                "GROUP BY fams0301.hsn_cd, gst_rate ORDER BY hsn_code, gst_rate", fromDate, toDate);
+        }
+    }
+
+    public class GSTR4_PurchaseTableAdapter : StockistTableAdapter
+    {
+        public int Fill_Purchase_4(DataSetStockist.GSTR4_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, GSTR2TableAdapter.RegisteredPurchases, fromDate, toDate);
+        }
+
+        public int Fill_Purchase_4_TotalInvoiceValue(DataSetStockist.GSTR4_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, GSTR2TableAdapter.RegisteredPurchasesValue, fromDate, toDate);
+        }
+    }
+
+    public class GSTR4_SaleTableAdapter : StockistTableAdapter
+    {
+        private const string SaleTotals = "SUM(fatr0102.sale_amt) AS taxable_amt, SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00)) AS igst, " +
+            "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00)) AS sgst, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess, " +
+            "SUM(fatr0102.sale_amt + fatr0102.tot_hc + fatr0102.tot_hc2 + fatr0102.tot_cess) AS total_value " +
+            "FROM fatr0101, fatr0102 WHERE fatr0101.inv_no = fatr0102.inv_no AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') " +
+            "AND fatr0101.inv_dt BETWEEN ? AND ? ";
+
+        /// <summary>Sales by GST rate.</summary>
+        public int FillBy_Period(DataSetStockist.GSTR4_SaleDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " + SaleTotals + "GROUP BY gst_rate ORDER BY gst_rate", fromDate, toDate);
+        }
+
+        /// <summary>Sales by day.</summary>
+        public int Fill_DayWise(DataSetStockist.GSTR4_SaleDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fatr0101.inv_dt AS invoice_date, " + SaleTotals + "GROUP BY fatr0101.inv_dt ORDER BY invoice_date", fromDate, toDate);
+        }
+    }
+
+    public class GSTINTableAdapter : StockistTableAdapter
+    {
+        /// <summary>Every customer and supplier that has a GSTIN.</summary>
+        public int Fill(DataSetStockist.GSTINDataTable dataTable)
+        {
+            return Fill(dataTable, DataFolder,
+                "SELECT 'CUSTOMER' AS party_type, cus_cd AS party_code, cus_nm AS party_name, cus_gstin AS gstin, 1 AS valid FROM fams0401 WHERE TRIM(cus_gstin) <> '' " +
+                "UNION ALL SELECT 'SUPPLIER' AS party_type, sup_cd AS party_code, sup_nm AS party_name, sup_gstin AS gstin, 1 AS valid FROM fams0601 WHERE TRIM(sup_gstin) <> '' " +
+                "ORDER BY party_type, party_name");
         }
     }
 }

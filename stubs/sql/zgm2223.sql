@@ -10,19 +10,19 @@ SET search_path = zgm2223, public;
 
 CREATE TABLE fams2101 (state_cd text, state_nm text);  -- states
 CREATE TABLE fams0501 (com_cd text, com_nm text, com_mail text, com_mail1 text);  -- companies
-CREATE TABLE fams1802 (asr_cd text, asr_nm text);  -- sales managers
-CREATE TABLE fams1801 (rep_cd text, rep_nm text, asr_cd text);  -- representatives
+CREATE TABLE fams1802 (asr_cd numeric(4), asr_nm text);  -- sales managers
+CREATE TABLE fams1801 (rep_cd numeric(4), rep_nm text, asr_cd numeric(4));  -- representatives
 CREATE TABLE fams0401 (  -- customers
     cus_cd text, cus_nm text, cus_nm1 text, cus_add1 text, cus_add2 text, cus_city text,
     cus_pin text, cus_area text, cus_gstin text, cus_pan text, cus_ph text, cus_mob text,
-    dl_no text, dl_no1 text, state_cd text, rep_cd text, cr_days integer, bl_amt1 numeric(12,2),
+    dl_no text, dl_no1 text, state_cd text, rep_cd numeric(4), cr_days integer, bl_amt1 numeric(12,2),
     bl_typ1 text);
 CREATE TABLE fams0601 (  -- suppliers
     sup_cd text, sup_nm text, sup_nm1 text, sup_add1 text, sup_add2 text, sup_city text,
     sup_pin text, sup_area text, sup_gstin text, sup_pan text, sup_ph text, dl_no text,
     dl_no1 text, state_cd text, bl_amt1 numeric(12,2), bl_typ1 text);
 CREATE TABLE fams0301 (  -- items
-    item_cd text, item_nm text, item_nm1 text, com_cd text, group_cd text, group_cd21 text,
+    item_cd text, item_nm text, item_nm1 text, com_cd text, group_cd numeric(4), group_cd21 text,
     hsn_cd text, unit text, pack text, box_pack numeric(6), unit_pack numeric(6), bar_code text,
     gstitem_cd text, gstzero_cd text, firm_cd text, last_sale text, last_purc text,
     part_dis text, bl_qty numeric(12,3), op_qty numeric(12,3), sale_qty numeric(12,3),
@@ -32,7 +32,7 @@ CREATE TABLE fams0301 (  -- items
     dis_c numeric(6,2), purc_rt numeric(10,2), sale_rt numeric(10,2), ord_dt date,
     purc_dt date, sale_dt date, trn_dt date);
 CREATE TABLE fatr0101 (  -- sale bills
-    inv_no text, inv_tp text, inv_dt date, cus_cd text, rep_cd text, tax_cd text,
+    inv_no text, inv_tp text, inv_dt date, cus_cd text, rep_cd numeric(4), tax_cd text,
     net_amt1 numeric(12,2), recd_amt1 numeric(12,2), recd_amt2 numeric(12,2),
     add_amt numeric(12,2), add_dis text, less_amt numeric(12,2), less_dis text,
     case_qty numeric(6));
@@ -46,7 +46,7 @@ CREATE TABLE fatr0102 (  -- sale bill lines
     net_purc numeric(10,2));
 CREATE TABLE fatr0105 (  -- receipts
     cus_cd text, inv_no text, inv_dt date, pay_dt date, recd_tp text, part_dis text,
-    acc_nm text, rep_cd text, agn_nm text, amt_cr numeric(12,2), amt_dr numeric(12,2));
+    acc_nm text, rep_cd numeric(4), agn_nm text, amt_cr numeric(12,2), amt_dr numeric(12,2));
 CREATE TABLE fatr0401 (  -- purchase bills (trn_id '07')
     trn_id text, rec_no text, recd_dt date, bill_no text, bill_dt date, inv_tp text,
     sup_cd text, tax_cd text, net_amt1 numeric(12,2), add_amt numeric(12,2), add_dis text,
@@ -65,7 +65,7 @@ CREATE TABLE fatr0405 (  -- payments
     part_dis text, acc_nm text, amt_cr numeric(12,2), amt_dr numeric(12,2));
 CREATE TABLE fatr1501 (  -- credit and debit notes (acc_no C... or D..., acc_tp CUST or SUPP)
     acc_no text, acc_dt date, acc_tp text, acc_cd text, bill_no text, bill_dt date,
-    bill_tp text, note_tp text, rep_cd text, tax_cd text, net_amt1 numeric(12,2));
+    bill_tp text, note_tp text, rep_cd numeric(4), tax_cd text, net_amt1 numeric(12,2));
 CREATE TABLE fatr1502 (  -- credit and debit note lines
     acc_no text, item_cd text, batch_no text, exp_dt date, goods_tp text, qty_p numeric(12,3),
     qty_fre numeric(12,3), deal text, rate numeric(10,2), mrp numeric(10,2),
@@ -77,17 +77,19 @@ CREATE TABLE fatr1502 (  -- credit and debit note lines
 INSERT INTO fams2101 VALUES ('24', 'Gujarat'), ('27', 'Maharashtra'), ('29', 'Karnataka');
 INSERT INTO fams0501 VALUES ('CO1', 'SUNRISE LABS', 'orders@sunrise.example', ''),
                             ('CO2', 'NOVA HEALTHCARE', 'sales@nova.example', '');
-INSERT INTO fams1802 VALUES ('M01', 'MANOJ SHAH'), ('M02', 'RITA DESAI');
-INSERT INTO fams1801 VALUES ('R01', 'KIRAN PATEL', 'M01'), ('R02', 'AMIT JOSHI', 'M02');
+INSERT INTO fams1802 VALUES (1, 'MANOJ SHAH'), (2, 'RITA DESAI');
+INSERT INTO fams1801 VALUES (1, 'KIRAN PATEL', 1), (2, 'AMIT JOSHI', 2);
 INSERT INTO fams0401 VALUES
 ('C01', 'SHREE MEDICAL STORES', 'SHREE', '5 MG ROAD', '', 'AHMEDABAD', '380001', 'CITY',
- '24ABCDE1234F1Z6', 'ABCDE1234F', '079-2200001', '9800000001', 'DL-101', 'DL-102', '24', 'R01', 30, 2695.00, 'Debit'),
+ '24ABCDE1234F1Z6', 'ABCDE1234F', '079-2200001', '9800000001', 'DL-101', 'DL-102', '24', 1, 30, 2695.00, 'Debit'),
 ('C02', 'PUNE PHARMA', 'PUNEPH', '8 FC ROAD', '', 'PUNE', '411004', 'OUTSTATION',
- '27AAPFU0939F1ZV', 'AAPFU0939F', '020-3300002', '9800000002', 'DL-201', '', '27', 'R02', 45, 560.00, 'Debit'),
+ '27AAPFU0939F1ZV', 'AAPFU0939F', '020-3300002', '9800000002', 'DL-201', '', '27', 2, 45, 560.00, 'Debit'),
 ('C03', 'CASH CUSTOMER', '', '', '', 'AHMEDABAD', '380001', 'CITY',
- '', '', '', '', '', '', '24', 'R01', 0, 0.00, 'Debit'),
+ '', '', '', '', '', '', '24', 1, 0, 0.00, 'Debit'),
 ('C04', 'BANGALORE HOSPITAL', 'BLRHOSP', '1 MG ROAD', '', 'BENGALURU', '560001', 'OUTSTATION',
- '', '', '080-4400004', '9800000004', '', '', '29', 'R02', 60, 280000.00, 'Debit');
+ '', '', '080-4400004', '9800000004', '', '', '29', 2, 60, 280000.00, 'Debit'),
+('C05', 'MISTYPED TRADERS', 'MISTYPED', '3 LAW GARDEN', '', 'AHMEDABAD', '380006', 'CITY',
+ '24ABCDE1234F1Z7', 'ABCDE1234F', '', '', '', '', '24', 1, 30, 0.00, 'Debit');
 INSERT INTO fams0601 VALUES
 ('S01', 'GUJARAT DRUG HOUSE', 'GDH', '2 ASHRAM ROAD', '', 'AHMEDABAD', '380009', 'CITY',
  '24AAGFS5555M1ZR', 'AAGFS5555M', '079-2600001', 'DL-301', '', '24', 2840.00, 'Credit'),
@@ -96,31 +98,31 @@ INSERT INTO fams0601 VALUES
 ('S03', 'LOCAL HERBS', 'HERBS', '7 KALUPUR', '', 'AHMEDABAD', '380002', 'CITY',
  '', '', '', '', '', '24', 750.00, 'Credit');
 INSERT INTO fams0301 VALUES
-('I001', 'PARACETAMOL 500 TAB', 'PARA500', 'CO1', 'TAB', '1', '30049099', 'STRIP', '10S', 50, 10, '8900001',
+('I001', 'PARACETAMOL 500 TAB', 'PARA500', 'CO1', 1, '1', '30049099', 'STRIP', '10S', 50, 10, '8900001',
  'T', '', 'ZGM', 'T0004', 'T0001', 'PARACETAMOL 500MG', 0, 0, 2516, 100, 0, 0.00, 12.00,
  120.00, 78.40, 100.00, 100.00, 98.00, 96.00, 0.00, 2.00, 4.00, 70.00, 100.00, NULL,
  '2022-04-02', '2022-05-15', '2022-04-01'),
-('I002', 'ORS POWDER', 'ORS', 'CO2', 'PWD', '1', '30039011', 'PKT', '1S', 100, 1, '8900002',
+('I002', 'ORS POWDER', 'ORS', 'CO2', 2, '1', '30039011', 'PKT', '1S', 100, 1, '8900002',
  'T', '', 'ZGM', 'T0001', 'T0002', 'ORAL REHYDRATION SALTS', 0, 0, 24, 200, 0, 0.00, 5.00,
  60.00, 31.50, 50.00, 50.00, 49.00, 48.00, 0.00, 2.00, 4.00, 30.00, 50.00, NULL,
  '2022-04-20', '2022-04-05', '2022-04-01'),
-('I003', 'PROTEIN SUPPLEMENT', 'PROT', 'CO2', 'NUT', '1', '21069099', 'JAR', '1S', 10, 1, '8900003',
+('I003', 'PROTEIN SUPPLEMENT', 'PROT', 'CO2', 3, '1', '21069099', 'JAR', '1S', 10, 1, '8900003',
  'T', '', 'ZGM', 'T0003', '', 'WHEY PROTEIN', 8, 10, 2, 0, 0, 0.00, 18.00,
  600.00, 413.00, 500.00, 500.00, 490.00, 480.00, 0.00, 2.00, 4.00, 350.00, 500.00, NULL,
  NULL, '2022-05-02', '2022-04-01'),
-('I004', 'FRESH NEEM LEAVES', 'NEEM', 'CO1', 'HRB', '3', '12119099', 'KG', '1S', 1, 1, '8900004',
+('I004', 'FRESH NEEM LEAVES', 'NEEM', 'CO1', 4, '3', '12119099', 'KG', '1S', 1, 1, '8900004',
  'N', 'N', 'ZGM', 'R0001', 'R0003', 'NEEM', 40, 0, 10, 50, 0, 0.00, 0.00,
  25.00, 15.00, 20.00, 20.00, 20.00, 20.00, 0.00, 0.00, 0.00, 15.00, 20.00, NULL,
  '2022-05-10', '2022-06-01', '2022-04-01');
 
 INSERT INTO fatr0101 VALUES
-('T0001', 'CREDIT', '2022-04-05', 'C01', 'R01', 'S', 2170.00, 1000.00, 0.00, 0.00, '', 0.00, '', 2),
-('T0002', 'CREDIT', '2022-04-10', 'C02', 'R02', 'C', 560.00, 0.00, 0.00, 0.00, '', 0.00, '', 1),
-('T0005', 'CREDIT', '2022-04-10', 'C01', 'R01', 'S', 525.00, 0.00, 0.00, 0.00, '', 0.00, '', 1),
-('T0003', 'CASH', '2022-05-02', 'C03', 'R01', 'S', 1180.00, 1180.00, 0.00, 0.00, '', 0.00, '', 1),
-('T0004', 'CREDIT', '2022-05-15', 'C04', 'R02', 'C', 280000.00, 0.00, 0.00, 0.00, '', 0.00, '', 50),
-('R0001', 'CASH', '2022-06-01', 'C03', 'R01', 'S', 200.00, 200.00, 0.00, 0.00, '', 0.00, '', 1),
-('E0001', 'CASH', '2022-06-05', 'C03', 'R01', 'S', 210.00, 210.00, 0.00, 0.00, '', 0.00, '', 1);
+('T0001', 'CREDIT', '2022-04-05', 'C01', 1, 'S', 2170.00, 1000.00, 0.00, 0.00, '', 0.00, '', 2),
+('T0002', 'CREDIT', '2022-04-10', 'C02', 2, 'C', 560.00, 0.00, 0.00, 0.00, '', 0.00, '', 1),
+('T0005', 'CREDIT', '2022-04-10', 'C01', 1, 'S', 525.00, 0.00, 0.00, 0.00, '', 0.00, '', 1),
+('T0003', 'CASH', '2022-05-02', 'C03', 1, 'S', 1180.00, 1180.00, 0.00, 0.00, '', 0.00, '', 1),
+('T0004', 'CREDIT', '2022-05-15', 'C04', 2, 'C', 280000.00, 0.00, 0.00, 0.00, '', 0.00, '', 50),
+('R0001', 'CASH', '2022-06-01', 'C03', 1, 'S', 200.00, 200.00, 0.00, 0.00, '', 0.00, '', 1),
+('E0001', 'CASH', '2022-06-05', 'C03', 1, 'S', 210.00, 210.00, 0.00, 0.00, '', 0.00, '', 1);
 INSERT INTO fatr0102 VALUES
 ('T0001', 'I001', 'B101', '2024-03-31', 'S', 10, 0, '', 100.00, 120.00, 1000.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 1000.00, 6.00, 6.00, 60.00, 60.00, 0.00, 0.00, 78.40),
 ('T0001', 'I002', 'B201', '2023-12-31', 'S', 20, 0, '', 50.00, 60.00, 1000.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 1000.00, 2.50, 2.50, 25.00, 25.00, 0.00, 0.00, 31.50),
@@ -131,8 +133,8 @@ INSERT INTO fatr0102 VALUES
 ('R0001', 'I004', '', NULL, 'S', 10, 0, '', 20.00, 25.00, 200.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 200.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 15.00),
 ('E0001', 'I002', 'B201', '2023-12-31', 'S', 4, 0, '', 50.00, 60.00, 200.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 200.00, 2.50, 2.50, 5.00, 5.00, 0.00, 0.00, 31.50);
 INSERT INTO fatr0105 VALUES
-('C01', '', NULL, '2022-04-01', 'OPEN', 'OPENING BALANCE', '', 'R01', 'KIRAN PATEL', 0.00, 0.00),
-('C01', 'T0001', '2022-04-05', '2022-04-30', 'CHEQ', 'CHQ 100234', 'STATE BANK', 'R01', 'KIRAN PATEL', 1000.00, 0.00);
+('C01', '', NULL, '2022-04-01', 'OPEN', 'OPENING BALANCE', '', 1, 'KIRAN PATEL', 0.00, 0.00),
+('C01', 'T0001', '2022-04-05', '2022-04-30', 'CHEQ', 'CHQ 100234', 'STATE BANK', 1, 'KIRAN PATEL', 1000.00, 0.00);
 
 INSERT INTO fatr0401 VALUES
 ('07', 'T0001', '2022-04-02', 'P-101', '2022-04-01', 'CREDIT', 'S01', 'S', 7840.00, 0.00, '', 0.00, '', 0.00, '', 0.00, ''),
@@ -146,8 +148,12 @@ INSERT INTO fatr0405 VALUES
 ('S01', 'T0001', '2022-04-02', 'P-101', '2022-04-25', 'CHEQ', 'CHQ 500111', 'STATE BANK', 0.00, 5000.00);
 
 INSERT INTO fatr1501 VALUES
-('C0001', '2022-05-20', 'CUST', 'C01', 'T0001', '2022-04-05', 'T', 'Goods', 'R01', 'S', 112.00),
-('D0001', '2022-05-25', 'SUPP', 'S02', 'MH-55', '2022-04-18', 'T', 'Goods', '', 'C', 315.00);
+('C0001', '2022-05-20', 'CUST', 'C01', 'T0001', '2022-04-05', 'T', 'Goods', 1, 'S', 112.00),
+('D0001', '2022-05-25', 'SUPP', 'S02', 'MH-55', '2022-04-18', 'T', 'Goods', 0, 'C', 315.00),
+('D0002', '2022-06-10', 'CUST', 'C02', 'T0002', '2022-04-10', 'T', 'Goods', 2, 'C', 112.00),
+('C0002', '2022-06-12', 'SUPP', 'S01', 'P-101', '2022-04-01', 'T', 'Goods', 0, 'S', 156.80);
 INSERT INTO fatr1502 VALUES
 ('C0001', 'I001', 'B101', '2024-03-31', 'S', 1, 0, '', 100.00, 120.00, 100.00, 0.00, 0.00, 0.00, 0.00, 6.00, 6.00, 6.00, 6.00, 0.00, 0.00, 78.40, 'Y', 'DAMAGED'),
-('D0001', 'I002', 'B201', '2023-12-31', 'S', 10, 0, '', 30.00, 60.00, 300.00, 0.00, 0.00, 0.00, 0.00, 5.00, 0.00, 15.00, 0.00, 0.00, 0.00, 31.50, 'Y', 'SHORT EXPIRY');
+('D0001', 'I002', 'B201', '2023-12-31', 'S', 10, 0, '', 30.00, 60.00, 300.00, 0.00, 0.00, 0.00, 0.00, 5.00, 0.00, 15.00, 0.00, 0.00, 0.00, 31.50, 'Y', 'SHORT EXPIRY'),
+('D0002', 'I001', 'B101', '2024-03-31', 'S', 1, 0, '', 100.00, 120.00, 100.00, 0.00, 0.00, 0.00, 0.00, 12.00, 0.00, 12.00, 0.00, 0.00, 0.00, 78.40, 'N', 'RATE DIFFERENCE'),
+('C0002', 'I001', 'B101', '2024-03-31', 'S', 2, 0, '', 70.00, 120.00, 140.00, 0.00, 0.00, 0.00, 0.00, 6.00, 6.00, 8.40, 8.40, 0.00, 0.00, 78.40, 'Y', 'RATE DIFFERENCE');
