@@ -12,6 +12,7 @@ namespace JalsaVan.Tests
         {
             using (SelectPeriodUI dialog = new SelectPeriodUI())
             {
+                dialog.Show();
                 bool entered = false;
                 dialog.UserInputEntered += (sender, e) => entered = true;
                 dialog.Controls.Find("fromDate", true)[0].Text = from;
