@@ -45,8 +45,10 @@ case "$mode" in
     ;;
   start)
     dotnet build src -c Release -nologo -v q
-    if [[ -n $DISPLAY ]]; then exec mono src/bin/Release/net48/JalsaVan.exe "$@"; fi
-    exec xvfb-run -a mono src/bin/Release/net48/JalsaVan.exe "$@"
+    # The program's folder is its working folder (hsn.txt is read from there).
+    cd src/bin/Release/net48
+    if [[ -n $DISPLAY ]]; then exec mono JalsaVan.exe "$@"; fi
+    exec xvfb-run -a mono JalsaVan.exe "$@"
     ;;
   *) echo "usage: bash run.sh test | start [args]"; exit 2 ;;
 esac

@@ -23,6 +23,7 @@ namespace JalsaVan
             _firmLoaded = LoadFirm(firmCode);
             altavexHeadingBar1.HeadingText = Firm.FirmName + "   GSTIN " + Firm.FirmGSTIN + "   " + Firm.FirmYear;
             Text = "JalsaVan - " + Firm.FirmName;
+            AddMenuEntry("GSTR-1", ExportGSTR1);
             foreach (string reportName in GSTReports)
                 AddMenuEntry(reportName.Replace('_', ' '), () => OpenForm(new ReportViewerUI(reportName)));
             AddMenuEntry("Exit", Close);
@@ -42,6 +43,50 @@ namespace JalsaVan
         {
             using (form)
                 form.ShowDialog();
+        }
+
+        /// <summary>The period the user enters, or null when the dialog is closed without one.</summary>
+        private static UserInputParameters AskPeriod()
+        {
+            UserInputParameters period = null;
+            using (SelectPeriodUI dialog = new SelectPeriodUI())
+            {
+                dialog.UserInputEntered += (sender, e) => period = e.UserInputParameters;
+                dialog.ShowDialog();
+            }
+            return period;
+        }
+
+        /// <summary>
+        /// Where the return is saved, or null when cancelled. For Excel the template shipped in the
+        /// program's Templates folder is copied there first, for the export to fill.
+        /// </summary>
+        private static string AskSavePath(string fileType, string fileName, string template)
+        {
+            bool excel = fileType == "EXCEL";
+            using (SaveFileDialog dialog = new SaveFileDialog { FileName = fileName + (excel ? ".xlsx" : ".json"), Filter = excel ? "Excel workbook|*.xlsx" : "JSON file|*.json" })
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return null;
+                if (excel)
+                    File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ReportList).Assembly.Location), "Templates", template), dialog.FileName, true);
+                return dialog.FileName;
+            }
+        }
+
+        private void ExportGSTR1()
+        {
+            UserInputParameters period = AskPeriod();
+            if (period == null)
+                return;
+            using (SelectExportOptionsUI options = new SelectExportOptionsUI("GSTR-1", "V2", "V1", "IFF"))
+            {
+                if (options.ShowDialog() != DialogResult.OK)
+                    return;
+                string savePath = AskSavePath(options.FileType, "GSTR1_" + period.Period.ToDate.ToString("MMyyyy"), options.Version == "V1" ? "GSTR1_V1.xlsx" : "GSTR1_V2.xlsx");
+                if (savePath != null)
+                    OpenForm(new GSTR1ExcelExportUI(options.FileType, savePath, period, options.Version));
+            }
         }
 
         /// <summary>

@@ -98,18 +98,38 @@ namespace JalsaVan
         }
 
         /// <summary>
-        /// Credit and debit note lines with the customer or supplier. tax1_amt is the SGST, or the
-        /// IGST under tax code C; tax2_amt the CGST. The total queries fill note_value alone.
+        /// Credit and debit notes of registered customers or suppliers, one row a note and GST
+        /// rate; dates as yyyymmdd text. tax1_amt is the SGST, or the IGST under tax code C;
+        /// tax2_amt the CGST. The total queries fill note_value alone, the number list note_no.
         /// </summary>
         public class CrDrNoteDataTable : StockistDataTable
         {
             public CrDrNoteDataTable() : base("CrDrNote",
-                "note_no", typeof(string), "note_date", typeof(DateTime), "bill_no", typeof(string),
-                "bill_date", typeof(DateTime), "tax_code", typeof(string), "party_code", typeof(string),
-                "party_name", typeof(string), "gstin", typeof(string), "state_code", typeof(string),
-                "state_name", typeof(string), "pos", typeof(string), "item_code", typeof(string), "item_name", typeof(string),
-                "hsn_code", typeof(string), "qty", typeof(decimal), "taxable_amt", typeof(decimal), "gst_rate", typeof(decimal),
-                "tax1_amt", typeof(decimal), "tax2_amt", typeof(decimal), "cess", typeof(decimal), "note_value", typeof(decimal))
+                "note_no", typeof(string), "note_date", typeof(string), "note_type", typeof(string),
+                "invoice_no", typeof(string), "invoice_date", typeof(string), "reason", typeof(string),
+                "pre_gst", typeof(string), "tax_code", typeof(string), "party_code", typeof(string),
+                "name", typeof(string), "gstin", typeof(string), "state_code", typeof(string), "pos", typeof(string),
+                "supply_type", typeof(string), "reverse_charge", typeof(string), "note_value", typeof(decimal),
+                "app_tax_rate", typeof(string), "gst_rate", typeof(decimal), "taxable_amt", typeof(decimal),
+                "tax1_amt", typeof(decimal), "tax2_amt", typeof(decimal), "cess", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>
+        /// The GSTR-1 schedules of the sale tax bills. invoice_date is not declared: B2B reads it
+        /// as yyyymmdd text, B2CL as a date.
+        /// </summary>
+        public class GSTR1ExcelDataTable : StockistDataTable
+        {
+            public GSTR1ExcelDataTable() : base("GSTR1Excel",
+                "customer_gstin", typeof(string), "customer_name", typeof(string), "customer_state_code", typeof(string),
+                "invoice_no", typeof(string), "invoice_value", typeof(decimal), "pos", typeof(string),
+                "reverse_charge", typeof(string), "app_tax_rate", typeof(string), "invoice_type", typeof(string),
+                "ecom_gstin", typeof(string), "type", typeof(string), "tax_code", typeof(string), "hsn", typeof(string),
+                "description", typeof(string), "uqc", typeof(string), "total_qty", typeof(decimal), "total_value", typeof(decimal),
+                "gst_rate", typeof(decimal), "taxable_amt", typeof(decimal), "igst", typeof(decimal), "sgst", typeof(decimal),
+                "cgst", typeof(decimal), "cess", typeof(decimal))
             {
             }
         }
@@ -381,19 +401,130 @@ namespace JalsaVan.DataSetStockistTableAdapters
         }
     }
 
+    public class GSTR1ExcelTableAdapter : StockistTableAdapter
+    {
+        private const string SaleBills = "FROM fatr0101, fatr0102, fams0401, fams2101 WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd " +
+            "AND fams0401.state_cd = fams2101.state_cd AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') " +
+            "AND fatr0101.inv_dt BETWEEN ? AND ? ";
+        private const string Rated = "AND fatr0102.hc_per + fatr0102.hc_per2 <> 0 ";
+        private const string B2CL = "TRIM(fams0401.cus_gstin) = '' AND fatr0101.tax_cd = 'C' AND fatr0101.net_amt1 > 250000";
+        private const string B2B = "SELECT fams0401.cus_gstin AS customer_gstin, fams0401.cus_nm AS customer_name, fatr0101.inv_no AS invoice_no, DTOS(fatr0101.inv_dt) AS invoice_date, " +
+            "fatr0101.net_amt1 AS invoice_value, fams0401.state_cd + '-' + fams2101.state_nm AS pos, 'N' AS reverse_charge, '' AS app_tax_rate, '{0}' AS invoice_type, " +
+            "'' AS ecom_gstin, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, SUM(fatr0102.sale_amt) AS taxable_amt, SUM(fatr0102.tot_cess) AS cess " + SaleBills + Rated +
+            "AND TRIM(fams0401.cus_gstin) <> '' GROUP BY fams0401.cus_gstin, fams0401.cus_nm, fatr0101.inv_no, fatr0101.inv_dt, fatr0101.net_amt1, fams0401.state_cd, fams2101.state_nm, gst_rate " +
+            "ORDER BY invoice_no, gst_rate";
+        /// <summary>0% lines of one kind (gstzero_cd N nil rated, E exempt, X non-GST).</summary>
+        private const string ZeroRated = "SELECT fams0401.cus_gstin AS customer_gstin, fams0401.state_cd AS customer_state_code, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " +
+            "SUM(fatr0102.sale_amt) AS taxable_amt, fatr0101.tax_cd AS tax_code, '' AS ecom_gstin " +
+            "FROM fatr0101, fatr0102, fams0401, fams0301 WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd AND fatr0102.item_cd = fams0301.item_cd " +
+            "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? " +
+            "AND fatr0102.hc_per + fatr0102.hc_per2 = 0 AND fams0301.gstzero_cd = '{0}' GROUP BY fams0401.cus_gstin, fams0401.state_cd, gst_rate, fatr0101.tax_cd";
+        private const string HSN = "SELECT TRIM(fams0301.hsn_cd) + '' AS hsn, '' AS description, 'PCS-PIECES' AS uqc, " +
+            "ROUND(SUM(IIF(fatr0102.goods_tp = 'R', ((fatr0102.qty_p + fatr0102.qty_fre) * -1), (fatr0102.qty_p + fatr0102.qty_fre))), 4) AS total_qty, " +
+            "SUM(fatr0102.sale_amt) AS taxable_amt, SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00)) AS sgst, " +
+            "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess, " +
+            "SUM(fatr0102.sale_amt + fatr0102.tot_hc + fatr0102.tot_hc2 + fatr0102.tot_cess) AS total_value, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate " +
+            "FROM fatr0101, fatr0102, fams0301 WHERE fatr0102.item_cd = fams0301.item_cd AND fatr0102.inv_no = fatr0101.inv_no " +
+            "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? " +
+            "GROUP BY hsn, description, uqc, gst_rate ORDER BY hsn, gst_rate";
+        /// <summary>Customer notes by HSN and rate; {0} is the note kind (C, D), {1} the sign (-1 for credit notes).</summary>
+        private const string NoteHSN = "SELECT TRIM(fams0301.hsn_cd) + '' AS hsn, '' AS description, 'PCS-PIECES' AS uqc, " +
+            "ROUND(SUM(IIF(fatr1502.goods_tp = 'R', ((fatr1502.qty_p + fatr1502.qty_fre) * -1), (fatr1502.qty_p + fatr1502.qty_fre))), 4) AS total_qty, " +
+            "SUM((fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis) * {1}) AS taxable_amt, SUM(IIF(fatr1501.tax_cd = 'C', fatr1502.tot_tax, 0.00) * {1}) AS igst, " +
+            "SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax, 0.00) * {1}) AS sgst, SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax2, 0.00) * {1}) AS cgst, SUM(fatr1502.tot_cess * {1}) AS cess, " +
+            "SUM((fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis + fatr1502.tot_tax + fatr1502.tot_tax2 + fatr1502.tot_cess) * {1}) AS total_value, " +
+            "fatr1502.tax_per + fatr1502.tax_per2 AS gst_rate FROM fams0301, fatr1501, fatr1502, fams0401 WHERE fatr1502.item_cd = fams0301.item_cd AND fatr1501.acc_no = fatr1502.acc_no " +
+            "AND fatr1501.acc_cd = fams0401.cus_cd AND fatr1501.bill_tp = 'T' AND fatr1501.note_tp = 'Goods' AND LEFT(fatr1501.acc_no, 1) = '{0}' AND fatr1501.acc_tp = 'CUST' " +
+            "AND TRIM(fams0401.cus_gstin) <> '' AND fatr1501.acc_dt BETWEEN ? AND ? GROUP BY hsn, description, uqc, gst_rate";
+
+        public int Fill_GSTR1_B2B(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(B2B, "Regular"), fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_B2B_V2(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(B2B, "Regular B2B"), fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_B2CL(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fatr0101.inv_no AS invoice_no, fatr0101.inv_dt AS invoice_date, fatr0101.net_amt1 AS invoice_value, " +
+                "fams0401.state_cd + '-' + fams2101.state_nm AS pos, '' AS app_tax_rate, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, SUM(fatr0102.sale_amt) AS taxable_amt, " +
+                "SUM(fatr0102.tot_cess) AS cess, '' AS ecom_gstin " + SaleBills + Rated + "AND " + B2CL +
+                " GROUP BY fatr0101.inv_no, fatr0101.inv_dt, fatr0101.net_amt1, fams0401.state_cd, fams2101.state_nm, gst_rate ORDER BY invoice_no, gst_rate", fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_B2CS(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT 'OE' AS type, fams0401.state_cd + '-' + fams2101.state_nm AS pos, '' AS app_tax_rate, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " +
+                "SUM(fatr0102.sale_amt) AS taxable_amt, SUM(fatr0102.tot_cess) AS cess, '' AS ecom_gstin " + SaleBills + Rated +
+                "AND TRIM(fams0401.cus_gstin) = '' AND NOT (" + B2CL + ") GROUP BY fams0401.state_cd, fams2101.state_nm, gst_rate ORDER BY pos, gst_rate", fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_Nil(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(ZeroRated, "N"), fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_Exempt(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(ZeroRated, "E"), fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_NonGST(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(ZeroRated, "X"), fromDate, toDate);
+        }
+
+        /// <summary>Sales by HSN and GST rate.</summary>
+        public int Fill_GSTR1_HSN(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, HSN, fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_HSN_GSTWise(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, HSN, fromDate, toDate);
+        }
+
+        /// <summary>Credit notes of registered customers by HSN and rate, amounts negated.</summary>
+        public int Fill_GSTR1_HSN_CN_Cust_GSTWise(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(NoteHSN, "C", "-1"), fromDate, toDate);
+        }
+
+        public int Fill_GSTR1_HSN_DN_Cust_GSTWise(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(NoteHSN, "D", "1"), fromDate, toDate);
+        }
+
+        /// <summary>The bill numbers of one series (T0, S1, ...) in the period, in order.</summary>
+        public int Fill_SaleInvoiceNoList(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate, string series)
+        {
+            return Fill(dataTable, DataFolder, "SELECT inv_no AS invoice_no FROM fatr0101 WHERE inv_dt BETWEEN ? AND ? AND LEFT(inv_no, 2) = ? ORDER BY invoice_no",
+                fromDate, toDate, series);
+        }
+    }
+
     public class CrDrNoteTableAdapter : StockistTableAdapter
     {
-        private const string NoteLines = "SELECT fatr1501.acc_no AS note_no, fatr1501.acc_dt AS note_date, fatr1501.bill_no, fatr1501.bill_dt AS bill_date, fatr1501.tax_cd AS tax_code, " +
-            "fatr1501.acc_cd AS party_code, {0}_nm AS party_name, {0}_gstin AS gstin, {1}.state_cd AS state_code, fams2101.state_nm AS state_name, " +
-            "{1}.state_cd + '-' + fams2101.state_nm AS pos, fatr1502.item_cd AS item_code, fams0301.item_nm AS item_name, fams0301.hsn_cd AS hsn_code, fatr1502.qty_p AS qty, " +
-            "fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis AS taxable_amt, fatr1502.tax_per + fatr1502.tax_per2 AS gst_rate, " +
-            "fatr1502.tot_tax AS tax1_amt, fatr1502.tot_tax2 AS tax2_amt, fatr1502.tot_cess AS cess, fatr1501.net_amt1 AS note_value " +
-            "FROM fatr1501, fatr1502, {1}, fams2101, fams0301 WHERE fatr1501.acc_no = fatr1502.acc_no AND fatr1501.acc_cd = {0}_cd " +
-            "AND {1}.state_cd = fams2101.state_cd AND fatr1502.item_cd = fams0301.item_cd AND fatr1501.acc_tp = ? AND LEFT(fatr1501.acc_no, 1) = ? " +
-            "AND fatr1501.acc_dt BETWEEN ? AND ? ORDER BY note_date, note_no";
-        private const string NoteTotal = "SELECT SUM(net_amt1) AS note_value FROM fatr1501 WHERE acc_tp = ? AND LEFT(acc_no, 1) = ? AND acc_dt BETWEEN ? AND ?";
-        private static readonly string CustomerNotes = string.Format(NoteLines, "fams0401.cus", "fams0401");
-        private static readonly string SupplierNotes = string.Format(NoteLines, "fams0601.sup", "fams0601");
+        /// <summary>Goods notes against tax bills (bill type T) of a party with a GSTIN, of one side (CUST, SUPP) and kind (C, D).</summary>
+        private const string Notes = "FROM fatr1501, {1} WHERE fatr1501.acc_cd = {0}_cd AND fatr1501.bill_tp = 'T' AND fatr1501.note_tp = 'Goods' " +
+            "AND TRIM({0}_gstin) <> '' AND fatr1501.acc_tp = ? AND LEFT(fatr1501.acc_no, 1) = ? AND fatr1501.acc_dt BETWEEN ? AND ? ";
+        private const string NoteRates = "SELECT fatr1501.acc_no AS note_no, DTOS(fatr1501.acc_dt) AS note_date, LEFT(fatr1501.acc_no, 1) AS note_type, fatr1501.bill_no AS invoice_no, " +
+            "DTOS(fatr1501.bill_dt) AS invoice_date, '' AS reason, 'N' AS pre_gst, fatr1501.tax_cd AS tax_code, fatr1501.acc_cd AS party_code, {0}_nm AS name, {0}_gstin AS gstin, " +
+            "{1}.state_cd AS state_code, {1}.state_cd + '-' + fams2101.state_nm AS pos, 'Regular B2B' AS supply_type, 'N' AS reverse_charge, fatr1501.net_amt1 AS note_value, " +
+            "'' AS app_tax_rate, fatr1502.tax_per + fatr1502.tax_per2 AS gst_rate, SUM(fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis) AS taxable_amt, " +
+            "SUM(fatr1502.tot_tax) AS tax1_amt, SUM(fatr1502.tot_tax2) AS tax2_amt, SUM(fatr1502.tot_cess) AS cess " +
+            "FROM fatr1501, fatr1502, {1}, fams2101 WHERE fatr1501.acc_no = fatr1502.acc_no AND fatr1501.acc_cd = {0}_cd AND {1}.state_cd = fams2101.state_cd " +
+            "AND fatr1501.bill_tp = 'T' AND fatr1501.note_tp = 'Goods' AND TRIM({0}_gstin) <> '' AND fatr1501.acc_tp = ? AND LEFT(fatr1501.acc_no, 1) = ? " +
+            "AND fatr1501.acc_dt BETWEEN ? AND ? GROUP BY fatr1501.acc_no, fatr1501.acc_dt, fatr1501.bill_no, fatr1501.bill_dt, fatr1501.tax_cd, fatr1501.acc_cd, " +
+            "{0}_nm, {0}_gstin, {1}.state_cd, fams2101.state_nm, fatr1501.net_amt1, gst_rate ORDER BY note_date, note_no, gst_rate";
+        private static readonly string CustomerNotes = string.Format(NoteRates, "fams0401.cus", "fams0401");
+        private static readonly string SupplierNotes = string.Format(NoteRates, "fams0601.sup", "fams0601");
+        private static readonly string CustomerNoteTotal = "SELECT SUM(fatr1501.net_amt1) AS note_value " + string.Format(Notes, "fams0401.cus", "fams0401");
+        private static readonly string SupplierNoteTotal = "SELECT SUM(fatr1501.net_amt1) AS note_value " + string.Format(Notes, "fams0601.sup", "fams0601");
 
         public int Fill_CreditNote_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
@@ -417,17 +548,24 @@ namespace JalsaVan.DataSetStockistTableAdapters
 
         public int Fill_TotalCreditNoteValue_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
-            return Fill(dataTable, DataFolder, NoteTotal, "CUST", "C", fromDate, toDate);
+            return Fill(dataTable, DataFolder, CustomerNoteTotal, "CUST", "C", fromDate, toDate);
         }
 
         public int Fill_TotalDebitNoteValue_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
-            return Fill(dataTable, DataFolder, NoteTotal, "CUST", "D", fromDate, toDate);
+            return Fill(dataTable, DataFolder, CustomerNoteTotal, "CUST", "D", fromDate, toDate);
         }
 
         public int Fill_TotalDebitNoteValue_Supp(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
-            return Fill(dataTable, DataFolder, NoteTotal, "SUPP", "D", fromDate, toDate);
+            return Fill(dataTable, DataFolder, SupplierNoteTotal, "SUPP", "D", fromDate, toDate);
+        }
+
+        /// <summary>The numbers of the customers' credit notes, in order.</summary>
+        public int Fill_CreditNoteNoList_Cust(DataSetStockist.CrDrNoteDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fatr1501.acc_no AS note_no " + string.Format(Notes, "fams0401.cus", "fams0401") + "ORDER BY note_no",
+                "CUST", "C", fromDate, toDate);
         }
     }
 

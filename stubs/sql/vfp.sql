@@ -16,7 +16,7 @@ CREATE OR REPLACE FUNCTION public.str(numeric, integer DEFAULT 10, integer DEFAU
     LANGUAGE sql IMMUTABLE AS
     'SELECT CASE WHEN length(round($1, $3)::text) > $2 THEN repeat(''*'', $2) ELSE lpad(round($1, $3)::text, $2) END';
 
--- CMONTH(date): the month's name, DTOC(date): dd/mm/yyyy (SET DATE BRITISH, CENTURY ON)
+-- CMONTH(date): the month's name; DTOC(date): dd/mm/yyyy (SET DATE BRITISH, CENTURY ON)
 CREATE OR REPLACE FUNCTION public.cmonth(date) RETURNS text
     LANGUAGE sql IMMUTABLE AS 'SELECT trim(to_char($1, ''Month''))';
 CREATE OR REPLACE FUNCTION public.dtoc(date) RETURNS text
@@ -25,3 +25,7 @@ CREATE OR REPLACE FUNCTION public.dtoc(date) RETURNS text
 -- DATE(): today
 CREATE OR REPLACE FUNCTION public.date() RETURNS date
     LANGUAGE sql STABLE AS 'SELECT current_date';
+
+-- DTOS(date): yyyymmdd
+CREATE OR REPLACE FUNCTION public.dtos(date) RETURNS text
+    LANGUAGE sql IMMUTABLE AS 'SELECT to_char($1, ''YYYYMMDD'')';

@@ -46,7 +46,7 @@ namespace JalsaVan.Tests
             }
 
             // April holds T0001 (two lines, within the state), T0002 (IGST) and T0005.
-            Assert.Equal(new[] { "T0001", "T0001", "T0002", "T0005" }, Array.ConvertAll(sales.Select(), r => (string)r["bill_no"]));
+            Assert.Equal(new[] { "T000001", "T000001", "T000002", "T000005" }, Array.ConvertAll(sales.Select(), r => (string)r["bill_no"]));
             Assert.Equal(60.00m, sales.Rows[2]["igst_amt"]);
             Assert.Equal("April", sales.Rows[0]["bill_month"]);
         }

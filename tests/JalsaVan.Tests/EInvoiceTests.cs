@@ -11,9 +11,9 @@ namespace JalsaVan.Tests
         [Fact]
         public void OneInvoiceIsWrittenAsEInvoiceJson()
         {
-            using (new EInvoiceUI("ZGM", "T", "0001"))
+            using (new EInvoiceUI("ZGM", "T0", "00001"))
             {
-                JObject eInvoice = JObject.Parse(File.ReadAllText(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_T0001.json")));
+                JObject eInvoice = JObject.Parse(File.ReadAllText(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_T000001.json")));
                 Assert.Equal("24AAACZ4321K1ZE", (string)eInvoice["SellerDtls"]["Gstin"]);
                 Assert.Equal("24ABCDE1234F1Z6", (string)eInvoice["BuyerDtls"]["Gstin"]);
                 Assert.Equal("05/04/2022", (string)eInvoice["DocDtls"]["Dt"]);
@@ -35,7 +35,7 @@ namespace JalsaVan.Tests
             using (new EInvoiceBulkUI("ZGM", "10/04/2022"))
             {
                 JArray eInvoices = JArray.Parse(File.ReadAllText(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_20220410.json")));
-                Assert.Equal(new[] { "T0002", "T0005" }, eInvoices.Select(e => (string)e["DocDtls"]["No"]));
+                Assert.Equal(new[] { "T000002", "T000005" }, eInvoices.Select(e => (string)e["DocDtls"]["No"]));
                 Assert.Equal(60m, (decimal)eInvoices[0]["ValDtls"]["IgstVal"]);
                 Assert.Equal("27", (string)eInvoices[0]["BuyerDtls"]["Pos"]);
             }
@@ -44,15 +44,15 @@ namespace JalsaVan.Tests
         [Fact]
         public void AMissingInvoiceOrOneWithoutCustomerGSTINIsRefused()
         {
-            using (EInvoiceUI form = new EInvoiceUI("ZGM", "T", "9999"))
+            using (EInvoiceUI form = new EInvoiceUI("ZGM", "T0", "09999"))
             {
-                Assert.Equal("Sale invoice T9999 does not exist.", form.Controls["messageLabel"].Text);
-                Assert.False(File.Exists(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_T9999.json")));
+                Assert.Equal("Sale invoice T009999 does not exist.", form.Controls["messageLabel"].Text);
+                Assert.False(File.Exists(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_T009999.json")));
             }
-            using (EInvoiceUI form = new EInvoiceUI("ZGM", "T", "0003"))
+            using (EInvoiceUI form = new EInvoiceUI("ZGM", "T0", "00003"))
             {
-                Assert.StartsWith("The customer of sale invoice T0003 has no GSTIN", form.Controls["messageLabel"].Text);
-                Assert.False(File.Exists(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_T0003.json")));
+                Assert.StartsWith("The customer of sale invoice T000003 has no GSTIN", form.Controls["messageLabel"].Text);
+                Assert.False(File.Exists(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_T000003.json")));
             }
         }
     }

@@ -38,7 +38,7 @@ namespace JalsaVan.Tests
                         }
                         else if (open != form)
                         {
-                            unexpected = open.GetType().Name + " " + open.Text;
+                            unexpected = ExportRun.TextOf(open);
                             open.Close();
                         }
                     }

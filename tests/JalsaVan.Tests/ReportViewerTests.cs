@@ -11,11 +11,11 @@ namespace JalsaVan.Tests
         [Fact]
         public void SaleReturnReportsSplitTheBillsByReturnTable()
         {
-            Assert.Equal(new[] { "T0001", "T0001", "T0002", "T0005" }, ReportRun.Open("Sale_ReturnWise_B2B", April, June).Column("ItemWiseSalesDataSet", "invoice_no"));
-            Assert.Equal(new[] { "T0004" }, ReportRun.Open("Sale_ReturnWise_B2CL", April, June).Column("ItemWiseSalesDataSet", "invoice_no"));
-            Assert.Equal(new[] { "T0003" }, ReportRun.Open("Sale_ReturnWise_B2CS", April, June).Column("ItemWiseSalesDataSet", "invoice_no"));
+            Assert.Equal(new[] { "T000001", "T000001", "T000002", "T000005" }, ReportRun.Open("Sale_ReturnWise_B2B", April, June).Column("ItemWiseSalesDataSet", "invoice_no"));
+            Assert.Equal(new[] { "T000004" }, ReportRun.Open("Sale_ReturnWise_B2CL", April, June).Column("ItemWiseSalesDataSet", "invoice_no"));
+            Assert.Equal(new[] { "T000003" }, ReportRun.Open("Sale_ReturnWise_B2CS", April, June).Column("ItemWiseSalesDataSet", "invoice_no"));
             ReportRun nil = ReportRun.Open("Sale_ReturnWise_Nil", April, June);
-            Assert.Equal(new[] { "R0001" }, nil.Column("ItemWiseSalesDataSet", "invoice_no"));
+            Assert.Equal(new[] { "R000001" }, nil.Column("ItemWiseSalesDataSet", "invoice_no"));
             Assert.Contains("Variant: Nil", nil.Parameters);
             Assert.Equal(new[] { "ZENITH GENERIC MEDICALS" }, nil.Column("FirmDataSet", "firm_nm"));
         }
@@ -35,7 +35,7 @@ namespace JalsaVan.Tests
         public void GSTR1ViewsReadTheTaxBillsOfThePeriod()
         {
             ReportRun b2b = ReportRun.Open("GSTR1_B2B", April, April.AddDays(29));
-            Assert.Equal(new[] { "T0001", "T0002", "T0005" }, b2b.Column("GSTSaleInvoicesDataSet", "invoice_no"));
+            Assert.Equal(new[] { "T000001", "T000002", "T000005" }, b2b.Column("GSTSaleInvoicesDataSet", "invoice_no"));
             Assert.Equal(new[] { "1000.00", "1000.00", "500.00", "500.00" }, b2b.Column("GSTWiseSaleInvoicesDataSet", "taxable_amt"));
             ReportRun cdnr = ReportRun.Open("GSTR1_CDNR", April, June);
             Assert.Contains("TotalNoteValue: 112.00", cdnr.Parameters);

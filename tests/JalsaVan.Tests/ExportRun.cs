@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace JalsaVan.Tests
+{
+    /// <summary>
+    /// Runs an export form of the sample firm as the home screen opens it, in the program's own
+    /// folder, until it closes; the message boxes it shows are answered and their texts kept.
+    /// </summary>
+    internal static class ExportRun
+    {
+        public static string Folder
+        {
+            get { return Path.GetDirectoryName(typeof(ReportList).Assembly.Location); }
+        }
+
+        /// <summary>A copy of a template of the Templates folder in a new temporary file.</summary>
+        public static string CopyTemplate(string template)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            File.Copy(Path.Combine(Folder, "Templates", template), path);
+            return path;
+        }
+
+        /// <summary>A message box's message, or another form's title.</summary>
+        public static string TextOf(Form form)
+        {
+            FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return message != null ? (string)message.GetValue(form) : form.Text;
+        }
+
+        public static List<string> Run(Func<Form> createForm)
+        {
+            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
+            Environment.CurrentDirectory = Folder;
+            List<string> messages = new List<string>();
+            using (Form form = createForm())
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                answer.Tick += (sender, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                    {
+                        messages.Add(TextOf(open));
+                        open.Close();
+                    }
+                };
+                answer.Start();
+                form.Show();
+                DateTime end = DateTime.Now.AddMinutes(2);
+                while (form.Visible && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+            return messages;
+        }
+    }
+}

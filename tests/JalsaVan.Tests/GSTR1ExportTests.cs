@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using ClosedXML.Excel;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace JalsaVan.Tests
+{
+    public class GSTR1ExportTests
+    {
+        private static UserInputParameters Period(int fromMonth, int toMonth, int toDay)
+        {
+            return new UserInputParameters { Period = new Period(new DateTime(2022, fromMonth, 1), new DateTime(2022, toMonth, toDay)) };
+        }
+
+        [Fact]
+        public void TheExcelExportFillsB2BWithARowPerRegisteredInvoiceAndRate()
+        {
+            string path = ExportRun.CopyTemplate("GSTR1_V2.xlsx");
+            var messages = ExportRun.Run(() => new GSTR1ExcelExportUI("EXCEL", path, Period(4, 6, 30), "V2"));
+
+            Assert.Empty(messages);
+            using (XLWorkbook workbook = new XLWorkbook(path))
+            {
+                IXLWorksheet b2b = workbook.Worksheet("b2b");
+                Assert.Equal(new[] { "T000001", "T000001", "T000002", "T000005" }, Enumerable.Range(5, 4).Select(r => b2b.Cell(r, 3).GetString()));
+                Assert.Equal("", b2b.Cell(9, 3).GetString());
+                Assert.Equal("27-Maharashtra", b2b.Cell(7, 6).GetString());
+                Assert.Equal(new[] { 5.0, 12.0, 12.0, 5.0 }, Enumerable.Range(5, 4).Select(r => b2b.Cell(r, 11).GetDouble()));
+                Assert.Equal(3000.0, Enumerable.Range(5, 4).Sum(r => b2b.Cell(r, 12).GetDouble()));
+                Assert.Equal(2.0, b2b.Cell(3, 1).GetDouble());
+                Assert.Equal(3.0, b2b.Cell(3, 3).GetDouble());
+                Assert.Equal("T000004", workbook.Worksheet("b2cl").Cell(5, 1).GetString());
+                Assert.Equal(200.0, workbook.Worksheet("exemp").Cell(8, 2).GetDouble());
+                Assert.Equal("C0001", workbook.Worksheet("cdnr").Cell(5, 3).GetString());
+                Assert.Equal(new[] { "T000001", "T000005", "R000001", "R000001" }, new[] { "B5", "C5", "B6", "C6" }.Select(c => workbook.Worksheet("docs").Cell(c).GetString()));
+                Assert.False(workbook.Worksheets.Contains("hsn(b2b)"));
+            }
+        }
+
+        [Fact]
+        public void TheJsonExportWritesTheSectionsOfThePeriod()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            var messages = ExportRun.Run(() => new GSTR1ExcelExportUI("JSON", path, Period(4, 6, 30), "V2"));
+
+            Assert.Equal(new[] { "GSTR-1 JSON File Exported successfully!" }, messages);
+            JObject gstr1 = JObject.Parse(File.ReadAllText(path));
+            Assert.Equal("062022", (string)gstr1["fp"]);
+            Assert.Equal(new[] { "24ABCDE1234F1Z6", "27AAPFU0939F1ZV" }, gstr1["b2b"].Select(b => (string)b["ctin"]));
+            var items = gstr1["b2b"].SelectMany(b => b["inv"]).SelectMany(i => i["itms"]).Select(i => i["itm_det"]).ToList();
+            Assert.Equal(3000m, items.Sum(i => (decimal)i["txval"]));
+            Assert.Equal(60m, items.Sum(i => (decimal?)i["iamt"] ?? 0));
+            Assert.Equal(97.5m, items.Sum(i => (decimal?)i["camt"] ?? 0));
+            Assert.Equal(1000m, gstr1["b2cs"].Sum(b => (decimal)b["txval"]));
+            Assert.Equal(250000m, gstr1["b2cl"].Single()["inv"].Single()["itms"].Single()["itm_det"].Value<decimal>("txval"));
+            Assert.Equal(new[] { "C0001", "D0002" }, gstr1["cdnr"].SelectMany(c => c["nt"]).Select(n => (string)n["nt_num"]));
+            Assert.Equal(200m, gstr1["nil"]["inv"].Sum(i => (decimal)i["nil_amt"]));
+            Assert.Equal(254200m, gstr1["hsn"]["data"].Sum(h => (decimal)h["txval"]));
+            Assert.Equal(new[] { "T000001", "T000005" }, new[] { "from", "to" }.Select(k => (string)gstr1["doc_issue"]["doc_det"][0]["docs"][0][k]));
+        }
+
+        [Fact]
+        public void IFFOutsideTheQuarterEndWritesOnlyB2BAndNotes()
+        {
+            string path = ExportRun.CopyTemplate("GSTR1_V2.xlsx");
+            var messages = ExportRun.Run(() => new GSTR1ExcelExportUI("EXCEL", path, Period(4, 5, 31), "IFF"));
+
+            Assert.Empty(messages);
+            using (XLWorkbook workbook = new XLWorkbook(path))
+            {
+                Assert.Equal(new[] { "b2b", "cdnr" }, workbook.Worksheets.Select(w => w.Name));
+                Assert.Equal("T000001", workbook.Worksheet("b2b").Cell(5, 3).GetString());
+                Assert.Equal("C0001", workbook.Worksheet("cdnr").Cell(5, 3).GetString());
+            }
+        }
+    }
+}
