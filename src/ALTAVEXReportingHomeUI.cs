@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -24,6 +25,8 @@ namespace JalsaVan
             altavexHeadingBar1.HeadingText = Firm.FirmName + "   GSTIN " + Firm.FirmGSTIN + "   " + Firm.FirmYear;
             Text = "JalsaVan - " + Firm.FirmName;
             AddMenuEntry("GSTR-1", ExportGSTR1);
+            foreach (string reportName in FilteredReports.Keys)
+                AddMenuEntry(reportName.Replace('_', ' '), () => OpenFilteredReport(reportName));
             foreach (string reportName in GSTReports)
                 AddMenuEntry(reportName.Replace('_', ' '), () => OpenForm(new ReportViewerUI(reportName)));
             AddMenuEntry("Exit", Close);
@@ -38,6 +41,67 @@ namespace JalsaVan
             "GSTR2_3", "GSTR2_6C", "GSTR2_7", "GSTR2_13", "GSTR_3B", "GSTR_3B_WithCrDrNote",
             "GSTR4_4", "GSTR4_DN_Cust", "GSTR4_CN_Cust", "GSTR4_6", "Composition_Sale_DayWise", "ValidateGSTIN"
         };
+
+        /// <summary>
+        /// The reports of ReportViewerUI that take their period and filters from the filter
+        /// dialog, with the parameters each offers. Company statements and collections offer no
+        /// registered, state or cash choice.
+        /// </summary>
+        internal static readonly Dictionary<string, ReportParameterType[]> FilteredReports = new Dictionary<string, ReportParameterType[]>
+        {
+            { "Sale_TaxWise_InvoiceWise_All", SaleFilters },
+            { "Sale_TaxWise_DayWise_All", SaleFilters },
+            { "Sale_TaxWise_CustomerWise_All", SaleFilters },
+            { "Purchase_TaxWise_InvoiceWise_All", PurchaseFilters },
+            { "Purchase_TaxWise_DayWise_All", PurchaseFilters },
+            { "Purchase_TaxWise_SupplierWise_All", PurchaseFilters },
+            { "Company_SaleStatement_RepresentativeWise_All", StatementFilters },
+            { "Company_SaleStatement_ItemWise_All", StatementFilters },
+            { "DuesAndBalances_Customer_InvoiceWise_All", DuesFilters },
+            { "DuesAndBalances_Customer_SalesManagerWise_All", DuesFilters },
+            { "RepresentativeWise_Collections", new[] { ReportParameterType.REPRESENTATIVE, ReportParameterType.SALES_MANAGER, ReportParameterType.CUSTOMER } },
+            { "GST_Summary", new[] { ReportParameterType.GST_RATE } }
+        };
+        private static ReportParameterType[] SaleFilters
+        {
+            get { return new[] { ReportParameterType.CUSTOMER, ReportParameterType.GST_RATE, ReportParameterType.SALE_SERIES, ReportParameterType.COMPANY, ReportParameterType.ITEMS, ReportParameterType.REPRESENTATIVE }; }
+        }
+        private static ReportParameterType[] PurchaseFilters
+        {
+            get { return new[] { ReportParameterType.SUPPLIER, ReportParameterType.GST_RATE, ReportParameterType.PURCHASE_SERIES, ReportParameterType.COMPANY, ReportParameterType.ITEMS }; }
+        }
+        private static ReportParameterType[] StatementFilters
+        {
+            get { return new[] { ReportParameterType.COMPANY, ReportParameterType.REPRESENTATIVE, ReportParameterType.SALES_MANAGER, ReportParameterType.ITEMS, ReportParameterType.CUSTOMER, ReportParameterType.SALE_SERIES }; }
+        }
+        private static ReportParameterType[] DuesFilters
+        {
+            get { return new[] { ReportParameterType.CUSTOMER, ReportParameterType.REPRESENTATIVE, ReportParameterType.SALES_MANAGER, ReportParameterType.SALE_SERIES }; }
+        }
+
+        /// <summary>The filter dialog of one of the FilteredReports.</summary>
+        internal static SelectFilterUI CreateFilterDialog(string reportName)
+        {
+            ReportParameterType[] types = FilteredReports[reportName];
+            ReportParameterType[] slots = new ReportParameterType[6];
+            types.CopyTo(slots, 0);
+            ReportParameters parameters = new ReportParameters { Parameter0 = slots[0], Parameter1 = slots[1], Parameter2 = slots[2], Parameter3 = slots[3], Parameter4 = slots[4], Parameter5 = slots[5] };
+            bool taxChoices = !reportName.StartsWith("Company_") && reportName != "RepresentativeWise_Collections";
+            return new SelectFilterUI(reportName.Replace('_', ' '), parameters, types.Length, taxChoices);
+        }
+
+        /// <summary>The filter dialog of a report, then the report with what was chosen.</summary>
+        private static void OpenFilteredReport(string reportName)
+        {
+            UserInputParameters userInput = null;
+            using (SelectFilterUI filters = CreateFilterDialog(reportName))
+            {
+                filters.UserInputParametersSelected += (sender, e) => userInput = e.UserInputParameters;
+                filters.ShowDialog();
+            }
+            if (userInput != null)
+                OpenForm(new ReportViewerUI(reportName, userInput));
+        }
 
         private static void OpenForm(Form form)
         {
@@ -133,7 +197,7 @@ namespace JalsaVan
         /// <summary>Adds one button to the menu that opens a job.</summary>
         private void AddMenuEntry(string text, Action open)
         {
-            ALTAVEXButton button = new ALTAVEXButton { Text = text, Dock = DockStyle.None, Size = new Size(300, 38), Margin = new Padding(2) };
+            ALTAVEXButton button = new ALTAVEXButton { Text = text, Dock = DockStyle.None, Size = new Size(300, 34), Margin = new Padding(2) };
             button.Click += (sender, e) => open();
             menuPanel.Controls.Add(button);
         }
@@ -168,7 +232,7 @@ namespace JalsaVan
             this.altavexHeadingBar1.Dock = DockStyle.Top;
             this.altavexHeadingBar1.HeadingFont = new Font("Segoe UI", 12F, FontStyle.Bold);
             this.altavexHeadingBar1.Name = "altavexHeadingBar1";
-            this.altavexHeadingBar1.Size = new Size(960, 48);
+            this.altavexHeadingBar1.Size = new Size(1260, 48);
             // 
             // menuPanel
             // 
@@ -181,7 +245,8 @@ namespace JalsaVan
             // 
             // ALTAVEXReportingHomeUI
             // 
-            this.ClientSize = new Size(960, 600);
+            this.ClientSize = new Size(1260, 680);
+            this.WindowState = FormWindowState.Maximized;
             this.Controls.Add(this.menuPanel);
             this.Controls.Add(this.altavexHeadingBar1);
             this.Name = "ALTAVEXReportingHomeUI";

@@ -692,3 +692,40 @@ namespace JalsaVan.DataSetStockistTableAdapters
         }
     }
 }
+
+namespace JalsaVan.DataSetStockistTableAdapters
+{
+    /// <summary>
+    /// The master data a report parameter is picked from, in the column order the pick grid
+    /// (SearchAndSelectDGV) shows: name, selected (false), and id, which it hides.
+    /// </summary>
+    public class ParameterDataTableAdapter : StockistTableAdapter
+    {
+        private static readonly System.Collections.Generic.Dictionary<ReportParameterType, string> Masters = new System.Collections.Generic.Dictionary<ReportParameterType, string>
+        {
+            { ReportParameterType.CUSTOMER, "SELECT cus_nm AS name, cus_cd AS id FROM fams0401" },
+            { ReportParameterType.SUPPLIER, "SELECT sup_nm AS name, sup_cd AS id FROM fams0601" },
+            { ReportParameterType.COMPANY, "SELECT com_nm AS name, com_cd AS id FROM fams0501" },
+            { ReportParameterType.GST_RATE, "SELECT DISTINCT TRIM(STR(gst_per, 6, 2)) AS name, gst_per AS id FROM fams0301" },
+            { ReportParameterType.HSN, "SELECT DISTINCT hsn_cd AS name, hsn_cd AS id FROM fams0301 WHERE TRIM(hsn_cd) <> ''" },
+            { ReportParameterType.ITEMS, "SELECT item_nm AS name, item_cd AS id FROM fams0301" },
+            { ReportParameterType.REPRESENTATIVE, "SELECT rep_nm AS name, rep_cd AS id FROM fams1801" },
+            { ReportParameterType.SALES_MANAGER, "SELECT asr_nm AS name, asr_cd AS id FROM fams1802" },
+            { ReportParameterType.SALE_SERIES, "SELECT DISTINCT LEFT(inv_no, 2) AS name, LEFT(inv_no, 2) AS id FROM fatr0101" },
+            { ReportParameterType.PURCHASE_SERIES, "SELECT DISTINCT LEFT(rec_no, 1) AS name, LEFT(rec_no, 1) AS id FROM fatr0401 WHERE trn_id = '07'" },
+            { ReportParameterType.ITEM_GROUP, "SELECT DISTINCT TRIM(STR(group_cd)) AS name, group_cd AS id FROM fams0301" },
+            { ReportParameterType.CUSTOMER_AREA, "SELECT DISTINCT cus_area AS name, cus_area AS id FROM fams0401 WHERE TRIM(cus_area) <> ''" },
+            { ReportParameterType.SUPPLIER_AREA, "SELECT DISTINCT sup_area AS name, sup_area AS id FROM fams0601 WHERE TRIM(sup_area) <> ''" },
+            { ReportParameterType.PARTY, "SELECT cus_nm AS name, 'C_' + cus_cd AS id FROM fams0401 UNION ALL SELECT sup_nm AS name, 'S_' + sup_cd AS id FROM fams0601" }
+        };
+
+        public int Fill(DataTable dataTable, ReportParameterType type)
+        {
+            int rows = Fill(dataTable, DataFolder, Masters[type] + " ORDER BY name");
+            dataTable.Columns.Add("selected", typeof(bool)).SetOrdinal(1);
+            foreach (DataRow row in dataTable.Rows)
+                row["selected"] = false;
+            return rows;
+        }
+    }
+}

@@ -166,7 +166,7 @@ namespace JalsaVan
                 {
                     foreach (DataGridViewRow item in dataGridViewBase1.Rows)
                     {
-                        if (Convert.ToBoolean(item.Cells["selected"]))
+                        if (Convert.ToBoolean(item.Cells["selected"].Value))
                         {
                             item.DefaultCellStyle.BackColor = Color.LightPink;
                         }

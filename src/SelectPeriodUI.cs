@@ -23,7 +23,12 @@ namespace JalsaVan
         public SelectPeriodUI()
         {
             InitializeComponent();
-            // The firm's financial year is offered, April to March.
+            OfferFirmYear(fromDate, toDate);
+        }
+
+        /// <summary>Fills the two dates with the firm's financial year, April to March.</summary>
+        internal static void OfferFirmYear(MaskedTextBox fromDate, MaskedTextBox toDate)
+        {
             int year;
             if (Firm.FirmYear.Length >= 4 && int.TryParse(Firm.FirmYear.Substring(0, 4), out year))
             {
@@ -32,22 +37,30 @@ namespace JalsaVan
             }
         }
 
-        private void okButton_Click(object sender, EventArgs e)
+        /// <summary>The period of the two dates, or null with the reason it is refused.</summary>
+        internal static Period ReadPeriod(MaskedTextBox fromDate, MaskedTextBox toDate, out string refusal)
         {
             DateTime from, to;
+            refusal = null;
             if (!DateTime.TryParseExact(fromDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out from)
                 || !DateTime.TryParseExact(toDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out to))
-            {
-                messageLabel.Text = "Enter both dates as dd/mm/yyyy.";
+                refusal = "Enter both dates as dd/mm/yyyy.";
+            else if (from > to)
+                refusal = "The from date is after the to date.";
+            else
+                return new Period(from, to);
+            return null;
+        }
+
+        private void okButton_Click(object sender, EventArgs e)
+        {
+            string refusal;
+            Period period = ReadPeriod(fromDate, toDate, out refusal);
+            messageLabel.Text = refusal;
+            if (period == null)
                 return;
-            }
-            if (from > to)
-            {
-                messageLabel.Text = "The from date is after the to date.";
-                return;
-            }
             if (UserInputEntered != null)
-                UserInputEntered(this, new UserInputEventArgs(new UserInputParameters { Period = new Period(from, to) }));
+                UserInputEntered(this, new UserInputEventArgs(new UserInputParameters { Period = period }));
             Close();
         }
 

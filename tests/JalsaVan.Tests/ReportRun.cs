@@ -10,19 +10,20 @@ namespace JalsaVan.Tests
 {
     /// <summary>
     /// Opens a report of ReportViewerUI for the sample firm as the home screen does, answers its
-    /// period dialog and keeps what the form handed to the viewer. A message box fails the run.
+    /// period dialog (or hands it the filter dialog's input) and keeps what the form handed to
+    /// the viewer. A message box fails the run.
     /// </summary>
     internal class ReportRun
     {
         public Dictionary<string, DataTable> DataSets = new Dictionary<string, DataTable>();
         public string Parameters = "";
 
-        public static ReportRun Open(string reportName, DateTime from, DateTime to)
+        public static ReportRun Open(string reportName, DateTime from, DateTime to, UserInputParameters userInput = null)
         {
             ALTAVEXReportingHomeUI.LoadFirm("ZGM");
             ReportRun run = new ReportRun();
             string unexpected = null;
-            using (ReportViewerUI form = new ReportViewerUI(reportName))
+            using (ReportViewerUI form = userInput == null ? new ReportViewerUI(reportName) : new ReportViewerUI(reportName, userInput))
             using (Timer answer = new Timer { Interval = 50 })
             {
                 answer.Tick += (sender, e) =>
