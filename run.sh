@@ -14,6 +14,8 @@ if ((${#need[@]})); then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
 export MONO_IOMAP=all
+# The stockist's locale: dates are read day first.
+export LANG=en_IN.UTF-8
 
 # The database stand-in: the cluster started, role and database jalsavan, the SQL loaded.
 if ! pg_lsclusters -h | grep -q online; then

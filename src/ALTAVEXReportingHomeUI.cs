@@ -25,6 +25,7 @@ namespace JalsaVan
             altavexHeadingBar1.HeadingText = Firm.FirmName + "   GSTIN " + Firm.FirmGSTIN + "   " + Firm.FirmYear;
             Text = "JalsaVan - " + Firm.FirmName;
             AddMenuEntry("GSTR-1", ExportGSTR1);
+            AddMenuEntry("E-Way Bill", ExportEWayBill);
             foreach (string reportName in FilteredReports.Keys)
                 AddMenuEntry(reportName.Replace('_', ' '), () => OpenFilteredReport(reportName));
             foreach (string reportName in GSTReports)
@@ -135,6 +136,26 @@ namespace JalsaVan
                 if (excel)
                     File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ReportList).Assembly.Location), "Templates", template), dialog.FileName, true);
                 return dialog.FileName;
+            }
+        }
+
+        private void ExportEWayBill()
+        {
+            EWayBillHeaderFields fields = null;
+            using (EWayBillHeaderUI header = new EWayBillHeaderUI())
+            {
+                header.EWayBillHeaderEntered += (sender, e) => fields = e.EWayBillHeaderFields;
+                header.ShowDialog();
+            }
+            if (fields == null)
+                return;
+            using (SelectExportOptionsUI options = new SelectExportOptionsUI("E-Way Bill"))
+            {
+                if (options.ShowDialog() != DialogResult.OK)
+                    return;
+                string savePath = AskSavePath(options.FileType, "EWayBill_" + DateTime.Now.ToString("yyyyMMddHHmm"), "EWayBill.xlsx");
+                if (savePath != null)
+                    OpenForm(new EWayBillExcelExportUI(options.FileType, savePath, fields));
             }
         }
 

@@ -195,6 +195,14 @@ namespace JalsaVan
             }
         }
 
+        /// <summary>The states: code and name.</summary>
+        public class StateNamesDataTable : StockistDataTable
+        {
+            public StateNamesDataTable() : base("StateNames", "state_code", typeof(string), "state_name", typeof(string))
+            {
+            }
+        }
+
         /// <summary>The lines of sale invoices with their customer and items, for e-invoices.</summary>
         public class EInvoiceDataTable : StockistDataTable
         {
@@ -680,6 +688,14 @@ namespace JalsaVan.DataSetStockistTableAdapters
         }
     }
 
+    public class StateNamesTableAdapter : StockistTableAdapter
+    {
+        public int Fill(DataSetStockist.StateNamesDataTable dataTable)
+        {
+            return Fill(dataTable, DataFolder, "SELECT state_cd AS state_code, state_nm AS state_name FROM fams2101 ORDER BY state_name");
+        }
+    }
+
     public class GSTINTableAdapter : StockistTableAdapter
     {
         /// <summary>Every customer and supplier that has a GSTIN.</summary>
@@ -719,9 +735,30 @@ namespace JalsaVan.DataSetStockistTableAdapters
             { ReportParameterType.PARTY, "SELECT cus_nm AS name, 'C_' + cus_cd AS id FROM fams0401 UNION ALL SELECT sup_nm AS name, 'S_' + sup_cd AS id FROM fams0601" }
         };
 
+        /// <summary>The documents of an e-way bill's supply type in a period: name is the number and the party.</summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string> Documents = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "SALE", "SELECT fatr0101.inv_no + '   ' + fams0401.cus_nm AS name, fatr0101.inv_no AS id FROM fatr0101, fams0401 WHERE fatr0101.cus_cd = fams0401.cus_cd AND fatr0101.inv_dt BETWEEN ? AND ?" },
+            { "PURCHASE", "SELECT fatr0401.rec_no + '   ' + fatr0401.bill_no + '   ' + fams0601.sup_nm AS name, fatr0401.rec_no AS id FROM fatr0401, fams0601 " +
+                "WHERE fatr0401.trn_id = '07' AND fatr0401.sup_cd = fams0601.sup_cd AND fatr0401.recd_dt BETWEEN ? AND ?" },
+            { "SALES RETURN (CREDIT NOTE)", "SELECT fatr1501.acc_no + '   ' + fams0401.cus_nm AS name, fatr1501.acc_no AS id FROM fatr1501, fams0401 " +
+                "WHERE fatr1501.acc_cd = fams0401.cus_cd AND fatr1501.acc_tp = 'CUST' AND LEFT(fatr1501.acc_no, 1) = 'C' AND fatr1501.acc_dt BETWEEN ? AND ?" },
+            { "PURCHASE RETURN (DEBIT NOTE)", "SELECT fatr1501.acc_no + '   ' + fams0601.sup_nm AS name, fatr1501.acc_no AS id FROM fatr1501, fams0601 " +
+                "WHERE fatr1501.acc_cd = fams0601.sup_cd AND fatr1501.acc_tp = 'SUPP' AND LEFT(fatr1501.acc_no, 1) = 'D' AND fatr1501.acc_dt BETWEEN ? AND ?" }
+        };
+
         public int Fill(DataTable dataTable, ReportParameterType type)
         {
-            int rows = Fill(dataTable, DataFolder, Masters[type] + " ORDER BY name");
+            return WithSelected(dataTable, Fill(dataTable, DataFolder, Masters[type] + " ORDER BY name"));
+        }
+
+        public int FillDocuments(DataTable dataTable, string supplyType, DateTime fromDate, DateTime toDate)
+        {
+            return WithSelected(dataTable, Fill(dataTable, DataFolder, Documents[supplyType.ToUpper()] + " ORDER BY name", fromDate, toDate));
+        }
+
+        private static int WithSelected(DataTable dataTable, int rows)
+        {
             dataTable.Columns.Add("selected", typeof(bool)).SetOrdinal(1);
             foreach (DataRow row in dataTable.Rows)
                 row["selected"] = false;

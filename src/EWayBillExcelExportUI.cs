@@ -26,9 +26,9 @@ namespace JalsaVan
         public EWayBillExcelExportUI(string fileType, string saveFilePath, EWayBillHeaderFields eWayBillHeaderFields)
         {
             InitializeComponent();
-            //set culture
+            // Dates are read day first, as the transport date (dd-MM-yyyy) is entered; the
+            // export task takes this culture with it.
             Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture("en-IN");
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 
             savePath = saveFilePath;
             _eWayBillHeaderFields = eWayBillHeaderFields;

@@ -37,13 +37,16 @@ namespace JalsaVan
             }
         }
 
-        /// <summary>The period of the two dates, or null with the reason it is refused.</summary>
+        /// <summary>
+        /// The period of the two dates, or null with the reason it is refused. The mask's "/" is
+        /// the date separator of the user's culture (en-IN: "-"), and so is the format's.
+        /// </summary>
         internal static Period ReadPeriod(MaskedTextBox fromDate, MaskedTextBox toDate, out string refusal)
         {
             DateTime from, to;
             refusal = null;
-            if (!DateTime.TryParseExact(fromDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out from)
-                || !DateTime.TryParseExact(toDate.Text, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out to))
+            if (!DateTime.TryParseExact(fromDate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture, DateTimeStyles.None, out from)
+                || !DateTime.TryParseExact(toDate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture, DateTimeStyles.None, out to))
                 refusal = "Enter both dates as dd/mm/yyyy.";
             else if (from > to)
                 refusal = "The from date is after the to date.";

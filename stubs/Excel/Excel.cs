@@ -2,9 +2,12 @@
 // neither exists here. This assembly of the same name holds only the members JalsaVan's
 // exports call, and hands the work to ClosedXML: Workbooks.Open reads the .xlsx, cells are
 // written into it, and Save writes it back. Excel's own behaviour that the exports rely on
-// (a text that looks like a number or a date is stored as one, sheets are found by name,
+// (a text that looks like a number or a date, read with the machine's regional settings, is
+// stored as one, sheets are found by name,
 // Cells[row, column] counts from the range's top left cell, from 1) is kept.
 using System;
+using System.Globalization;
+using System.Threading;
 using ClosedXML.Excel;
 
 namespace Microsoft.Office.Interop.Excel
@@ -173,7 +176,20 @@ namespace Microsoft.Office.Interop.Excel
             if (value == null || value is DBNull)
                 cell.Clear(XLClearOptions.Contents);
             else
-                cell.Value = value;
+            {
+                // Excel reads a typed text with the machine's regional settings, not the
+                // calling thread's culture.
+                CultureInfo caller = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = CultureInfo.InstalledUICulture;
+                try
+                {
+                    cell.Value = value;
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = caller;
+                }
+            }
             // Excel shows a date it was given, or read from a text, as a date.
             if (cell.DataType == XLDataType.DateTime)
                 cell.Style.DateFormat.Format = "dd-mmm-yyyy";

@@ -23,6 +23,7 @@ namespace JalsaVan.Tests
             ALTAVEXReportingHomeUI.LoadFirm("ZGM");
             ReportRun run = new ReportRun();
             string unexpected = null;
+            int answers = 0;
             using (ReportViewerUI form = userInput == null ? new ReportViewerUI(reportName) : new ReportViewerUI(reportName, userInput))
             using (Timer answer = new Timer { Interval = 50 })
             {
@@ -31,7 +32,12 @@ namespace JalsaVan.Tests
                     foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                     {
                         SelectPeriodUI dialog = open as SelectPeriodUI;
-                        if (dialog != null)
+                        if (dialog != null && ++answers > 20)
+                        {
+                            unexpected = "the period was refused";
+                            dialog.Close();
+                        }
+                        else if (dialog != null)
                         {
                             dialog.Controls.Find("fromDate", true)[0].Text = from.ToString("dd/MM/yyyy");
                             dialog.Controls.Find("toDate", true)[0].Text = to.ToString("dd/MM/yyyy");
