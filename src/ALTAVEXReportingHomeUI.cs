@@ -25,6 +25,9 @@ namespace JalsaVan
             altavexHeadingBar1.HeadingText = Firm.FirmName + "   GSTIN " + Firm.FirmGSTIN + "   " + Firm.FirmYear;
             Text = "JalsaVan - " + Firm.FirmName;
             AddMenuEntry("GSTR-1", ExportGSTR1);
+            AddMenuEntry("GSTR-2", () => ExportReturn("GSTR-2", "GSTR2", false, (fileType, savePath, period) => new GSTR2ExcelExportUI(savePath, period)));
+            AddMenuEntry("GSTR-4", () => ExportReturn("GSTR-4", "GSTR4", true, (fileType, savePath, period) => new GSTR4ExcelExportUI(fileType, savePath, period)));
+            AddMenuEntry("GSTR-4 Annual", () => ExportReturn("GSTR-4 Annual", "GSTR4Annual", true, (fileType, savePath, period) => new GSTR4AnnualExcelExportUI(fileType, savePath, period)));
             AddMenuEntry("E-Way Bill", ExportEWayBill);
             foreach (string reportName in FilteredReports.Keys)
                 AddMenuEntry(reportName.Replace('_', ' '), () => OpenFilteredReport(reportName));
@@ -137,6 +140,28 @@ namespace JalsaVan
                     File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ReportList).Assembly.Location), "Templates", template), dialog.FileName, true);
                 return dialog.FileName;
             }
+        }
+
+        /// <summary>
+        /// A return of one period: the period, the file type where the return has JSON too, where
+        /// to save (the template of that name copied there for Excel), then its export form.
+        /// </summary>
+        private static void ExportReturn(string heading, string name, bool json, Func<string, string, UserInputParameters, Form> exportForm)
+        {
+            UserInputParameters period = AskPeriod();
+            if (period == null)
+                return;
+            string fileType = "EXCEL";
+            if (json)
+                using (SelectExportOptionsUI options = new SelectExportOptionsUI(heading))
+                {
+                    if (options.ShowDialog() != DialogResult.OK)
+                        return;
+                    fileType = options.FileType;
+                }
+            string savePath = AskSavePath(fileType, name + "_" + period.Period.ToDate.ToString("MMyyyy"), name + ".xlsx");
+            if (savePath != null)
+                OpenForm(exportForm(fileType, savePath, period));
         }
 
         private void ExportEWayBill()

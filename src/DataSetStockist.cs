@@ -151,11 +151,7 @@ namespace JalsaVan
         /// <summary>Purchases for GSTR-2: per bill and rate, nil-rated bills, HSN totals, the bills' total.</summary>
         public class GSTR2DataTable : StockistDataTable
         {
-            public GSTR2DataTable() : this("GSTR2")
-            {
-            }
-
-            protected GSTR2DataTable(string tableName) : base(tableName,
+            public GSTR2DataTable() : base("GSTR2",
                 "receive_no", typeof(string), "bill_no", typeof(string), "bill_date", typeof(DateTime),
                 "supplier_name", typeof(string), "supplier_gstin", typeof(string), "state_code", typeof(string),
                 "pos", typeof(string), "tax_code", typeof(string), "hsn_code", typeof(string), "qty", typeof(decimal),
@@ -166,10 +162,44 @@ namespace JalsaVan
             }
         }
 
-        /// <summary>Purchases from registered suppliers for a composition dealer's GSTR-4.</summary>
-        public class GSTR4_PurchaseDataTable : GSTR2DataTable
+        /// <summary>
+        /// Purchases from registered suppliers for a composition dealer's GSTR-4, one row a bill
+        /// and rate; the total query fills purch_invoice_value alone.
+        /// </summary>
+        public class GSTR4_PurchaseDataTable : StockistDataTable
         {
-            public GSTR4_PurchaseDataTable() : base("GSTR4_Purchase")
+            public GSTR4_PurchaseDataTable() : base("GSTR4_Purchase",
+                "supplier_gstin", typeof(string), "supplier_name", typeof(string), "purch_invoice_no", typeof(string),
+                "purch_invoice_date", typeof(DateTime), "purch_invoice_value", typeof(decimal), "pos", typeof(string),
+                "reverse_charge", typeof(string), "invoice_type", typeof(string), "gst_rate", typeof(decimal),
+                "taxable_amt", typeof(decimal), "igst", typeof(decimal), "cgst", typeof(decimal), "sgst", typeof(decimal),
+                "cess", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>The same for the annual GSTR-4, in the columns of its 4A. B2B sheet (invoice_date dd-mm-yyyy; the sheet takes no reverse charge, invoice type or supply type).</summary>
+        public class GSTR4_Annual_PurchaseDataTable : StockistDataTable
+        {
+            public GSTR4_Annual_PurchaseDataTable() : base("GSTR4_Annual_Purchase",
+                "supplier_gstin", typeof(string), "purch_invoice_no", typeof(string), "invoice_date", typeof(string),
+                "purch_invoice_value", typeof(decimal), "pos", typeof(string), "reverse_charge", typeof(string),
+                "invoice_type", typeof(string), "supply_type", typeof(string), "gst_rate", typeof(decimal), "taxable_amt", typeof(decimal), "igst", typeof(decimal), "cgst", typeof(decimal),
+                "sgst", typeof(decimal), "cess", typeof(decimal))
+            {
+            }
+        }
+
+        /// <summary>Purchases for the GSTR-2 workbook: B2B per bill and rate, nil-rated totals, HSN totals.</summary>
+        public class GSTR2ExcelDataTable : StockistDataTable
+        {
+            public GSTR2ExcelDataTable() : base("GSTR2Excel",
+                "supplier_gstin", typeof(string), "supplier_name", typeof(string), "purch_invoice_no", typeof(string),
+                "purch_invoice_date", typeof(DateTime), "purch_invoice_value", typeof(decimal), "pos", typeof(string),
+                "reverse_charge", typeof(string), "type", typeof(string), "tax_code", typeof(string), "gst_rate", typeof(decimal),
+                "taxable_amt", typeof(decimal), "igst", typeof(decimal), "cgst", typeof(decimal), "sgst", typeof(decimal),
+                "cess", typeof(decimal), "itc_eligibility", typeof(string), "hsn", typeof(string), "description", typeof(string),
+                "uqc", typeof(string), "total_qty", typeof(decimal), "net_amt", typeof(decimal))
             {
             }
         }
@@ -609,7 +639,7 @@ namespace JalsaVan.DataSetStockistTableAdapters
     public class GSTR2TableAdapter : StockistTableAdapter
     {
         /// <summary>Purchase bills of registered suppliers, one row a bill and rate.</summary>
-        internal const string RegisteredPurchases = "SELECT fatr0401.rec_no AS receive_no, fatr0401.bill_no, fatr0401.bill_dt AS bill_date, fams0601.sup_nm AS supplier_name, " +
+        private const string RegisteredPurchases = "SELECT fatr0401.rec_no AS receive_no, fatr0401.bill_no, fatr0401.bill_dt AS bill_date, fams0601.sup_nm AS supplier_name, " +
             "fams0601.sup_gstin AS supplier_gstin, fams0601.state_cd AS state_code, fams0601.state_cd + '-' + fams2101.state_nm AS pos, fatr0401.tax_cd AS tax_code, " +
             "fatr0401.net_amt1 AS invoice_value, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, SUM(fatr0402.purc_amt) AS taxable_amt, " +
             "SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, " +
@@ -656,14 +686,78 @@ namespace JalsaVan.DataSetStockistTableAdapters
 
     public class GSTR4_PurchaseTableAdapter : StockistTableAdapter
     {
+        /// <summary>Purchase bills of registered suppliers, one row a bill and rate.</summary>
+        internal const string RegisteredPurchases = "SELECT fams0601.sup_gstin AS supplier_gstin, fams0601.sup_nm AS supplier_name, fatr0401.bill_no AS purch_invoice_no, " +
+            "fatr0401.bill_dt AS purch_invoice_date, fatr0401.net_amt1 AS purch_invoice_value, fams0601.state_cd + '-' + fams2101.state_nm AS pos, 'N' AS reverse_charge, " +
+            "'Regular' AS invoice_type, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, SUM(fatr0402.purc_amt) AS taxable_amt, " +
+            "SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, " +
+            "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, SUM(fatr0402.tot_cess) AS cess " +
+            "FROM fatr0401, fatr0402, fams0601, fams2101 WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id AND fatr0402.rec_no = fatr0401.rec_no " +
+            "AND fatr0401.sup_cd = fams0601.sup_cd AND fams0601.state_cd = fams2101.state_cd AND TRIM(fams0601.sup_gstin) <> '' " +
+            "AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') AND fatr0401.recd_dt BETWEEN ? AND ? " +
+            "GROUP BY fams0601.sup_gstin, fams0601.sup_nm, fatr0401.bill_no, fatr0401.bill_dt, fatr0401.net_amt1, fams0601.state_cd, fams2101.state_nm, gst_rate " +
+            "ORDER BY purch_invoice_date, purch_invoice_no, gst_rate";
+
         public int Fill_Purchase_4(DataSetStockist.GSTR4_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
-            return Fill(dataTable, DataFolder, GSTR2TableAdapter.RegisteredPurchases, fromDate, toDate);
+            return Fill(dataTable, DataFolder, RegisteredPurchases, fromDate, toDate);
         }
 
         public int Fill_Purchase_4_TotalInvoiceValue(DataSetStockist.GSTR4_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
             return Fill(dataTable, DataFolder, GSTR2TableAdapter.RegisteredPurchasesValue, fromDate, toDate);
+        }
+
+        /// <summary>The B2B rows of the GSTR-4 offline tool.</summary>
+        public int Fill_B2B_ExcelOfflineTool(DataSetStockist.GSTR4_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, RegisteredPurchases, fromDate, toDate);
+        }
+    }
+
+    public class GSTR4_Annual_PurchaseTableAdapter : StockistTableAdapter
+    {
+        public int Fill_GSTR4_B2B(DataSetStockist.GSTR4_Annual_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fams0601.sup_gstin AS supplier_gstin, fatr0401.bill_no AS purch_invoice_no, " +
+                "RIGHT(DTOS(fatr0401.bill_dt), 2) + '-' + SUBSTR(DTOS(fatr0401.bill_dt), 5, 2) + '-' + LEFT(DTOS(fatr0401.bill_dt), 4) AS invoice_date, " +
+                "fatr0401.net_amt1 AS purch_invoice_value, fams0601.state_cd AS pos, 'N' AS reverse_charge, 'Regular' AS invoice_type, '' AS supply_type, " +
+                "fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, " +
+                "SUM(fatr0402.purc_amt) AS taxable_amt, SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, " +
+                "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, SUM(fatr0402.tot_cess) AS cess " +
+                "FROM fatr0401, fatr0402, fams0601 WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id AND fatr0402.rec_no = fatr0401.rec_no " +
+                "AND fatr0401.sup_cd = fams0601.sup_cd AND TRIM(fams0601.sup_gstin) <> '' AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') " +
+                "AND fatr0401.recd_dt BETWEEN ? AND ? GROUP BY fams0601.sup_gstin, fatr0401.bill_no, fatr0401.bill_dt, fatr0401.net_amt1, fams0601.state_cd, gst_rate " +
+                "ORDER BY fatr0401.bill_dt, purch_invoice_no, gst_rate", fromDate, toDate);
+        }
+    }
+
+    public class GSTR2ExcelTableAdapter : StockistTableAdapter
+    {
+        private const string PurchaseLines = "FROM fatr0401, fatr0402, fams0301 WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id " +
+            "AND fatr0402.rec_no = fatr0401.rec_no AND fatr0402.item_cd = fams0301.item_cd AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') " +
+            "AND fatr0401.recd_dt BETWEEN ? AND ? ";
+
+        public int Fill_GSTR2_B2B(DataSetStockist.GSTR2ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, GSTR4_PurchaseTableAdapter.RegisteredPurchases.Replace("'Regular' AS invoice_type", "'Regular' AS type, 'Inputs' AS itc_eligibility"), fromDate, toDate);
+        }
+
+        /// <summary>Nil-rated purchases: their value by tax code.</summary>
+        public int Fill_GSTR2_Nil(DataSetStockist.GSTR2ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT fatr0401.tax_cd AS tax_code, SUM(fatr0402.purc_amt) AS purch_invoice_value " + PurchaseLines +
+                "AND fatr0402.phc_per + fatr0402.phc_per2 = 0 GROUP BY fatr0401.tax_cd", fromDate, toDate);
+        }
+
+        /// <summary>Purchases by HSN.</summary>
+        public int Fill_GSTR2_HSN(DataSetStockist.GSTR2ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT TRIM(fams0301.hsn_cd) + '' AS hsn, '' AS description, 'PCS-PIECES' AS uqc, SUM(fatr0402.qty_p + fatr0402.qty_fre) AS total_qty, " +
+                "SUM(fatr0402.purc_amt + fatr0402.tot_hc + fatr0402.tot_hc2 + fatr0402.tot_cess) AS net_amt, SUM(fatr0402.purc_amt) AS taxable_amt, " +
+                "SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, " +
+                "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, SUM(fatr0402.tot_cess) AS cess " + PurchaseLines +
+                "GROUP BY hsn, description, uqc ORDER BY hsn", fromDate, toDate);
         }
     }
 
@@ -675,10 +769,25 @@ namespace JalsaVan.DataSetStockistTableAdapters
             "FROM fatr0101, fatr0102 WHERE fatr0101.inv_no = fatr0102.inv_no AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') " +
             "AND fatr0101.inv_dt BETWEEN ? AND ? ";
 
+        private const string Turnover = "SELECT SUM(fatr0102.sale_amt) AS total_value FROM fatr0101, fatr0102 WHERE fatr0101.inv_no = fatr0102.inv_no " +
+            "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? ";
+
         /// <summary>Sales by GST rate.</summary>
         public int FillBy_Period(DataSetStockist.GSTR4_SaleDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
             return Fill(dataTable, DataFolder, "SELECT fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " + SaleTotals + "GROUP BY gst_rate ORDER BY gst_rate", fromDate, toDate);
+        }
+
+        /// <summary>The taxable (rated) turnover in total_value.</summary>
+        public int Fill_TaxableTurnover(DataSetStockist.GSTR4_SaleDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, Turnover + "AND fatr0102.hc_per + fatr0102.hc_per2 <> 0", fromDate, toDate);
+        }
+
+        /// <summary>The 0% turnover in total_value.</summary>
+        public int Fill_NonTaxableTurnover(DataSetStockist.GSTR4_SaleDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, Turnover + "AND fatr0102.hc_per + fatr0102.hc_per2 = 0", fromDate, toDate);
         }
 
         /// <summary>Sales by day.</summary>

@@ -233,8 +233,6 @@ namespace JalsaVan
             DataColumn dtcSGST = new DataColumn("sgst", typeof(decimal));
             DataColumn dtcAction = new DataColumn("action", typeof(string));
 
-            dt.Columns.Add(dtcSupplyType);
-            dt.Columns.Add(dtcReverse);
             dt.Columns.Add(dtcInvDate);
             dt.Columns.Add(dtcNoteDate);
             dt.Columns.Add(dtcIGST);
@@ -250,8 +248,8 @@ namespace JalsaVan
                 dr["action"] = "Add";
                 try
                 {
-                    dr["inv_dt"] = Convert.ToDateTime(dr["invoice_date"]).ToString("dd-MM-yyyy");
-                    dr["note_dt"] = Convert.ToDateTime(dr["note_date"]).ToString("dd-MM-yyyy");
+                    dr["inv_dt"] = DateTime.ParseExact(Convert.ToString(dr["invoice_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
+                    dr["note_dt"] = DateTime.ParseExact(Convert.ToString(dr["note_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
                 }
                 catch
                 {
@@ -263,6 +261,10 @@ namespace JalsaVan
                     dr["supply_type"] = "Inter State";
                 else
                     dr["supply_type"] = "Intra State";
+                // The note's tax goes to IGST under tax code C, else to SGST and CGST.
+                dr["igst"] = Convert.ToString(dr["tax_code"]) == "C" ? dr["tax1_amt"] : 0m;
+                dr["sgst"] = Convert.ToString(dr["tax_code"]) == "C" ? 0m : dr["tax1_amt"];
+                dr["cgst"] = Convert.ToString(dr["tax_code"]) == "C" ? 0m : dr["tax2_amt"];
                 // Reasons are matched by substring; anything not containing these two coded texts
                 // maps to "Others".
                 if (Convert.ToString(dr["reason"]).Contains("01-Sales Return"))
@@ -286,8 +288,6 @@ namespace JalsaVan
             DataColumn dtcSttGST = new DataColumn("sgst", typeof(decimal));
             DataColumn dtcActn = new DataColumn("action", typeof(string));
 
-            dt1.Columns.Add(dtcSuppTyp);
-            dt1.Columns.Add(dtcReversed);
             dt1.Columns.Add(dtcInDate);
             dt1.Columns.Add(dtcNotDate);
             dt1.Columns.Add(dtcIntGST);
@@ -302,8 +302,8 @@ namespace JalsaVan
                 dr["action"] = "Add";
                 try
                 {
-                    dr["inv_dt"] = Convert.ToDateTime(dr["invoice_date"]).ToString("dd-MM-yyyy");
-                    dr["note_dt"] = Convert.ToDateTime(dr["note_date"]).ToString("dd-MM-yyyy");
+                    dr["inv_dt"] = DateTime.ParseExact(Convert.ToString(dr["invoice_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
+                    dr["note_dt"] = DateTime.ParseExact(Convert.ToString(dr["note_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
                 }
                 catch
                 {
@@ -314,6 +314,10 @@ namespace JalsaVan
                     dr["supply_type"] = "Inter State";
                 else
                     dr["supply_type"] = "Intra State";
+                // The note's tax goes to IGST under tax code C, else to SGST and CGST.
+                dr["igst"] = Convert.ToString(dr["tax_code"]) == "C" ? dr["tax1_amt"] : 0m;
+                dr["sgst"] = Convert.ToString(dr["tax_code"]) == "C" ? 0m : dr["tax1_amt"];
+                dr["cgst"] = Convert.ToString(dr["tax_code"]) == "C" ? 0m : dr["tax2_amt"];
                 if (Convert.ToString(dr["reason"]).Contains("01-Sales Return"))
                     dr["reason"] = "Sales Return";
                 else if (Convert.ToString(dr["reason"]).Contains("04-Correction in Invoice"))
@@ -335,8 +339,6 @@ namespace JalsaVan
             DataColumn dtcCGS = new DataColumn("cgst", typeof(decimal));
             DataColumn dtcSGS = new DataColumn("sgst", typeof(decimal));
 
-            dt2.Columns.Add(dtcSuTy);
-            dt2.Columns.Add(dtcRev);
             dt2.Columns.Add(dtcIDate);
             dt2.Columns.Add(dtcNDate);
             dt2.Columns.Add(dtcIGS);
@@ -351,8 +353,8 @@ namespace JalsaVan
                 dr["pre_gst"] = "No";
                 try
                 {
-                    dr["inv_dt"] = Convert.ToDateTime(dr["invoice_date"]).ToString("dd-MM-yyyy");
-                    dr["note_dt"] = Convert.ToDateTime(dr["note_date"]).ToString("dd-MM-yyyy");
+                    dr["inv_dt"] = DateTime.ParseExact(Convert.ToString(dr["invoice_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
+                    dr["note_dt"] = DateTime.ParseExact(Convert.ToString(dr["note_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
                 }
                 catch
                 {
@@ -397,8 +399,6 @@ namespace JalsaVan
             DataColumn dtcCGSt = new DataColumn("cgst", typeof(decimal));
             DataColumn dtcSGSt = new DataColumn("sgst", typeof(decimal));
 
-            dt3.Columns.Add(dtcSuTyp);
-            dt3.Columns.Add(dtcRevC);
             dt3.Columns.Add(dtcIDat);
             dt3.Columns.Add(dtcNDat);
             dt3.Columns.Add(dtcIGSt);
@@ -413,8 +413,8 @@ namespace JalsaVan
                 dr["pre_gst"] = "No";
                 try
                 {
-                    dr["inv_dt"] = Convert.ToDateTime(dr["invoice_date"]).ToString("dd-MM-yyyy");
-                    dr["note_dt"] = Convert.ToDateTime(dr["note_date"]).ToString("dd-MM-yyyy");
+                    dr["inv_dt"] = DateTime.ParseExact(Convert.ToString(dr["invoice_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
+                    dr["note_dt"] = DateTime.ParseExact(Convert.ToString(dr["note_date"]), "yyyyMMdd", null).ToString("dd-MM-yyyy");
                 }
                 catch
                 {
