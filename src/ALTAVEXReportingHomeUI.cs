@@ -28,6 +28,9 @@ namespace JalsaVan
             AddMenuEntry("GSTR-2", () => ExportReturn("GSTR-2", "GSTR2", false, (fileType, savePath, period) => new GSTR2ExcelExportUI(savePath, period)));
             AddMenuEntry("GSTR-4", () => ExportReturn("GSTR-4", "GSTR4", true, (fileType, savePath, period) => new GSTR4ExcelExportUI(fileType, savePath, period)));
             AddMenuEntry("GSTR-4 Annual", () => ExportReturn("GSTR-4 Annual", "GSTR4Annual", true, (fileType, savePath, period) => new GSTR4AnnualExcelExportUI(fileType, savePath, period)));
+            AddMenuEntry("GSTR-9", ExportGSTR9);
+            AddMenuEntry("GSTR-9A", () => ExportReturn("GSTR-9A", "GSTR9A", false, (fileType, savePath, period) => new GSTR9AExcelExportUI(savePath, period)));
+            AddMenuEntry("GSTR-9C", () => ExportReturn("GSTR-9C", "GSTR9C", false, (fileType, savePath, period) => new GSTR9CExcelExportUI(savePath, period)));
             AddMenuEntry("E-Way Bill", ExportEWayBill);
             foreach (string reportName in FilteredReports.Keys)
                 AddMenuEntry(reportName.Replace('_', ' '), () => OpenFilteredReport(reportName));
@@ -196,6 +199,23 @@ namespace JalsaVan
                 string savePath = AskSavePath(options.FileType, "GSTR1_" + period.Period.ToDate.ToString("MMyyyy"), options.Version == "V1" ? "GSTR1_V1.xlsx" : "GSTR1_V2.xlsx");
                 if (savePath != null)
                     OpenForm(new GSTR1ExcelExportUI(options.FileType, savePath, period, options.Version));
+            }
+        }
+
+        /// <summary>The year's period, the GSTR-9 layout and choices, where to save, then the export.</summary>
+        private void ExportGSTR9()
+        {
+            UserInputParameters input = AskPeriod();
+            if (input == null)
+                return;
+            using (SelectGSTR9OptionsUI options = new SelectGSTR9OptionsUI())
+            {
+                if (options.ShowDialog() != DialogResult.OK)
+                    return;
+                input.GSTR9Parameters = options.GSTR9Parameters;
+                string savePath = AskSavePath("EXCEL", "GSTR9_" + input.Period.ToDate.ToString("yyyy"), options.Template);
+                if (savePath != null)
+                    OpenForm(new GSTR9ExcelExportUI(savePath, input) { Layout = options.Layout });
             }
         }
 

@@ -66,7 +66,7 @@ namespace JalsaVan
                 "item_code", typeof(string), "item_name", typeof(string), "hsn_code", typeof(string), "qty", typeof(decimal),
                 "rate", typeof(decimal), "taxable_amt", typeof(decimal), "gst_rate", typeof(decimal), "igst", typeof(decimal),
                 "sgst", typeof(decimal), "cgst", typeof(decimal), "cess", typeof(decimal), "total_amt", typeof(decimal),
-                "invoice_value", typeof(decimal))
+                "invoice_value", typeof(decimal), "tax1_amt", typeof(decimal), "cess_amt", typeof(decimal), "item_gst_type", typeof(string))
             {
             }
         }
@@ -92,7 +92,7 @@ namespace JalsaVan
                 "customer_name", typeof(string), "customer_gstin", typeof(string), "state_code", typeof(string),
                 "state_name", typeof(string), "invoice_value", typeof(decimal), "gst_rate", typeof(decimal),
                 "taxable_amt", typeof(decimal), "igst", typeof(decimal), "sgst", typeof(decimal), "cgst", typeof(decimal),
-                "cess", typeof(decimal))
+                "cess", typeof(decimal), "taxable_amount", typeof(decimal), "tax1_amt", typeof(decimal), "cess_amt", typeof(decimal))
             {
             }
         }
@@ -129,7 +129,7 @@ namespace JalsaVan
                 "ecom_gstin", typeof(string), "type", typeof(string), "tax_code", typeof(string), "hsn", typeof(string),
                 "description", typeof(string), "uqc", typeof(string), "total_qty", typeof(decimal), "total_value", typeof(decimal),
                 "gst_rate", typeof(decimal), "taxable_amt", typeof(decimal), "igst", typeof(decimal), "sgst", typeof(decimal),
-                "cgst", typeof(decimal), "cess", typeof(decimal))
+                "cgst", typeof(decimal), "cess", typeof(decimal), "central_taxable", typeof(decimal), "state_taxable", typeof(decimal))
             {
             }
         }
@@ -199,7 +199,8 @@ namespace JalsaVan
                 "reverse_charge", typeof(string), "type", typeof(string), "tax_code", typeof(string), "gst_rate", typeof(decimal),
                 "taxable_amt", typeof(decimal), "igst", typeof(decimal), "cgst", typeof(decimal), "sgst", typeof(decimal),
                 "cess", typeof(decimal), "itc_eligibility", typeof(string), "hsn", typeof(string), "description", typeof(string),
-                "uqc", typeof(string), "total_qty", typeof(decimal), "net_amt", typeof(decimal))
+                "uqc", typeof(string), "total_qty", typeof(decimal), "net_amt", typeof(decimal),
+                "central_taxable", typeof(decimal), "state_taxable", typeof(decimal))
             {
             }
         }
@@ -389,7 +390,8 @@ namespace JalsaVan.DataSetStockistTableAdapters
             "fams0601.state_cd AS state_code, fams2101.state_nm AS state_name, fams0301.com_cd AS company_code, fatr0402.item_cd AS item_code, fams0301.item_nm AS item_name, " +
             "fams0301.hsn_cd AS hsn_code, fatr0402.qty_p AS qty, fatr0402.purc_rt AS rate, fatr0402.purc_amt AS taxable_amt, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, " +
             "IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00) AS igst, IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00) AS sgst, IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00) AS cgst, " +
-            "fatr0402.tot_cess AS cess, fatr0402.purc_amt + fatr0402.tot_hc + fatr0402.tot_hc2 + fatr0402.tot_cess AS total_amt, fatr0401.net_amt1 AS invoice_value " +
+            "fatr0402.tot_cess AS cess, fatr0402.purc_amt + fatr0402.tot_hc + fatr0402.tot_hc2 + fatr0402.tot_cess AS total_amt, fatr0401.net_amt1 AS invoice_value, " +
+            "fatr0402.tot_hc AS tax1_amt, fatr0402.tot_cess AS cess_amt, fams0301.gstitem_cd AS item_gst_type " +
             "FROM fatr0401, fatr0402, fams0601, fams2101, fams0301 " +
             "WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id AND fatr0402.rec_no = fatr0401.rec_no AND fatr0401.sup_cd = fams0601.sup_cd " +
             "AND fams0601.state_cd = fams2101.state_cd AND fatr0402.item_cd = fams0301.item_cd AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') " +
@@ -431,7 +433,8 @@ namespace JalsaVan.DataSetStockistTableAdapters
                 "SELECT fatr0101.inv_no AS invoice_no, fatr0101.inv_dt AS invoice_date, fatr0101.tax_cd AS tax_code, fams0401.cus_nm AS customer_name, fams0401.cus_gstin AS customer_gstin, " +
                 "fams0401.state_cd AS state_code, fams2101.state_nm AS state_name, fatr0101.net_amt1 AS invoice_value, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " +
                 "SUM(fatr0102.sale_amt) AS taxable_amt, SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00)) AS sgst, " +
-                "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess " +
+                "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess, " +
+                "SUM(fatr0102.sale_amt) AS taxable_amount, SUM(fatr0102.tot_hc) AS tax1_amt, SUM(fatr0102.tot_cess) AS cess_amt " +
                 "FROM fatr0101, fatr0102, fams0401, fams2101 WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd AND fams0401.state_cd = fams2101.state_cd " +
                 "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? " +
                 "GROUP BY fatr0101.inv_no, fatr0101.inv_dt, fatr0101.tax_cd, fams0401.cus_nm, fams0401.cus_gstin, fams0401.state_cd, fams2101.state_nm, fatr0101.net_amt1, gst_rate " +
@@ -461,19 +464,25 @@ namespace JalsaVan.DataSetStockistTableAdapters
             "ROUND(SUM(IIF(fatr0102.goods_tp = 'R', ((fatr0102.qty_p + fatr0102.qty_fre) * -1), (fatr0102.qty_p + fatr0102.qty_fre))), 4) AS total_qty, " +
             "SUM(fatr0102.sale_amt) AS taxable_amt, SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00)) AS sgst, " +
             "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess, " +
-            "SUM(fatr0102.sale_amt + fatr0102.tot_hc + fatr0102.tot_hc2 + fatr0102.tot_cess) AS total_value, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate " +
+            "SUM(fatr0102.sale_amt + fatr0102.tot_hc + fatr0102.tot_hc2 + fatr0102.tot_cess) AS total_value, fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, " +
+            "SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.sale_amt, 0.00)) AS central_taxable, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.sale_amt, 0.00)) AS state_taxable " +
             "FROM fatr0101, fatr0102, fams0301 WHERE fatr0102.item_cd = fams0301.item_cd AND fatr0102.inv_no = fatr0101.inv_no " +
             "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? " +
             "GROUP BY hsn, description, uqc, gst_rate ORDER BY hsn, gst_rate";
-        /// <summary>Customer notes by HSN and rate; {0} is the note kind (C, D), {1} the sign (-1 for credit notes).</summary>
-        private const string NoteHSN = "SELECT TRIM(fams0301.hsn_cd) + '' AS hsn, '' AS description, 'PCS-PIECES' AS uqc, " +
+        /// <summary>
+        /// Notes by HSN and rate; {0} is the note kind (C, D), {1} the sign (-1 for what reduces
+        /// the bills), {2} the party table, {3} its code prefix (cus, sup), {4} the side (CUST, SUPP).
+        /// </summary>
+        internal const string NoteHSN = "SELECT TRIM(fams0301.hsn_cd) + '' AS hsn, '' AS description, 'PCS-PIECES' AS uqc, " +
             "ROUND(SUM(IIF(fatr1502.goods_tp = 'R', ((fatr1502.qty_p + fatr1502.qty_fre) * -1), (fatr1502.qty_p + fatr1502.qty_fre))), 4) AS total_qty, " +
             "SUM((fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis) * {1}) AS taxable_amt, SUM(IIF(fatr1501.tax_cd = 'C', fatr1502.tot_tax, 0.00) * {1}) AS igst, " +
             "SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax, 0.00) * {1}) AS sgst, SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax2, 0.00) * {1}) AS cgst, SUM(fatr1502.tot_cess * {1}) AS cess, " +
             "SUM((fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis + fatr1502.tot_tax + fatr1502.tot_tax2 + fatr1502.tot_cess) * {1}) AS total_value, " +
-            "fatr1502.tax_per + fatr1502.tax_per2 AS gst_rate FROM fams0301, fatr1501, fatr1502, fams0401 WHERE fatr1502.item_cd = fams0301.item_cd AND fatr1501.acc_no = fatr1502.acc_no " +
-            "AND fatr1501.acc_cd = fams0401.cus_cd AND fatr1501.bill_tp = 'T' AND fatr1501.note_tp = 'Goods' AND LEFT(fatr1501.acc_no, 1) = '{0}' AND fatr1501.acc_tp = 'CUST' " +
-            "AND TRIM(fams0401.cus_gstin) <> '' AND fatr1501.acc_dt BETWEEN ? AND ? GROUP BY hsn, description, uqc, gst_rate";
+            "SUM(IIF(fatr1501.tax_cd = 'C', fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis, 0.00) * {1}) AS central_taxable, " +
+            "SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis, 0.00) * {1}) AS state_taxable, " +
+            "fatr1502.tax_per + fatr1502.tax_per2 AS gst_rate FROM fams0301, fatr1501, fatr1502, {2} WHERE fatr1502.item_cd = fams0301.item_cd AND fatr1501.acc_no = fatr1502.acc_no " +
+            "AND fatr1501.acc_cd = {2}.{3}_cd AND fatr1501.bill_tp = 'T' AND fatr1501.note_tp = 'Goods' AND LEFT(fatr1501.acc_no, 1) = '{0}' AND fatr1501.acc_tp = '{4}' " +
+            "AND TRIM({2}.{3}_gstin) <> '' AND fatr1501.acc_dt BETWEEN ? AND ? GROUP BY hsn, description, uqc, gst_rate";
 
         public int Fill_GSTR1_B2B(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
@@ -529,12 +538,12 @@ namespace JalsaVan.DataSetStockistTableAdapters
         /// <summary>Credit notes of registered customers by HSN and rate, amounts negated.</summary>
         public int Fill_GSTR1_HSN_CN_Cust_GSTWise(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
-            return Fill(dataTable, DataFolder, string.Format(NoteHSN, "C", "-1"), fromDate, toDate);
+            return Fill(dataTable, DataFolder, string.Format(NoteHSN, "C", "-1", "fams0401", "cus", "CUST"), fromDate, toDate);
         }
 
         public int Fill_GSTR1_HSN_DN_Cust_GSTWise(DataSetStockist.GSTR1ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
-            return Fill(dataTable, DataFolder, string.Format(NoteHSN, "D", "1"), fromDate, toDate);
+            return Fill(dataTable, DataFolder, string.Format(NoteHSN, "D", "1", "fams0401", "cus", "CUST"), fromDate, toDate);
         }
 
         /// <summary>The bill numbers of one series (T0, S1, ...) in the period, in order.</summary>
@@ -708,6 +717,12 @@ namespace JalsaVan.DataSetStockistTableAdapters
             return Fill(dataTable, DataFolder, GSTR2TableAdapter.RegisteredPurchasesValue, fromDate, toDate);
         }
 
+        /// <summary>The purchases from registered suppliers of the annual GSTR-9A.</summary>
+        public int Fill_GSTR9A_Purchase_B2B(DataSetStockist.GSTR4_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, RegisteredPurchases, fromDate, toDate);
+        }
+
         /// <summary>The B2B rows of the GSTR-4 offline tool.</summary>
         public int Fill_B2B_ExcelOfflineTool(DataSetStockist.GSTR4_PurchaseDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
@@ -759,6 +774,28 @@ namespace JalsaVan.DataSetStockistTableAdapters
                 "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, SUM(fatr0402.tot_cess) AS cess " + PurchaseLines +
                 "GROUP BY hsn, description, uqc ORDER BY hsn", fromDate, toDate);
         }
+
+        /// <summary>Purchases by HSN and rate, with the taxable value of the IGST and of the SGST bills.</summary>
+        public int Fill_GSTR2_HSN_GSTWise(DataSetStockist.GSTR2ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, "SELECT TRIM(fams0301.hsn_cd) + '' AS hsn, '' AS description, 'PCS-PIECES' AS uqc, SUM(fatr0402.qty_p + fatr0402.qty_fre) AS total_qty, " +
+                "SUM(fatr0402.purc_amt) AS taxable_amt, SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, " +
+                "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, SUM(fatr0402.tot_cess) AS cess, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, " +
+                "SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.purc_amt, 0.00)) AS central_taxable, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.purc_amt, 0.00)) AS state_taxable " + PurchaseLines +
+                "GROUP BY hsn, description, uqc, gst_rate ORDER BY hsn, gst_rate", fromDate, toDate);
+        }
+
+        /// <summary>Suppliers' credit notes by HSN and rate; they add to the purchases, as in the ITC of GSTR-9.</summary>
+        public int Fill_GSTR2_HSN_CN_Supp_GSTWsie(DataSetStockist.GSTR2ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(GSTR1ExcelTableAdapter.NoteHSN, "C", "1", "fams0601", "sup", "SUPP"), fromDate, toDate);
+        }
+
+        /// <summary>Debit notes to suppliers by HSN and rate, amounts negated.</summary>
+        public int Fill_GSTR2_HSN_DN_Supp_GSTWise(DataSetStockist.GSTR2ExcelDataTable dataTable, DateTime fromDate, DateTime toDate)
+        {
+            return Fill(dataTable, DataFolder, string.Format(GSTR1ExcelTableAdapter.NoteHSN, "D", "-1", "fams0601", "sup", "SUPP"), fromDate, toDate);
+        }
     }
 
     public class GSTR4_SaleTableAdapter : StockistTableAdapter
@@ -794,6 +831,103 @@ namespace JalsaVan.DataSetStockistTableAdapters
         public int Fill_DayWise(DataSetStockist.GSTR4_SaleDataTable dataTable, DateTime fromDate, DateTime toDate)
         {
             return Fill(dataTable, DataFolder, "SELECT fatr0101.inv_dt AS invoice_date, " + SaleTotals + "GROUP BY fatr0101.inv_dt ORDER BY invoice_date", fromDate, toDate);
+        }
+    }
+
+    /// <summary>
+    /// The sections of the annual returns GSTR-9 and GSTR-9C, each by GST rate: sales of the tax
+    /// bills to unregistered (4A) and registered (4B) customers, the notes of registered
+    /// customers (4I credit, 4J debit), 0% sales by kind of item (5D exempt, 5E nil rated, 5F
+    /// non-GST), purchases from registered suppliers by item GST type (6B_T inputs, 6B_C capital
+    /// goods, 6B_E the type E), all rated sales (9C_9) and all rated purchases (9C_12).
+    /// </summary>
+    public class GSTR9TableAdapter : StockistTableAdapter
+    {
+        private const string Sales = "SELECT fatr0102.hc_per + fatr0102.hc_per2 AS gst_rate, SUM(fatr0102.sale_amt) AS taxable_amt, " +
+            "SUM(IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00)) AS sgst, " +
+            "SUM(IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00)) AS cgst, SUM(fatr0102.tot_cess) AS cess " +
+            "FROM fatr0101, fatr0102, fams0401, fams0301 WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd AND fatr0102.item_cd = fams0301.item_cd " +
+            "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? ";
+        private const string RatedSales = Sales + "AND fatr0102.hc_per + fatr0102.hc_per2 <> 0 ";
+        private const string ZeroRatedSales = Sales + "AND fatr0102.hc_per + fatr0102.hc_per2 = 0 AND fams0301.gstzero_cd = ? GROUP BY gst_rate";
+        private const string CustomerNotes = "SELECT fatr1502.tax_per + fatr1502.tax_per2 AS gst_rate, SUM(fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis) AS taxable_amt, " +
+            "SUM(IIF(fatr1501.tax_cd = 'C', fatr1502.tot_tax, 0.00)) AS igst, SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax, 0.00)) AS sgst, " +
+            "SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax2, 0.00)) AS cgst, SUM(fatr1502.tot_cess) AS cess " +
+            "FROM fatr1501, fatr1502, fams0401 WHERE fatr1501.acc_no = fatr1502.acc_no AND fatr1501.acc_cd = fams0401.cus_cd AND fatr1501.bill_tp = 'T' " +
+            "AND fatr1501.note_tp = 'Goods' AND TRIM(fams0401.cus_gstin) <> '' AND fatr1501.acc_tp = 'CUST' AND LEFT(fatr1501.acc_no, 1) = ? " +
+            "AND fatr1502.tax_per + fatr1502.tax_per2 <> 0 AND fatr1501.acc_dt BETWEEN ? AND ? GROUP BY gst_rate";
+        private const string RatedPurchases = "SELECT fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, SUM(fatr0402.purc_amt) AS taxable_amt, " +
+            "SUM(IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00)) AS igst, SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00)) AS sgst, " +
+            "SUM(IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00)) AS cgst, SUM(fatr0402.tot_cess) AS cess " +
+            "FROM fatr0401, fatr0402, fams0601, fams0301 WHERE fatr0401.trn_id = '07' AND fatr0402.trn_id = fatr0401.trn_id AND fatr0402.rec_no = fatr0401.rec_no " +
+            "AND fatr0401.sup_cd = fams0601.sup_cd AND fatr0402.item_cd = fams0301.item_cd AND TRIM(fams0601.sup_gstin) <> '' " +
+            "AND (fatr0401.rec_no LIKE 'T%' OR fatr0401.rec_no LIKE 'R%') AND fatr0402.phc_per + fatr0402.phc_per2 <> 0 AND fatr0401.recd_dt BETWEEN ? AND ? ";
+
+        private DataTable GetData(string sql, params object[] values)
+        {
+            DataTable dataTable = new DataTable("GSTR9");
+            Fill(dataTable, DataFolder, sql, values);
+            return dataTable;
+        }
+
+        public DataTable GetData_GSTR9_4A(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(RatedSales + "AND TRIM(fams0401.cus_gstin) = '' GROUP BY gst_rate", fromDate, toDate);
+        }
+
+        public DataTable GetData_GSTR9_4B(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(RatedSales + "AND TRIM(fams0401.cus_gstin) <> '' GROUP BY gst_rate", fromDate, toDate);
+        }
+
+        public DataTable GetData_GSTR9_4I(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(CustomerNotes, "C", fromDate, toDate);
+        }
+
+        public DataTable GetData_GSTR9_4J(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(CustomerNotes, "D", fromDate, toDate);
+        }
+
+        public DataTable GetData_GSTR9_5D(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(ZeroRatedSales, fromDate, toDate, "E");
+        }
+
+        public DataTable GetData_GSTR9_5E(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(ZeroRatedSales, fromDate, toDate, "N");
+        }
+
+        public DataTable GetData_GSTR9_5F(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(ZeroRatedSales, fromDate, toDate, "X");
+        }
+
+        public DataTable GetData_GSTR9_6B_T(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(RatedPurchases + "AND fams0301.gstitem_cd NOT IN ('C', 'E') GROUP BY gst_rate", fromDate, toDate);
+        }
+
+        public DataTable GetData_GSTR9_6B_C(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(RatedPurchases + "AND fams0301.gstitem_cd = ? GROUP BY gst_rate", fromDate, toDate, "C");
+        }
+
+        public DataTable GetData_GSTR9_6B_E(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(RatedPurchases + "AND fams0301.gstitem_cd = ? GROUP BY gst_rate", fromDate, toDate, "E");
+        }
+
+        public DataTable GetData_GSTR9C_9(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(RatedSales + "GROUP BY gst_rate", fromDate, toDate);
+        }
+
+        public DataTable GetData_GSTR9C_12(DateTime fromDate, DateTime toDate)
+        {
+            return GetData(RatedPurchases + "GROUP BY gst_rate", fromDate, toDate);
         }
     }
 

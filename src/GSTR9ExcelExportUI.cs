@@ -35,6 +35,12 @@ namespace JalsaVan
 
         bool _adjustCNDNinHSN = false;
 
+        /// <summary>
+        /// The layout of the template at savePath: "Old" (PartI to PartIV, ExportGSTR9Old), "New"
+        /// (no 9 Tax Paid sheet, ExportGSTR9New), or anything else for the current one.
+        /// </summary>
+        public string Layout { get; set; }
+
         public GSTR9ExcelExportUI(string saveFilePath,UserInputParameters userInputParameters)
         {
             InitializeComponent();
@@ -56,7 +62,12 @@ namespace JalsaVan
                 // marquee bar. This try only covers starting the task. Failures inside the export
                 // are caught and reported by ExportGSTR9 itself. startDateTime must be set before
                 // the task starts, because FormClosing measures the three-minute guard from it.
-                Task.Factory.StartNew(() => ExportGSTR9(savePath, userInput));
+                Task.Factory.StartNew(() =>
+                {
+                    if (Layout == "Old") ExportGSTR9Old(savePath, userInput);
+                    else if (Layout == "New") ExportGSTR9New(savePath, userInput);
+                    else ExportGSTR9(savePath, userInput);
+                });
             }
             catch (Exception ex)
             {

@@ -1,9 +1,9 @@
 // STAND-IN for Microsoft.Office.Interop.Excel, which drives an installed Excel through COM:
 // neither exists here. This assembly of the same name holds only the members JalsaVan's
 // exports call, and hands the work to ClosedXML: Workbooks.Open reads the .xlsx, cells are
-// written into it, and Save writes it back. Excel's own behaviour that the exports rely on
-// (a text that looks like a number or a date, read with the machine's regional settings, is
-// stored as one, sheets are found by name,
+// written into it, and Save writes it back, as does showing Excel, which has no window here.
+// Excel's own behaviour that the exports rely on (a text that looks like a number or a date,
+// read with the machine's regional settings, is stored as one, sheets are found by name,
 // Cells[row, column] counts from the range's top left cell, from 1) is kept.
 using System;
 using System.Globalization;
@@ -26,7 +26,22 @@ namespace Microsoft.Office.Interop.Excel
             Workbooks = new Workbooks(this);
         }
 
-        public bool Visible { get; set; }
+        private bool _visible;
+
+        /// <summary>
+        /// Showing Excel hands the open workbook to the user. There is no Excel window here, so
+        /// the workbook is written to its file, where the user opens it.
+        /// </summary>
+        public bool Visible
+        {
+            get { return _visible; }
+            set
+            {
+                _visible = value;
+                if (value && ActiveWorkbook != null)
+                    ActiveWorkbook.Save();
+            }
+        }
         public bool DisplayAlerts { get; set; }
         public XlCalculation Calculation { get; set; }
         public Workbooks Workbooks { get; private set; }
