@@ -16,6 +16,8 @@ fi
 export MONO_IOMAP=all
 # The stockist's locale: dates are read day first.
 export LANG=en_IN.UTF-8
+# The desktop, where custom reports are written for mail, as Windows always has one.
+mkdir -p "$HOME/Desktop"
 
 # The database stand-in: the cluster started, role and database jalsavan, the SQL loaded.
 if ! pg_lsclusters -h | grep -q online; then

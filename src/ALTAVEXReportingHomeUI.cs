@@ -36,7 +36,28 @@ namespace JalsaVan
                 AddMenuEntry(reportName.Replace('_', ' '), () => OpenFilteredReport(reportName));
             foreach (string reportName in GSTReports)
                 AddMenuEntry(reportName.Replace('_', ' '), () => OpenForm(new ReportViewerUI(reportName)));
+            for (int i = 0; i < CustomReportTypes.GetLength(0); i++)
+            {
+                string type = CustomReportTypes[i, 0];
+                AddMenuEntry("New Custom Report - " + CustomReportTypes[i, 1], () => DesignCustomReport(type));
+            }
+            AddMenuEntry("Saved Custom Reports", () => OpenForm(new CustomReportListUI()));
             AddMenuEntry("Exit", Close);
+        }
+
+        /// <summary>The types of custom report (CustomReportConfig.Type) and their names.</summary>
+        private static readonly string[,] CustomReportTypes =
+        {
+            { "SALE", "Sale" }, { "PURCHASE", "Purchase" }, { "CREDITNOTECUST", "Credit Note" }, { "DEBITNOTESUPP", "Debit Note" },
+            { "PRODUCT", "Product" }, { "RECEIPT", "Receipt" }, { "PAYMENT", "Payment" }, { "PARTYSALEPURCH", "Party Sale Purchase" },
+            { "PARTYSTATEMENT", "Party Statement" }
+        };
+
+        /// <summary>A new custom report of one type: its columns, its filters, then its name.</summary>
+        private static void DesignCustomReport(string type)
+        {
+            CustomReportConfig.Type = type;
+            OpenForm(new CustomReportColumnsSelectUI("COLUMNS"));
         }
 
         /// <summary>The reports of ReportViewerUI that ask their period themselves, and the GSTIN check.</summary>
@@ -215,7 +236,7 @@ namespace JalsaVan
                 input.GSTR9Parameters = options.GSTR9Parameters;
                 string savePath = AskSavePath("EXCEL", "GSTR9_" + input.Period.ToDate.ToString("yyyy"), options.Template);
                 if (savePath != null)
-                    OpenForm(new GSTR9ExcelExportUI(savePath, input) { Layout = options.Layout });
+                    OpenForm(new GSTR9ExcelExportUI(savePath, input) { TemplateLayout = options.TemplateLayout });
             }
         }
 

@@ -765,9 +765,10 @@ namespace JalsaVan
         }
         private void CustomReportSaveUI_CustomReportSaved(object sender, EventArgs e)
         {
-            // Raise the event to notify the parent
-            CustomReportSaved?.Invoke(this, EventArgs.Empty);
+            // Close first: Mono ignores Close on a form that a dialog still disables, as this
+            // one's parent is until this one closes. Then raise the event to notify the parent.
             this.Close();
+            CustomReportSaved?.Invoke(this, EventArgs.Empty);
         }
         private void altavexButton_Right_Click(object sender, EventArgs e)
         {

@@ -1958,6 +1958,8 @@ namespace JalsaVan
                     else
                     {
                         colName += ", " + col;
+                        // Every line still sums NET_AMT, so every column is a GROUP BY key.
+                        groupByString += ", " + col;
                     }
                 }
                 string filter = GetFilterString();

@@ -226,6 +226,16 @@ namespace JalsaVan
             }
         }
 
+        /// <summary>The saved custom report designs: columns and filters each joined by "|".</summary>
+        public class CustomReportsDataTable : StockistDataTable
+        {
+            public CustomReportsDataTable() : base("CustomReports",
+                "rep_name", typeof(string), "rep_type", typeof(string), "rep_col1", typeof(string),
+                "rep_col2", typeof(string), "rep_col3", typeof(string), "grouped", typeof(bool), "filters", typeof(string))
+            {
+            }
+        }
+
         /// <summary>The states: code and name.</summary>
         public class StateNamesDataTable : StockistDataTable
         {
@@ -273,6 +283,18 @@ namespace JalsaVan.DataSetStockistTableAdapters
                     command.Parameters.AddWithValue("?", value);
                 using (OleDbDataAdapter adapter = new OleDbDataAdapter(command))
                     return adapter.Fill(dataTable);
+            }
+        }
+
+        /// <summary>Runs a statement that changes the database, with the values bound to its ? markers.</summary>
+        protected int Execute(string connectionString, string sql, params object[] values)
+        {
+            using (OleDbConnection connection = new OleDbConnection(connectionString))
+            {
+                OleDbCommand command = new OleDbCommand(sql, connection);
+                foreach (object value in values)
+                    command.Parameters.AddWithValue("?", value);
+                return command.ExecuteNonQuery();
             }
         }
 
@@ -928,6 +950,21 @@ namespace JalsaVan.DataSetStockistTableAdapters
         public DataTable GetData_GSTR9C_12(DateTime fromDate, DateTime toDate)
         {
             return GetData(RatedPurchases + "GROUP BY gst_rate", fromDate, toDate);
+        }
+    }
+
+    /// <summary>The custom report designs, kept in the firm master's folder for every firm.</summary>
+    public class CustomReportsTableAdapter : StockistTableAdapter
+    {
+        public int Fill(DataSetStockist.CustomReportsDataTable dataTable)
+        {
+            return Fill(dataTable, MainFolder, "SELECT rep_name, rep_type, rep_col1, rep_col2, rep_col3, grouped, filters FROM custrep ORDER BY rep_name");
+        }
+
+        public int Insert(string name, string type, string columns1, string columns2, string columns3, bool grouped, string filters)
+        {
+            return Execute(MainFolder, "INSERT INTO custrep (rep_name, rep_type, rep_col1, rep_col2, rep_col3, grouped, filters) VALUES (?, ?, ?, ?, ?, ?, ?)",
+                name, type, columns1, columns2, columns3, grouped, filters);
         }
     }
 

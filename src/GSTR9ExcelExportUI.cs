@@ -39,7 +39,7 @@ namespace JalsaVan
         /// The layout of the template at savePath: "Old" (PartI to PartIV, ExportGSTR9Old), "New"
         /// (no 9 Tax Paid sheet, ExportGSTR9New), or anything else for the current one.
         /// </summary>
-        public string Layout { get; set; }
+        public string TemplateLayout { get; set; }
 
         public GSTR9ExcelExportUI(string saveFilePath,UserInputParameters userInputParameters)
         {
@@ -64,8 +64,8 @@ namespace JalsaVan
                 // the task starts, because FormClosing measures the three-minute guard from it.
                 Task.Factory.StartNew(() =>
                 {
-                    if (Layout == "Old") ExportGSTR9Old(savePath, userInput);
-                    else if (Layout == "New") ExportGSTR9New(savePath, userInput);
+                    if (TemplateLayout == "Old") ExportGSTR9Old(savePath, userInput);
+                    else if (TemplateLayout == "New") ExportGSTR9New(savePath, userInput);
                     else ExportGSTR9(savePath, userInput);
                 });
             }

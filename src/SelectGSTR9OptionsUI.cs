@@ -10,7 +10,7 @@ namespace JalsaVan
     /// </summary>
     public class SelectGSTR9OptionsUI : Form
     {
-        /// <summary>The layouts offered, with the GSTR9ExcelExportUI.Layout and template of each.</summary>
+        /// <summary>The layouts offered, with the GSTR9ExcelExportUI.TemplateLayout and template of each.</summary>
         internal static readonly string[,] Layouts =
         {
             { "GSTR-9", "", "GSTR9.xlsx" },
@@ -33,7 +33,7 @@ namespace JalsaVan
             layoutComboBox.SelectedIndex = 0;
         }
 
-        public string Layout { get { return Layouts[layoutComboBox.SelectedIndex, 1]; } }
+        public string TemplateLayout { get { return Layouts[layoutComboBox.SelectedIndex, 1]; } }
         public string Template { get { return Layouts[layoutComboBox.SelectedIndex, 2]; } }
 
         public GSTR9Parameters GSTR9Parameters

@@ -85,6 +85,13 @@ namespace System.Data.OleDb
             return command;
         }
 
+        public int ExecuteNonQuery()
+        {
+            using (NpgsqlConnection connection = Connection.OpenServer())
+            using (NpgsqlCommand command = ToServerCommand(connection))
+                return command.ExecuteNonQuery();
+        }
+
         public void Dispose()
         {
         }

@@ -12,3 +12,9 @@ INSERT INTO public.firm VALUES
  '380009', '12 RELIEF ROAD', 'NEAR TOWER', 'AHMEDABAD', false, 'zgm_api', 'zgm_pass', 'DATA2223\ZGM2223'),
 ('ABC', 'ABC PHARMA DISTRIBUTORS', '2022-2023', '24AABCA9876L1Z6', '24', 'Gujarat', 'SURAT',
  '395003', '4 RING ROAD', '', '', false, '', '', 'DATA2223\ABC2223');
+
+-- The custom report designs saved from the program (columns and filters each joined by "|",
+-- the columns over three fields as FoxPro's 254-character fields hold them). Kept from run to run.
+CREATE TABLE IF NOT EXISTS public.custrep (
+    rep_name varchar(50), rep_type varchar(20), rep_col1 varchar(254), rep_col2 varchar(254),
+    rep_col3 varchar(254), grouped boolean, filters varchar(100));

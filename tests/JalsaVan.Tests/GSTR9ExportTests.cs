@@ -20,7 +20,7 @@ namespace JalsaVan.Tests
         private static XLWorkbook ExportGSTR9(string layout, UserInputParameters userInput)
         {
             string path = ExportRun.CopyTemplate(SelectGSTR9OptionsUITemplate(layout));
-            Assert.Empty(ExportRun.Run(() => new GSTR9ExcelExportUI(path, userInput) { Layout = layout }));
+            Assert.Empty(ExportRun.Run(() => new GSTR9ExcelExportUI(path, userInput) { TemplateLayout = layout }));
             return new XLWorkbook(path);
         }
 
