@@ -110,23 +110,35 @@ namespace JalsaVan
         /// <summary>The filter dialog of one of the FilteredReports.</summary>
         internal static SelectFilterUI CreateFilterDialog(string reportName)
         {
-            ReportParameterType[] types = FilteredReports[reportName];
+            bool taxChoices = !reportName.StartsWith("Company_") && reportName != "RepresentativeWise_Collections";
+            return CreateFilterDialog(reportName.Replace('_', ' '), FilteredReports[reportName], taxChoices);
+        }
+
+        /// <summary>The filter dialog of the period and up to six parameters of the given types.</summary>
+        internal static SelectFilterUI CreateFilterDialog(string heading, ReportParameterType[] types, bool taxChoices)
+        {
             ReportParameterType[] slots = new ReportParameterType[6];
             types.CopyTo(slots, 0);
             ReportParameters parameters = new ReportParameters { Parameter0 = slots[0], Parameter1 = slots[1], Parameter2 = slots[2], Parameter3 = slots[3], Parameter4 = slots[4], Parameter5 = slots[5] };
-            bool taxChoices = !reportName.StartsWith("Company_") && reportName != "RepresentativeWise_Collections";
-            return new SelectFilterUI(reportName.Replace('_', ' '), parameters, types.Length, taxChoices);
+            return new SelectFilterUI(heading, parameters, types.Length, taxChoices);
+        }
+
+        /// <summary>What is chosen in a filter dialog, or null when it is closed without a choice.</summary>
+        internal static UserInputParameters AskFilters(SelectFilterUI dialog)
+        {
+            UserInputParameters userInput = null;
+            using (dialog)
+            {
+                dialog.UserInputParametersSelected += (sender, e) => userInput = e.UserInputParameters;
+                dialog.ShowDialog();
+            }
+            return userInput;
         }
 
         /// <summary>The filter dialog of a report, then the report with what was chosen.</summary>
         private static void OpenFilteredReport(string reportName)
         {
-            UserInputParameters userInput = null;
-            using (SelectFilterUI filters = CreateFilterDialog(reportName))
-            {
-                filters.UserInputParametersSelected += (sender, e) => userInput = e.UserInputParameters;
-                filters.ShowDialog();
-            }
+            UserInputParameters userInput = AskFilters(CreateFilterDialog(reportName));
             if (userInput != null)
                 OpenForm(new ReportViewerUI(reportName, userInput));
         }

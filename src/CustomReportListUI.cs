@@ -36,12 +36,9 @@ namespace JalsaVan
         /// <summary>The filter dialog of a saved design: its period and its filters.</summary>
         internal static SelectFilterUI CreateFilterDialog(DataRow report)
         {
-            ReportParameterType[] slots = new ReportParameterType[6];
             ReportParameterType[] filters = Convert.ToString(report["filters"]).Trim().Split('|')
                 .Select(filter => (ReportParameterType)Enum.Parse(typeof(ReportParameterType), filter)).ToArray();
-            filters.CopyTo(slots, 0);
-            ReportParameters parameters = new ReportParameters { Parameter0 = slots[0], Parameter1 = slots[1], Parameter2 = slots[2], Parameter3 = slots[3], Parameter4 = slots[4], Parameter5 = slots[5] };
-            return new SelectFilterUI("Custom Report : " + Convert.ToString(report["rep_name"]).Trim(), parameters, filters.Length, true);
+            return ALTAVEXReportingHomeUI.CreateFilterDialog("Custom Report : " + Convert.ToString(report["rep_name"]).Trim(), filters, true);
         }
 
         private void OpenChosenReport()
@@ -49,12 +46,7 @@ namespace JalsaVan
             if (dataGridViewBase1.CurrentRow == null)
                 return;
             DataRow report = ((DataRowView)dataGridViewBase1.CurrentRow.DataBoundItem).Row;
-            UserInputParameters userInput = null;
-            using (SelectFilterUI filters = CreateFilterDialog(report))
-            {
-                filters.UserInputParametersSelected += (sender, e) => userInput = e.UserInputParameters;
-                filters.ShowDialog();
-            }
+            UserInputParameters userInput = ALTAVEXReportingHomeUI.AskFilters(CreateFilterDialog(report));
             if (userInput != null)
                 using (CustomReportViewUI view = new CustomReportViewUI(report, userInput))
                     view.ShowDialog();

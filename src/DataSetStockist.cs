@@ -277,25 +277,23 @@ namespace JalsaVan.DataSetStockistTableAdapters
         {
             dataTable.Clear();
             using (OleDbConnection connection = new OleDbConnection(connectionString))
-            {
-                OleDbCommand command = new OleDbCommand(sql, connection);
-                foreach (object value in values)
-                    command.Parameters.AddWithValue("?", value);
-                using (OleDbDataAdapter adapter = new OleDbDataAdapter(command))
-                    return adapter.Fill(dataTable);
-            }
+            using (OleDbDataAdapter adapter = new OleDbDataAdapter(Command(connection, sql, values)))
+                return adapter.Fill(dataTable);
         }
 
         /// <summary>Runs a statement that changes the database, with the values bound to its ? markers.</summary>
         protected int Execute(string connectionString, string sql, params object[] values)
         {
             using (OleDbConnection connection = new OleDbConnection(connectionString))
-            {
-                OleDbCommand command = new OleDbCommand(sql, connection);
-                foreach (object value in values)
-                    command.Parameters.AddWithValue("?", value);
-                return command.ExecuteNonQuery();
-            }
+                return Command(connection, sql, values).ExecuteNonQuery();
+        }
+
+        private static OleDbCommand Command(OleDbConnection connection, string sql, object[] values)
+        {
+            OleDbCommand command = new OleDbCommand(sql, connection);
+            foreach (object value in values)
+                command.Parameters.AddWithValue("?", value);
+            return command;
         }
 
         protected static string MainFolder { get { return Properties.Settings.Default.ConnectionStringPharma5; } }

@@ -63,29 +63,9 @@ namespace JalsaVan.Tests
                 ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
             }
             CustomReportViewUI view = new CustomReportViewUI(report, userInput);
-            System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
-            using (Timer answer = new Timer { Interval = 100 })
-            {
-                answer.Tick += (sender, e) =>
-                {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != view).ToList())
-                    {
-                        messages.Add(ExportRun.TextOf(open));
-                        open.Close();
-                    }
-                };
-                answer.Start();
-                view.Show();
-                DataGridView grid = (DataGridView)view.Controls.Find("dataGridView1", true)[0];
-                DateTime end = DateTime.Now.AddSeconds(30);
-                while (!(grid.DataSource is DataTable) && messages.Count == 0 && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
-                rows = (DataTable)grid.DataSource;
-            }
-            Assert.Empty(messages);
+            DataGridView grid = (DataGridView)view.Controls.Find("dataGridView1", true)[0];
+            Assert.Empty(ExportRun.Pump(view, () => !(grid.DataSource is DataTable)));
+            rows = (DataTable)grid.DataSource;
             return view;
         }
 

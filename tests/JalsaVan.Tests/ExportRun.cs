@@ -37,8 +37,17 @@ namespace JalsaVan.Tests
         {
             ALTAVEXReportingHomeUI.LoadFirm("ZGM");
             Environment.CurrentDirectory = Folder;
-            List<string> messages = new List<string>();
             using (Form form = createForm())
+                return Pump(form, () => form.Visible);
+        }
+
+        /// <summary>
+        /// Shows a form and runs the message loop while waiting holds (two minutes at most); the
+        /// other forms that open meanwhile are closed and their texts kept.
+        /// </summary>
+        public static List<string> Pump(Form form, Func<bool> waiting)
+        {
+            List<string> messages = new List<string>();
             using (Timer answer = new Timer { Interval = 100 })
             {
                 answer.Tick += (sender, e) =>
@@ -52,7 +61,7 @@ namespace JalsaVan.Tests
                 answer.Start();
                 form.Show();
                 DateTime end = DateTime.Now.AddMinutes(2);
-                while (form.Visible && DateTime.Now < end)
+                while (waiting() && DateTime.Now < end)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(20);
