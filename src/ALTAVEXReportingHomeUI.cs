@@ -111,16 +111,16 @@ namespace JalsaVan
         internal static SelectFilterUI CreateFilterDialog(string reportName)
         {
             bool taxChoices = !reportName.StartsWith("Company_") && reportName != "RepresentativeWise_Collections";
-            return CreateFilterDialog(reportName.Replace('_', ' '), FilteredReports[reportName], taxChoices);
+            return CreateFilterDialog(reportName.Replace('_', ' '), FilteredReports[reportName], taxChoices, taxChoices, taxChoices);
         }
 
-        /// <summary>The filter dialog of the period and up to six parameters of the given types.</summary>
-        internal static SelectFilterUI CreateFilterDialog(string heading, ReportParameterType[] types, bool taxChoices)
+        /// <summary>The filter dialog of the period, the choices offered and up to six parameters of the given types.</summary>
+        internal static SelectFilterUI CreateFilterDialog(string heading, ReportParameterType[] types, bool registered, bool stateOrCentral, bool cashOrCredit)
         {
             ReportParameterType[] slots = new ReportParameterType[6];
             types.CopyTo(slots, 0);
             ReportParameters parameters = new ReportParameters { Parameter0 = slots[0], Parameter1 = slots[1], Parameter2 = slots[2], Parameter3 = slots[3], Parameter4 = slots[4], Parameter5 = slots[5] };
-            return new SelectFilterUI(heading, parameters, types.Length, taxChoices);
+            return new SelectFilterUI(heading, parameters, types.Length, registered, stateOrCentral, cashOrCredit);
         }
 
         /// <summary>What is chosen in a filter dialog, or null when it is closed without a choice.</summary>

@@ -33,12 +33,18 @@ namespace JalsaVan
             dataGridViewBase1.Columns["grouped"].HeaderText = "Grouped";
         }
 
-        /// <summary>The filter dialog of a saved design: its period and its filters.</summary>
+        /// <summary>
+        /// The filter dialog of a saved design: its period, the choices that its type's query has
+        /// the columns for (a party GSTIN, tax_code, bill_type or doc_type) and its filters.
+        /// </summary>
         internal static SelectFilterUI CreateFilterDialog(DataRow report)
         {
             ReportParameterType[] filters = Convert.ToString(report["filters"]).Trim().Split('|')
                 .Select(filter => (ReportParameterType)Enum.Parse(typeof(ReportParameterType), filter)).ToArray();
-            return ALTAVEXReportingHomeUI.CreateFilterDialog("Custom Report : " + Convert.ToString(report["rep_name"]).Trim(), filters, true);
+            string type = Convert.ToString(report["rep_type"]).Trim();
+            return ALTAVEXReportingHomeUI.CreateFilterDialog("Custom Report : " + Convert.ToString(report["rep_name"]).Trim(), filters, type != "PRODUCT",
+                new[] { "SALE", "PURCHASE", "CREDITNOTECUST", "DEBITNOTESUPP", "PARTYSALEPURCH" }.Contains(type),
+                !new[] { "PRODUCT", "CREDITNOTECUST", "DEBITNOTESUPP" }.Contains(type));
         }
 
         private void OpenChosenReport()

@@ -991,7 +991,8 @@ namespace JalsaVan.DataSetStockistTableAdapters
 {
     /// <summary>
     /// The master data a report parameter is picked from, in the column order the pick grid
-    /// (SearchAndSelectDGV) shows: name, selected (false), and id, which it hides.
+    /// (SearchAndSelectDGV) shows: name, selected (false), and id, which it hides. A party's id is
+    /// its short name (nm1), which the custom party reports compare.
     /// </summary>
     public class ParameterDataTableAdapter : StockistTableAdapter
     {
@@ -1010,7 +1011,7 @@ namespace JalsaVan.DataSetStockistTableAdapters
             { ReportParameterType.ITEM_GROUP, "SELECT DISTINCT TRIM(STR(group_cd)) AS name, group_cd AS id FROM fams0301" },
             { ReportParameterType.CUSTOMER_AREA, "SELECT DISTINCT cus_area AS name, cus_area AS id FROM fams0401 WHERE TRIM(cus_area) <> ''" },
             { ReportParameterType.SUPPLIER_AREA, "SELECT DISTINCT sup_area AS name, sup_area AS id FROM fams0601 WHERE TRIM(sup_area) <> ''" },
-            { ReportParameterType.PARTY, "SELECT cus_nm AS name, 'C_' + cus_cd AS id FROM fams0401 UNION ALL SELECT sup_nm AS name, 'S_' + sup_cd AS id FROM fams0601" }
+            { ReportParameterType.PARTY, "SELECT cus_nm AS name, cus_nm1 AS id FROM fams0401 UNION ALL SELECT sup_nm AS name, sup_nm1 AS id FROM fams0601" }
         };
 
         /// <summary>The documents of an e-way bill's supply type in a period: name is the number and the party.</summary>

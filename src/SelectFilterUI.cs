@@ -13,7 +13,7 @@ namespace JalsaVan
     /// data is picked in the SearchAndSelectDGV beside them (Space marks a row, Enter takes the
     /// marks). OK raises UserInputParametersSelected with the period, the FilterParameters (the
     /// picked rows, id and name, of each parameter; none picked filters nothing) and a
-    /// FilterHeading naming the choices.
+    /// FilterHeading naming the choices in brackets.
     /// </summary>
     public class SelectFilterUI : Form
     {
@@ -33,15 +33,15 @@ namespace JalsaVan
         private SearchAndSelectDGV searchAndSelectDGV1;
 
         /// <param name="parameterCount">How many slots of parameters, from Parameter0, the report takes.</param>
-        /// <param name="taxChoices">Whether the report offers the registered, state and cash choices.</param>
-        public SelectFilterUI(string heading, ReportParameters parameters, int parameterCount, bool taxChoices)
+        /// <param name="registered">Whether the report offers the registered choice; likewise the state and cash choices.</param>
+        public SelectFilterUI(string heading, ReportParameters parameters, int parameterCount, bool registered, bool stateOrCentral, bool cashOrCredit)
         {
             InitializeComponent();
             altavexHeadingBar1.HeadingText = heading;
             SelectPeriodUI.OfferFirmYear(fromDate, toDate);
-            AddChoice("Registered", regUnreg, taxChoices, "REGISTERED", "UNREGISTERED");
-            AddChoice("State / Central", stateCentral, taxChoices, "STATE", "CENTRAL");
-            AddChoice("Cash / Credit", cashCredit, taxChoices, "CASH", "CREDIT");
+            AddChoice("Registered", regUnreg, registered, "REGISTERED", "UNREGISTERED");
+            AddChoice("State / Central", stateCentral, stateOrCentral, "STATE", "CENTRAL");
+            AddChoice("Cash / Credit", cashCredit, cashOrCredit, "CASH", "CREDIT");
             ReportParameterType[] slots = { parameters.Parameter0, parameters.Parameter1, parameters.Parameter2, parameters.Parameter3, parameters.Parameter4, parameters.Parameter5 };
             for (int i = 0; i < parameterCount; i++)
                 AddModule(i, slots[i]);
@@ -138,7 +138,7 @@ namespace JalsaVan
             if (UserInputParametersSelected != null)
                 UserInputParametersSelected(this, new UserInputParametersSelectedEventArgs
                 {
-                    UserInputParameters = new UserInputParameters { Period = period, FilterParameters = filters, FilterHeading = string.Join("   ", heading) }
+                    UserInputParameters = new UserInputParameters { Period = period, FilterParameters = filters, FilterHeading = heading.Count == 0 ? "" : "(" + string.Join("   ", heading) + ")" }
                 });
             Close();
         }

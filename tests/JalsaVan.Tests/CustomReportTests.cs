@@ -50,18 +50,18 @@ namespace JalsaVan.Tests
             return reports.Select("rep_name = '" + name + "'").Single();
         }
 
-        /// <summary>The design opened as the saved list opens it, for April to June with no filter picked; the view is left open.</summary>
-        private static CustomReportViewUI Open(DataRow report, out DataTable rows)
+        /// <summary>
+        /// The design opened as the saved list opens it, for April to June with the given choices
+        /// (when they are named, the dialog must offer those and no other) and the given picks;
+        /// the view is left open.
+        /// </summary>
+        private static CustomReportViewUI Open(DataRow report, out DataTable rows, string choices = null, int parameter = -1, params string[] ids)
         {
-            UserInputParameters userInput = null;
-            using (SelectFilterUI dialog = CustomReportListUI.CreateFilterDialog(report))
-            {
-                dialog.UserInputParametersSelected += (sender, e) => userInput = e.UserInputParameters;
-                dialog.Show();
-                dialog.Controls.Find("fromDate", true)[0].Text = "01/04/2022";
-                dialog.Controls.Find("toDate", true)[0].Text = "30/06/2022";
-                ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
-            }
+            SelectFilterUI dialog = CustomReportListUI.CreateFilterDialog(report);
+            if (choices != null)
+                Assert.Equal(choices.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries).Select(c => c.Split('=')[0]),
+                    new[] { "regUnreg", "stateCentral", "cashCredit" }.Where(c => dialog.Controls.Find(c, true).Length > 0));
+            UserInputParameters userInput = FilterDialogRun.Answer(dialog, choices ?? "", parameter, ids);
             CustomReportViewUI view = new CustomReportViewUI(report, userInput);
             DataGridView grid = (DataGridView)view.Controls.Find("dataGridView1", true)[0];
             Assert.Empty(ExportRun.Pump(view, () => !(grid.DataSource is DataTable)));
@@ -82,22 +82,29 @@ namespace JalsaVan.Tests
             }
         }
 
+        /// <summary>
+        /// Each type's design opens with a value picked in every choice its dialog offers, which
+        /// are only those its query has the columns for; the party statement with one party picked
+        /// under PARTY (by its short name) shows that party's lines alone.
+        /// </summary>
         [Theory]
-        [InlineData("PURCHASE", "TAX_CODE|BILL_TYPE|RECEIVE_DATE|RECEIVE_NO", "COMPANY|GST_RATE|HSN")]
-        [InlineData("CREDITNOTECUST", "TAX_CODE|CREDIT_NOTE_NO|CREDIT_NOTE_DATE|REF_BILL_DATE", "CUSTOMER|COMPANY|GST_RATE")]
-        [InlineData("DEBITNOTESUPP", "TAX_CODE|DEBIT_NOTE_NO|DEBIT_NOTE_DATE|REF_BILL_NO", "COMPANY|GST_RATE|HSN")]
-        [InlineData("PRODUCT", "BARCODE|CESS_RATE|COMPANY_CODE|COMPANY_MAIL1", "COMPANY|GST_RATE|HSN")]
-        [InlineData("RECEIPT", "AMOUNT_CREDIT|AMOUNT_CREDIT_ADJUST|AMOUNT_CREDIT_CRN|AMOUNT_CREDIT_OPENING", "CUSTOMER|REPRESENTATIVE|SALE_SERIES")]
-        [InlineData("PAYMENT", "AMOUNT_CREDIT|AMOUNT_CREDIT_ADJUST|AMOUNT_CREDIT_DRN|AMOUNT_CREDIT_OPENING", "SUPPLIER|PURCHASE_SERIES|SUPPLIER_AREA")]
-        [InlineData("PARTYSALEPURCH", "TXN_TYPE|TAX_CODE|BILL_TYPE|RECEIVE_NO", "COMPANY|GST_RATE|HSN")]
-        [InlineData("PARTYSTATEMENT", "DOC_TYPE|DOC_NO|DOC_DATE|DR_AMT|CR_AMT|CLOSING_BALANCE", "CUSTOMER|SUPPLIER|PARTY")]
-        public void EachReportTypeOpensWithTheSampleRows(string type, string columns, string filters)
+        [InlineData("PURCHASE", "TAX_CODE|BILL_TYPE|RECEIVE_DATE|RECEIVE_NO", "COMPANY|GST_RATE|HSN", "regUnreg=REGISTERED|stateCentral=STATE|cashCredit=CREDIT", null)]
+        [InlineData("CREDITNOTECUST", "TAX_CODE|CREDIT_NOTE_NO|CREDIT_NOTE_DATE|REF_BILL_DATE", "CUSTOMER|COMPANY|GST_RATE", "regUnreg=REGISTERED|stateCentral=STATE", null)]
+        [InlineData("DEBITNOTESUPP", "TAX_CODE|DEBIT_NOTE_NO|DEBIT_NOTE_DATE|REF_BILL_NO", "COMPANY|GST_RATE|HSN", "regUnreg=REGISTERED|stateCentral=CENTRAL", null)]
+        [InlineData("PRODUCT", "BARCODE|CESS_RATE|COMPANY_CODE|COMPANY_MAIL1", "COMPANY|GST_RATE|HSN", "", null)]
+        [InlineData("RECEIPT", "AMOUNT_CREDIT|AMOUNT_CREDIT_ADJUST|AMOUNT_CREDIT_CRN|AMOUNT_CREDIT_OPENING", "CUSTOMER|REPRESENTATIVE|SALE_SERIES", "regUnreg=REGISTERED|cashCredit=CREDIT", null)]
+        [InlineData("PAYMENT", "AMOUNT_CREDIT|AMOUNT_CREDIT_ADJUST|AMOUNT_CREDIT_DRN|AMOUNT_CREDIT_OPENING", "SUPPLIER|PURCHASE_SERIES|SUPPLIER_AREA", "regUnreg=REGISTERED|cashCredit=CREDIT", null)]
+        [InlineData("PARTYSALEPURCH", "TXN_TYPE|TAX_CODE|BILL_TYPE|RECEIVE_NO", "COMPANY|GST_RATE|HSN", "regUnreg=REGISTERED|stateCentral=STATE|cashCredit=CREDIT", null)]
+        [InlineData("PARTYSTATEMENT", "PARTY_NAME|DOC_TYPE|DOC_NO|DOC_DATE|DR_AMT|CR_AMT|CLOSING_BALANCE", "CUSTOMER|SUPPLIER|PARTY", "regUnreg=REGISTERED|cashCredit=CREDIT", "SHREE")]
+        public void EachReportTypeOpensWithTheSampleRows(string type, string columns, string filters, string choices, string party)
         {
             DataTable rows;
-            using (Open(Save(type, columns.Split('|'), filters.Split('|'), false), out rows))
+            using (Open(Save(type, columns.Split('|'), filters.Split('|'), false), out rows, choices, party == null ? -1 : 2, party))
             {
                 Assert.Subset(rows.Columns.Cast<DataColumn>().Select(c => c.ColumnName.ToLower()).ToHashSet(), columns.ToLower().Split('|').ToHashSet());
                 Assert.NotEmpty(rows.Rows);
+                if (party != null)
+                    Assert.All(rows.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["party_name"]).Trim()).Where(n => n != ""), n => Assert.Equal("SHREE MEDICAL STORES", n));
             }
         }
 
@@ -119,7 +126,7 @@ namespace JalsaVan.Tests
         {
             DataRow report = Save("PURCHASE", new[] { "RECEIVE_NO", "SUPPLIER_NAME", "TAXABLE_AMT" }, new[] { "SUPPLIER", "GST_RATE", "ITEMS" }, false);
             DataTable rows;
-            using (CustomReportViewUI view = Open(report, out rows))
+            using (CustomReportViewUI view = Open(report, out rows, null, 0, "S01", "S02", "S03"))
             {
                 ConnectionInfo.MainFolderPath = ExportRun.Folder;
                 string outbox = Path.Combine(ExportRun.Folder, "Outbox");
@@ -134,6 +141,7 @@ namespace JalsaVan.Tests
                     ISheet sheet = new HSSFWorkbook(stream).GetSheetAt(0);
                     Assert.Equal("ZENITH GENERIC MEDICALS", sheet.GetRow(0).GetCell(0).StringCellValue);
                     Assert.Equal("Report Period: 01-Apr-2022 - 30-Jun-2022", sheet.GetRow(8).GetCell(0).StringCellValue);
+                    Assert.Equal("SUPPLIER: BANGALORE PHARMA SUPPLIERS, GUJARAT DRUG HOUSE, LOCAL HERBS", sheet.GetRow(9).GetCell(0).StringCellValue);
                     Assert.Equal("RECEIVE_NO", sheet.GetRow(10).GetCell(0).StringCellValue.ToUpper());
                     Assert.Equal(new[] { "R0003", "T0001", "T0002" }, Enumerable.Range(11, 3).Select(r => sheet.GetRow(r).GetCell(0).StringCellValue.Trim()).OrderBy(n => n));
                     Assert.Equal(13750.0, sheet.GetRow(14).GetCell(2).NumericCellValue);

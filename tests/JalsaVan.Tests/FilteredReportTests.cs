@@ -8,45 +8,20 @@ namespace JalsaVan.Tests
 {
     public class FilteredReportTests
     {
-        /// <summary>
-        /// The report's filter dialog as the home screen builds it, for April to June: in each
-        /// named parameter the rows with the given ids are marked in the pick grid, then OK.
-        /// </summary>
-        private static ReportRun Filtered(string reportName, string choice = null, int parameter = -1, params string[] ids)
+        /// <summary>The report's filter dialog as the home screen builds it, answered for April to June.</summary>
+        private static ReportRun Filtered(string reportName, string choices = "", int parameter = -1, params string[] ids)
         {
             ALTAVEXReportingHomeUI.LoadFirm("ZGM");
-            UserInputParameters userInput = null;
-            using (SelectFilterUI dialog = ALTAVEXReportingHomeUI.CreateFilterDialog(reportName))
-            {
-                dialog.UserInputParametersSelected += (sender, e) => userInput = e.UserInputParameters;
-                dialog.Show();
-                dialog.Controls.Find("fromDate", true)[0].Text = "01/04/2022";
-                dialog.Controls.Find("toDate", true)[0].Text = "30/06/2022";
-                if (choice != null)
-                {
-                    ComboBox stateCentral = (ComboBox)dialog.Controls.Find("stateCentral", true)[0];
-                    stateCentral.SelectedItem = choice;
-                }
-                if (parameter >= 0)
-                {
-                    dialog.Controls.Find("parameter" + parameter, true)[0].Select();
-                    Application.DoEvents();
-                    SearchAndSelectDGV pick = (SearchAndSelectDGV)dialog.Controls.Find("searchAndSelectDGV1", true)[0];
-                    DataTable master = (DataTable)((BindingSource)pick.DataGridView.DataSource).DataSource;
-                    foreach (DataRow row in master.Rows)
-                        row["selected"] = ids.Contains(Convert.ToString(row["id"]));
-                }
-                ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
-            }
+            UserInputParameters userInput = FilterDialogRun.Answer(ALTAVEXReportingHomeUI.CreateFilterDialog(reportName), choices, parameter, ids);
             return ReportRun.Open(reportName, DateTime.MinValue, DateTime.MinValue, userInput);
         }
 
         [Fact]
         public void SaleReportsKeepThePickedCustomer()
         {
-            ReportRun run = Filtered("Sale_TaxWise_InvoiceWise_All", null, 0, "C01");
+            ReportRun run = Filtered("Sale_TaxWise_InvoiceWise_All", "", 0, "C01");
             Assert.Equal(new[] { "T000001", "T000001", "T000005" }, run.Column("ItemWiseSalesDataSet", "invoice_no"));
-            Assert.Contains("FilterHeading: CUSTOMER: SHREE MEDICAL STORES", run.Parameters);
+            Assert.Contains("FilterHeading: (CUSTOMER: SHREE MEDICAL STORES)", run.Parameters);
         }
 
         [Fact]
@@ -58,32 +33,32 @@ namespace JalsaVan.Tests
         [Fact]
         public void PurchaseReportsKeepThePickedSupplier()
         {
-            Assert.Equal(new[] { "T0002" }, Filtered("Purchase_TaxWise_InvoiceWise_All", null, 0, "S02").Column("ItemWisePurchaseDataSet", "receive_no"));
+            Assert.Equal(new[] { "T0002" }, Filtered("Purchase_TaxWise_InvoiceWise_All", "", 0, "S02").Column("ItemWisePurchaseDataSet", "receive_no"));
         }
 
         [Fact]
         public void CompanyStatementsKeepThePickedCompany()
         {
-            ReportRun run = Filtered("Company_SaleStatement_ItemWise_All", null, 0, "CO2");
+            ReportRun run = Filtered("Company_SaleStatement_ItemWise_All", "", 0, "CO2");
             Assert.Equal(new[] { "I002", "I002", "I003" }, run.Column("ItemWiseSalesDataSet", "item_code").OrderBy(c => c));
         }
 
         [Fact]
         public void DuesKeepTheBillsOfThePickedRepresentative()
         {
-            Assert.Equal(new[] { "T000004", "T000002" }, Filtered("DuesAndBalances_Customer_InvoiceWise_All", null, 1, "2").Column("DuesAndBalancesDataSet", "invoice_no"));
+            Assert.Equal(new[] { "T000004", "T000002" }, Filtered("DuesAndBalances_Customer_InvoiceWise_All", "", 1, "2").Column("DuesAndBalancesDataSet", "invoice_no"));
         }
 
         [Fact]
         public void CollectionsKeepTheBillsOfThePickedSalesManager()
         {
-            Assert.Equal(new[] { "C03", "C03", "C01", "C01" }, Filtered("RepresentativeWise_Collections", null, 1, "1").Column("DuesAndBalancesDataSet", "customer_code"));
+            Assert.Equal(new[] { "C03", "C03", "C01", "C01" }, Filtered("RepresentativeWise_Collections", "", 1, "1").Column("DuesAndBalancesDataSet", "customer_code"));
         }
 
         [Fact]
         public void GSTSummaryKeepsThePickedRateAndSide()
         {
-            ReportRun run = Filtered("GST_Summary", "CENTRAL", 0, "12.00");
+            ReportRun run = Filtered("GST_Summary", "stateCentral=CENTRAL", 0, "12.00");
             Assert.Equal(new[] { "T000002", "T000004" }, run.Column("ItemWiseSalesDataSet", "invoice_no"));
             Assert.Empty(run.DataSets["ItemWisePurchaseDataSet"].Rows);
             Assert.Equal(new[] { "D0002" }, run.Column("DebitNoteCustDataSet", "note_no"));
