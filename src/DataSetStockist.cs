@@ -490,11 +490,12 @@ namespace JalsaVan.DataSetStockistTableAdapters
             "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') AND fatr0101.inv_dt BETWEEN ? AND ? " +
             "GROUP BY hsn, description, uqc, gst_rate ORDER BY hsn, gst_rate";
         /// <summary>
-        /// Notes by HSN and rate; {0} is the note kind (C, D), {1} the sign (-1 for what reduces
-        /// the bills), {2} the party table, {3} its code prefix (cus, sup), {4} the side (CUST, SUPP).
+        /// Notes by HSN and rate; {0} is the note kind (C, D), {1} the sign of the quantities and
+        /// amounts (-1 for what reduces the bills), {2} the party table, {3} its code prefix (cus,
+        /// sup), {4} the side (CUST, SUPP).
         /// </summary>
         internal const string NoteHSN = "SELECT TRIM(fams0301.hsn_cd) + '' AS hsn, '' AS description, 'PCS-PIECES' AS uqc, " +
-            "ROUND(SUM(IIF(fatr1502.goods_tp = 'R', ((fatr1502.qty_p + fatr1502.qty_fre) * -1), (fatr1502.qty_p + fatr1502.qty_fre))), 4) AS total_qty, " +
+            "ROUND(SUM(IIF(fatr1502.goods_tp = 'R', ((fatr1502.qty_p + fatr1502.qty_fre) * -1), (fatr1502.qty_p + fatr1502.qty_fre)) * {1}), 4) AS total_qty, " +
             "SUM((fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis) * {1}) AS taxable_amt, SUM(IIF(fatr1501.tax_cd = 'C', fatr1502.tot_tax, 0.00) * {1}) AS igst, " +
             "SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax, 0.00) * {1}) AS sgst, SUM(IIF(fatr1501.tax_cd <> 'C', fatr1502.tot_tax2, 0.00) * {1}) AS cgst, SUM(fatr1502.tot_cess * {1}) AS cess, " +
             "SUM((fatr1502.tot_amt + fatr1502.tot_exc + fatr1502.tot_fre - fatr1502.tot_dis + fatr1502.tot_tax + fatr1502.tot_tax2 + fatr1502.tot_cess) * {1}) AS total_value, " +

@@ -351,6 +351,12 @@ namespace JalsaVan
             // credit notes.
             gstr1Table.Merge(dTable);
             gstr1Table.Merge(cTable);
+            // The dates come as yyyyMMdd text; they are written as dates, as GSTR-1 writes its notes.
+            foreach (DataRow dr in gstr1Table.Rows)
+            {
+                dr["note_date"] = DateTime.ParseExact(Convert.ToString(dr["note_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
+                dr["invoice_date"] = DateTime.ParseExact(Convert.ToString(dr["invoice_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
+            }
    
 
             return new DataView(gstr1Table).ToTable(false, "gstin", "note_no", "note_date",

@@ -71,6 +71,7 @@ namespace JalsaVan
                 string fileName = saveFilePath;
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
+                SetCustomerNoteTotals(fromDate, toDate);
                 object misValue = System.Reflection.Missing.Value;
                 xlApp = new Excel.Application();
                 xlApp.Visible = false;
@@ -163,6 +164,21 @@ namespace JalsaVan
             dataTable.AcceptChanges();
             return dataTable;
         }
+        /// <summary>
+        /// The taxable values of the period's customer credit and debit notes, at a GST rate and
+        /// at rate 0, summed as GSTR-4 sums them; no note counts as 0.
+        /// </summary>
+        private void SetCustomerNoteTotals(DateTime fromDate, DateTime toDate)
+        {
+            DataSetStockist.CrDrNoteDataTable creditNotes = new DataSetStockist.CrDrNoteDataTable();
+            DataSetStockist.CrDrNoteDataTable debitNotes = new DataSetStockist.CrDrNoteDataTable();
+            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_CreditNote_Cust(creditNotes, fromDate, toDate);
+            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_DebitNote_Cust(debitNotes, fromDate, toDate);
+            _custTaxableCNTotal = creditNotes.Compute("SUM(taxable_amt)", "gst_rate<>0") as decimal? ?? 0;
+            _custNonTaxableCNTotal = creditNotes.Compute("SUM(taxable_amt)", "gst_rate=0") as decimal? ?? 0;
+            _custTaxableDNTotal = debitNotes.Compute("SUM(taxable_amt)", "gst_rate<>0") as decimal? ?? 0;
+            _custNonTaxableDNTotal = debitNotes.Compute("SUM(taxable_amt)", "gst_rate=0") as decimal? ?? 0;
+        }
         private decimal GetTaxableTurnover(DateTime fromDate, DateTime toDate)
         {
             try
@@ -224,6 +240,7 @@ namespace JalsaVan
             {
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
+                SetCustomerNoteTotals(fromDate, toDate);
                 DataTable dataTable4A = GetB2BAnnualDataTable(fromDate, toDate);
 
                 GSTR4 rootobject;

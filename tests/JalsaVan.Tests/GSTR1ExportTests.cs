@@ -58,7 +58,22 @@ namespace JalsaVan.Tests
             Assert.Equal(new[] { "C0001", "D0002" }, gstr1["cdnr"].SelectMany(c => c["nt"]).Select(n => (string)n["nt_num"]));
             Assert.Equal(200m, gstr1["nil"]["inv"].Sum(i => (decimal)i["nil_amt"]));
             Assert.Equal(254200m, gstr1["hsn"]["data"].Sum(h => (decimal)h["txval"]));
+            // 2515 sold at 12%, one returned on credit note C0001 and one billed on debit note D0002.
+            Assert.Equal(2515m, (decimal)gstr1["hsn"]["data"].Single(h => (string)h["hsn_sc"] == "30049099" && (decimal)h["rt"] == 12)["qty"]);
             Assert.Equal(new[] { "T000001", "T000005" }, new[] { "from", "to" }.Select(k => (string)gstr1["doc_issue"]["doc_det"][0]["docs"][0][k]));
+        }
+
+        [Fact]
+        public void TheV1ExcelWritesTheCreditNotesWithTheirDatesAsDates()
+        {
+            string path = ExportRun.CopyTemplate("GSTR1_V1.xlsx");
+            Assert.Empty(ExportRun.Run(() => new GSTR1ExcelExportUI("EXCEL", path, Period(4, 6, 30), "V1")));
+            using (XLWorkbook workbook = new XLWorkbook(path))
+            {
+                IXLWorksheet cdnr = workbook.Worksheet("cdnr");
+                Assert.Equal("C0001", cdnr.Cell(5, 4).GetString());
+                Assert.Equal(new[] { new DateTime(2022, 4, 5), new DateTime(2022, 5, 20) }, new[] { 3, 5 }.Select(c => cdnr.Cell(5, c).GetDateTime()));
+            }
         }
 
         [Fact]

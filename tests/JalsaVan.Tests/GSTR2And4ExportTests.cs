@@ -32,6 +32,7 @@ namespace JalsaVan.Tests
                 Assert.Equal(new[] { "D0001", "C0002" }, new[] { 5, 6 }.Select(r => cdnr.Cell(r, 2).GetString()));
                 Assert.Equal("Inter State", cdnr.Cell(5, 9).GetString());
                 Assert.Equal(15.0, cdnr.Cell(5, 13).GetDouble());
+                Assert.Equal(new[] { new DateTime(2022, 5, 25), new DateTime(2022, 4, 18) }, new[] { 3, 5 }.Select(c => cdnr.Cell(5, c).GetDateTime()));
                 Assert.Equal(750.0, workbook.Worksheet("exemp").Cell("C6").GetDouble());
                 Assert.Equal(new[] { "12119099", "30039011", "30049099" }, new[] { 5, 6, 7 }.Select(r => workbook.Worksheet("hsnsum").Cell(r, 1).GetString()));
             }
@@ -70,24 +71,26 @@ namespace JalsaVan.Tests
             Assert.Equal(1270m, (decimal)taxable["samt"]);
         }
 
+        /// <summary>April and May: the taxable turnover 254000 less customer credit note C0001 (100).</summary>
         [Fact]
         public void GSTR4AnnualWritesTheYearsPurchasesAndTurnover()
         {
+            UserInputParameters aprilToMay = new UserInputParameters { Period = new Period(new DateTime(2022, 4, 1), new DateTime(2022, 5, 31)) };
             string path = ExportRun.CopyTemplate("GSTR4Annual.xlsx");
-            Assert.Empty(ExportRun.Run(() => new GSTR4AnnualExcelExportUI("EXCEL", path, AprilToJune)));
+            Assert.Empty(ExportRun.Run(() => new GSTR4AnnualExcelExportUI("EXCEL", path, aprilToMay)));
             using (XLWorkbook workbook = new XLWorkbook(path))
             {
                 IXLWorksheet b2b = workbook.Worksheet("4A. B2B");
                 Assert.Equal(new[] { "P-101", "MH-55" }, new[] { 7, 8 }.Select(r => b2b.Cell(r, 3).GetString()));
                 Assert.Equal(5.0, b2b.Cell(8, 10).GetDouble());
-                Assert.Equal(254000.0, workbook.Worksheet("6. Inward outward supplies").Cell("E8").GetDouble());
+                Assert.Equal(253900.0, workbook.Worksheet("6. Inward outward supplies").Cell("E8").GetDouble());
             }
 
             string json = TempJson();
-            ExportRun.Run(() => new GSTR4AnnualExcelExportUI("JSON", json, AprilToJune));
+            ExportRun.Run(() => new GSTR4AnnualExcelExportUI("JSON", json, aprilToMay));
             JObject annual = JObject.Parse(File.ReadAllText(json));
             Assert.Equal(new[] { "01-04-2022", "18-04-2022" }, annual["b2b"].SelectMany(b => b["inv"]).Select(i => (string)i["idt"]).OrderBy(d => d));
-            Assert.Equal(200m, (decimal)annual["txos"]["itms"].Single(i => (int)i["rt"] == 0)["trnovr"]);
+            Assert.Equal(253900m, (decimal)annual["txos"]["itms"].Single(i => (int)i["rt"] == 1)["trnovr"]);
         }
     }
 }
