@@ -296,7 +296,7 @@ namespace JalsaVan
         /// <summary>Adds one button to the menu that opens a job.</summary>
         private void AddMenuEntry(string text, Action open)
         {
-            ALTAVEXButton button = new ALTAVEXButton { Text = text, Dock = DockStyle.None, Size = new Size(300, 34), Margin = new Padding(2) };
+            ALTAVEXButton button = new ALTAVEXButton { Text = text, Dock = DockStyle.None, Size = new Size(400, 34), Margin = new Padding(2) };
             button.Click += (sender, e) => open();
             menuPanel.Controls.Add(button);
         }
@@ -344,7 +344,7 @@ namespace JalsaVan
             // 
             // ALTAVEXReportingHomeUI
             // 
-            this.ClientSize = new Size(1260, 680);
+            this.ClientSize = new Size(1260, 900);
             this.WindowState = FormWindowState.Maximized;
             this.Controls.Add(this.menuPanel);
             this.Controls.Add(this.altavexHeadingBar1);

@@ -333,10 +333,11 @@ namespace JalsaVan.DataSetStockistTableAdapters
             "FROM fatr0101, fatr0102, fams0401, fams0301 WHERE fatr0101.inv_no = fatr0102.inv_no AND fatr0101.cus_cd = fams0401.cus_cd " +
             "AND fatr0102.item_cd = fams0301.item_cd ";
 
-        /// <summary>One sale invoice, whatever its customer.</summary>
+        /// <summary>One tax invoice (T, S, R), whatever its customer.</summary>
         public int FillByInvoiceNo(DataSetStockist.EInvoiceDataTable dataTable, string invoiceNo)
         {
-            return Fill(dataTable, DataFolder, EInvoiceSelect + "AND fatr0101.inv_no = ? ORDER BY fatr0101.inv_no", invoiceNo);
+            return Fill(dataTable, DataFolder, EInvoiceSelect + "AND fatr0101.inv_no = ? " +
+                "AND (fatr0101.inv_no LIKE 'T%' OR fatr0101.inv_no LIKE 'S%' OR fatr0101.inv_no LIKE 'R%') ORDER BY fatr0101.inv_no", invoiceNo);
         }
 
         /// <summary>The tax invoices (T, S, R) of one date to customers with a GSTIN.</summary>

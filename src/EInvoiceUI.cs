@@ -95,7 +95,7 @@ namespace JalsaVan
                 Version = "1.1",
                 TranDtls = new { TaxSch = "GST", SupTyp = "B2B", RegRev = "N", IgstOnIntra = "N" },
                 DocDtls = new { Typ = "INV", No = Convert.ToString(head["inv_no"]).Trim(), Dt = ((DateTime)head["inv_dt"]).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) },
-                SellerDtls = new { Gstin = Firm.FirmGSTIN, LglNm = Firm.FirmName, Addr1 = Firm.FirmAddress1, Addr2 = Firm.FirmAddress2, Loc = Firm.FirmCity, Pin = Firm.FirmPincode, Stcd = Firm.FirmStateCode },
+                SellerDtls = new { Gstin = Firm.FirmGSTIN, LglNm = Firm.FirmName, Addr1 = Firm.FirmAddress1, Addr2 = Firm.FirmAddress2, Loc = Firm.FirmCity, Pin = Convert.ToInt32(Firm.FirmPincode), Stcd = Firm.FirmStateCode },
                 BuyerDtls = new
                 {
                     Gstin = Convert.ToString(head["cus_gstin"]).Trim(),
@@ -104,7 +104,7 @@ namespace JalsaVan
                     Addr1 = Convert.ToString(head["cus_add1"]).Trim(),
                     Addr2 = Convert.ToString(head["cus_add2"]).Trim(),
                     Loc = Convert.ToString(head["cus_city"]).Trim(),
-                    Pin = Convert.ToString(head["cus_pin"]).Trim(),
+                    Pin = Convert.ToInt32(Convert.ToString(head["cus_pin"]).Trim()),
                     Stcd = Convert.ToString(head["state_cd"]).Trim()
                 },
                 ItemList = items,

@@ -140,7 +140,6 @@ namespace JalsaVan
             // 
             // SelectPeriodUI
             // 
-            this.AcceptButton = this.okButton;
             this.ClientSize = new Size(360, 210);
             this.Controls.Add(this.tableLayoutPanel1);
             this.Controls.Add(this.altavexHeadingBar1);

@@ -16,6 +16,8 @@ namespace JalsaVan.Tests
                 JObject eInvoice = JObject.Parse(File.ReadAllText(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_T000001.json")));
                 Assert.Equal("24AAACZ4321K1ZE", (string)eInvoice["SellerDtls"]["Gstin"]);
                 Assert.Equal("24ABCDE1234F1Z6", (string)eInvoice["BuyerDtls"]["Gstin"]);
+                Assert.Equal(new[] { JTokenType.Integer, JTokenType.Integer }, new[] { eInvoice["SellerDtls"]["Pin"].Type, eInvoice["BuyerDtls"]["Pin"].Type });
+                Assert.Equal(380001, (int)eInvoice["BuyerDtls"]["Pin"]);
                 Assert.Equal("05/04/2022", (string)eInvoice["DocDtls"]["Dt"]);
                 JToken paracetamol = eInvoice["ItemList"].First(i => (string)i["HsnCd"] == "30049099");
                 Assert.Equal(1000m, (decimal)paracetamol["AssAmt"]);
@@ -41,9 +43,15 @@ namespace JalsaVan.Tests
             }
         }
 
+        /// <summary>An estimate (E) is no tax invoice: it is refused as one that does not exist.</summary>
         [Fact]
         public void AMissingInvoiceOrOneWithoutCustomerGSTINIsRefused()
         {
+            using (EInvoiceUI form = new EInvoiceUI("ZGM", "E0", "00001"))
+            {
+                Assert.Equal("Sale invoice E000001 does not exist.", form.Controls["messageLabel"].Text);
+                Assert.False(File.Exists(Path.Combine(ConnectionInfo.FirmDataFolderPath, "EINV_E000001.json")));
+            }
             using (EInvoiceUI form = new EInvoiceUI("ZGM", "T0", "09999"))
             {
                 Assert.Equal("Sale invoice T009999 does not exist.", form.Controls["messageLabel"].Text);
