@@ -1,7 +1,5 @@
 using System;
-using System.Data;
 using System.Linq;
-using System.Windows.Forms;
 using Xunit;
 
 namespace JalsaVan.Tests
