@@ -711,10 +711,10 @@ namespace JalsaVan
 
             foreach (DataRow row in crDrNoteEntry_CDNR_DataTable.Rows)
             {
-                // note_date, and V1's invoice_date, must also arrive as yyyyMMdd text. pos is trimmed
-                // because later code takes its first two characters as the state code.
+                // note_date, and V1's invoice_date where the note has a bill, must also arrive as yyyyMMdd
+                // text. pos is trimmed because later code takes its first two characters as the state code.
                 row["note_date"] = DateTime.ParseExact(Convert.ToString(row["note_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
-                if (crDrNoteEntry_CDNR_DataTable.Columns.Contains("invoice_date"))
+                if (crDrNoteEntry_CDNR_DataTable.Columns.Contains("invoice_date") && Convert.ToString(row["invoice_date"]).Trim() != "")
                     row["invoice_date"] = DateTime.ParseExact(Convert.ToString(row["invoice_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
                 row["pos"] = Convert.ToString(row["pos"]).Trim();
             }

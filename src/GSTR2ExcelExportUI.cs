@@ -352,10 +352,12 @@ namespace JalsaVan
             gstr1Table.Merge(dTable);
             gstr1Table.Merge(cTable);
             // The dates come as yyyyMMdd text; they are written as dates, as GSTR-1 writes its notes.
+            // A note with no bill keeps its blank invoice date.
             foreach (DataRow dr in gstr1Table.Rows)
             {
                 dr["note_date"] = DateTime.ParseExact(Convert.ToString(dr["note_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
-                dr["invoice_date"] = DateTime.ParseExact(Convert.ToString(dr["invoice_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
+                if (Convert.ToString(dr["invoice_date"]).Trim() != "")
+                    dr["invoice_date"] = DateTime.ParseExact(Convert.ToString(dr["invoice_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
             }
    
 

@@ -1,3 +1,4 @@
+extern alias app;
 using System;
 using System.IO;
 using System.Linq;
@@ -16,11 +17,27 @@ namespace JalsaVan.Tests
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
         }
 
+        private static void Execute(string sql)
+        {
+            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
+            new app::System.Data.OleDb.OleDbCommand(sql, new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
+        }
+
+        /// <summary>With the sample's notes, a debit note D0003 that refers to no bill (its bill date empty).</summary>
         [Fact]
         public void GSTR2FillsThePurchasesOfRegisteredSuppliersAndTheirNotes()
         {
             string path = ExportRun.CopyTemplate("GSTR2.xlsx");
-            Assert.Empty(ExportRun.Run(() => new GSTR2ExcelExportUI(path, AprilToJune)));
+            Execute("INSERT INTO fatr1501 VALUES ('D0003', '2022-06-20', 'SUPP', 'S02', '', NULL, 'T', 'Goods', 0, 'C', 105.00); " +
+                "INSERT INTO fatr1502 VALUES ('D0003', 'I002', 'B201', '2023-12-31', 'S', 1, 0, '', 100.00, 60.00, 100.00, 0, 0, 0, 0, 5.00, 0, 5.00, 0, 0, 0, 31.50, 'Y', 'SHORT EXPIRY')");
+            try
+            {
+                Assert.Empty(ExportRun.Run(() => new GSTR2ExcelExportUI(path, AprilToJune)));
+            }
+            finally
+            {
+                Execute("DELETE FROM fatr1502 WHERE acc_no = 'D0003'; DELETE FROM fatr1501 WHERE acc_no = 'D0003'");
+            }
             using (XLWorkbook workbook = new XLWorkbook(path))
             {
                 IXLWorksheet b2b = workbook.Worksheet("b2b");
@@ -29,7 +46,9 @@ namespace JalsaVan.Tests
                 Assert.Equal(300.0, b2b.Cell(6, 11).GetDouble());
                 Assert.Equal(300.0, b2b.Cell(6, 16).GetDouble());
                 IXLWorksheet cdnr = workbook.Worksheet("cdnr");
-                Assert.Equal(new[] { "D0001", "C0002" }, new[] { 5, 6 }.Select(r => cdnr.Cell(r, 2).GetString()));
+                Assert.Equal(new[] { "D0001", "D0003", "C0002" }, new[] { 5, 6, 7 }.Select(r => cdnr.Cell(r, 2).GetString()));
+                Assert.Equal(new DateTime(2022, 6, 20), cdnr.Cell(6, 3).GetDateTime());
+                Assert.True(cdnr.Cell(6, 5).IsEmpty());
                 Assert.Equal("Inter State", cdnr.Cell(5, 9).GetString());
                 Assert.Equal(15.0, cdnr.Cell(5, 13).GetDouble());
                 Assert.Equal(new[] { new DateTime(2022, 5, 25), new DateTime(2022, 4, 18) }, new[] { 3, 5 }.Select(c => cdnr.Cell(5, c).GetDateTime()));
