@@ -16,19 +16,22 @@ namespace JalsaVan
     public class ALTAVEXCheckBox : CheckBox
     {
         private IContainer components = null;
+        // One font of each look for all such controls, so focus changes allocate none.
+        private static readonly Font regularFont = new Font("Segoe UI", 10);
+        private static readonly Font emphasisFont = new Font("Segoe UI Semibold", 11);
 
         public ALTAVEXCheckBox()
         {
             InitializeComponent();
             DoubleBuffered = true;
-            Font = new Font("Segoe UI", 10);
+            Font = regularFont;
             ForeColor = Color.Purple;
             Anchor = AnchorStyles.Left;
         }
 
         protected override void OnEnter(EventArgs e)
         {
-            Font = new Font("Segoe UI Semibold", 11);
+            Font = emphasisFont;
             ForeColor = Color.Black;
             BackColor = Color.LightCyan;
             base.OnEnter(e);
@@ -39,15 +42,15 @@ namespace JalsaVan
             BackColor = SystemColors.Window;
             if(!Checked)
             {
-                Font = new Font("Segoe UI", 10);
+                Font = regularFont;
                 ForeColor = Color.Purple;
-                base.OnLeave(e);
             }
             else
             {
-                Font = new Font("Segoe UI Semibold", 11);
+                Font = emphasisFont;
                 ForeColor = Color.Navy;
             }
+            base.OnLeave(e);
         }
 
         /// <summary>
@@ -90,12 +93,12 @@ namespace JalsaVan
 
         protected override void OnCheckedChanged(EventArgs e)
         {
-            // The emphasised look is applied only when the box lacks focus; while it is focused
+            // The look follows Checked (emphasised when checked) only when the box lacks focus; while it is focused
             // the focus colours stay and OnLeave sets the final look.
             if (!ContainsFocus)
             {
-                Font = new Font("Segoe UI Semibold", 11);
-                ForeColor = Color.Navy;
+                Font = Checked ? emphasisFont : regularFont;
+                ForeColor = Checked ? Color.Navy : Color.Purple;
             }
             base.OnCheckedChanged(e);
         }

@@ -211,12 +211,17 @@ namespace JalsaVan
             this.Invoke(new Action(() =>
             {
                 BeginUpdate();
-                this.DataSource = dataTable;
-                this.ValueMember = valueMember;
-                this.DisplayMember = displayMember;
-                this.SelectedIndex = defaultSelectedIndex;
-
-                EndUpdate();
+                try
+                {
+                    this.DataSource = dataTable;
+                    this.ValueMember = valueMember;
+                    this.DisplayMember = displayMember;
+                    this.SelectedIndex = defaultSelectedIndex;
+                }
+                finally
+                {
+                    EndUpdate();
+                }
             }));
         }
 

@@ -158,6 +158,9 @@ namespace JalsaVan
             {
                 // Keeps the space out of the filter text, where it would refilter the grid.
                 e.SuppressKeyPress = true;
+                // No current row (nothing matches the filter, or nothing is bound): nothing to toggle.
+                if (dataGridViewBase1.CurrentRow == null)
+                    return;
                 dataGridViewBase1.CurrentRow.Cells["selected"].Value = !Convert.ToBoolean(dataGridViewBase1.CurrentRow.Cells["selected"].Value);
                 // Re-sorts so selected rows float to the top. The table needs "selected" and
                 // "name" columns.
