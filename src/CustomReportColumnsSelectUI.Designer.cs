@@ -749,6 +749,7 @@ namespace JalsaVan
                     CustomReportSaveUI saveUI = new CustomReportSaveUI();
                     saveUI.CustomReportSaved += CustomReportSaveUI_CustomReportSaved;
                     saveUI.ShowDialog();
+                    saveUI.Dispose();
                 }else if(_selectMode == "COLUMNS"){
                     if (listBox2.Items.Count > 0)
                     {
@@ -758,6 +759,7 @@ namespace JalsaVan
                         CustomReportColumnsSelectUI saveUI = new CustomReportColumnsSelectUI("FILTERS");
                         saveUI.CustomReportSaved += CustomReportSaveUI_CustomReportSaved;
                         saveUI.ShowDialog();
+                        saveUI.Dispose();
                     }
                 }
             }catch(Exception ex) { MessageBox.Show(ex.ToString()); }

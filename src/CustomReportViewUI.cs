@@ -151,7 +151,7 @@ namespace JalsaVan
                         fatr0402.purc_amt + fatr0402.tot_hc + fatr0402.tot_hc2 + fatr0402.tot_cess AS net_amt, 
                         fatr0402.deal AS qty_deal, 
                         fatr0402.purc_dis AS discount_rate, fatr0402.sche_per AS scheme_rate, 
-                        (fatr0402.purc_dis + fatr0402.tot_sche) AS discount_total, 
+                        (fatr0402.tot_dis + fatr0402.tot_sche) AS discount_total, 
                         fatr0402.net_purc AS purchase_cost, fatr0402.mrp, fatr0402.exp_dt AS expiry, 
                         fams0301.bl_qty AS stock_current, (fams0301.bl_qty * fams0301.net_purc) AS stock_value, 
                         IIF(fams0601.bl_typ1='Debit', fams0601.bl_amt1, fams0601.bl_amt1 * -1) AS supplier_balance, 
@@ -193,7 +193,7 @@ namespace JalsaVan
                         fatr0402.purc_amt + fatr0402.tot_hc + fatr0402.tot_hc2 + fatr0402.tot_cess AS net_amt, 
                         fatr0402.deal AS qty_deal, 
                         fatr0402.purc_dis AS discount_rate, fatr0402.sche_per AS scheme_rate, 
-                        (fatr0402.purc_dis + fatr0402.tot_sche) AS discount_total, 
+                        (fatr0402.tot_dis + fatr0402.tot_sche) AS discount_total, 
                         fatr0402.net_purc AS purchase_cost, fatr0402.mrp, fatr0402.exp_dt AS expiry, 
                         fams0301.bl_qty AS stock_current, (fams0301.bl_qty * fams0301.net_purc) AS stock_value, 
                         IIF(fams0601.bl_typ1='Debit', fams0601.bl_amt1, fams0601.bl_amt1 * -1) AS supplier_balance, 
@@ -382,7 +382,7 @@ namespace JalsaVan
                         FROM fatr0105, fams0401 WHERE fatr0105.cus_cd = fams0401.cus_cd AND ((TRIM(fatr0105.inv_no)='') OR (fatr0105.inv_no LIKE 'T%') OR (fatr0105.inv_no LIKE 'S%') OR (fatr0105.inv_no LIKE 'R%') OR (fatr0105.inv_no LIKE '*T%') OR (fatr0105.inv_no LIKE '*S%') OR (fatr0105.inv_no LIKE '*R%'))
                         UNION ALL
                        SELECT fatr0101.inv_tp AS bill_type, fatr0101.inv_dt AS receipt_date,
-                       fatr0101.cus_cd AS customer_code, fatr0101.inv_dt AS bill_date, fatr0101.inv_no AS bill_no, 'CASH' AS receipt_type, '' AS particular, '' AS bank_name, fams0401.rep_cd AS representative_code, fams1801.rep_nm AS representative_name,
+                       fatr0101.cus_cd AS customer_code, fatr0101.inv_dt AS bill_date, fatr0101.inv_no AS bill_no, 'CASH' AS receipt_type, '' AS particular, '' AS bank_name, fatr0101.rep_cd AS representative_code, fams1801.rep_nm AS representative_name,
                         fams0401.cus_nm AS customer_name, fams0401.cus_gstin AS customer_gstin, fams0401.cus_pan AS customer_pan, fams0401.dl_no AS dl_no1, fams0401.dl_no1 AS dl_no2, fams0401.cus_add1 AS customer_address1, fams0401.cus_add2 AS customer_address2, 
                         fams0401.cus_city AS customer_city, fams0401.state_cd AS customer_state_code, fams0401.cus_ph AS customer_phone, fams0401.cus_area AS customer_area, fams0401.cus_mob AS customer_mobile,
                         IIF(fams0401.bl_typ1='Debit', fams0401.bl_amt1 * -1, fams0401.bl_amt1) AS customer_balance,
@@ -405,7 +405,7 @@ namespace JalsaVan
                         FROM fatr0105, fams0401 WHERE fatr0105.cus_cd = fams0401.cus_cd 
                        UNION ALL 
                        SELECT fatr0101.inv_tp AS bill_type, fatr0101.inv_dt AS receipt_date,
-                       fatr0101.cus_cd AS customer_code, fatr0101.inv_dt AS bill_date, fatr0101.inv_no AS bill_no, 'CASH' AS receipt_type, '' AS particular, '' AS bank_name, fams0401.rep_cd AS representative_code, fams1801.rep_nm AS representative_name,
+                       fatr0101.cus_cd AS customer_code, fatr0101.inv_dt AS bill_date, fatr0101.inv_no AS bill_no, 'CASH' AS receipt_type, '' AS particular, '' AS bank_name, fatr0101.rep_cd AS representative_code, fams1801.rep_nm AS representative_name,
                         fams0401.cus_nm AS customer_name, fams0401.cus_gstin AS customer_gstin, fams0401.cus_pan AS customer_pan, fams0401.dl_no AS dl_no1, fams0401.dl_no1 AS dl_no2, fams0401.cus_add1 AS customer_address1, fams0401.cus_add2 AS customer_address2, 
                         fams0401.cus_city AS customer_city, fams0401.state_cd AS customer_state_code, fams0401.cus_ph AS customer_phone, fams0401.cus_area AS customer_area, fams0401.cus_mob AS customer_mobile,
                         IIF(fams0401.bl_typ1='Debit', fams0401.bl_amt1 * -1, fams0401.bl_amt1) AS customer_balance,
@@ -509,11 +509,11 @@ namespace JalsaVan
                         fatr0401.tax_cd AS tax_code, fatr0401.inv_tp AS bill_type, fatr0401.rec_no AS receive_no, fatr0401.bill_no, fatr0401.recd_dt AS receive_date, fatr0401.bill_dt AS bill_date, 
                         fatr0402.purc_rt * -1.00 AS rate, ROUND(IIF(fatr0402.goods_tp = 'R', (fatr0402.qty_p * - 1), fatr0402.qty_p), 4) * -1.00 AS qty, 
                         ROUND(IIF(fatr0402.goods_tp = 'R', (fatr0402.qty_fre * - 1), fatr0402.qty_fre), 4) * -1.00 AS qty_free, fatr0402.deal AS qty_deal, 
-                        ROUND(IIF(fatr0402.goods_tp = 'R', ((fatr0402.qty_p + fatr0402.qty_fre)), (fatr0402.qty_p + fatr0402.qty_fre)), 4) * -1.00 AS qty_total, 
+                        ROUND(IIF(fatr0402.goods_tp = 'R', ((fatr0402.qty_p + fatr0402.qty_fre) * - 1), (fatr0402.qty_p + fatr0402.qty_fre)), 4) * -1.00 AS qty_total, 
                         fatr0402.tot_amt * -1.00 AS gross_amt, fatr0402.purc_dis AS discount_rate, fatr0402.tot_dis * -1.00 AS discount_amt, fatr0402.sche_per AS scheme_rate, 
                         fatr0402.tot_sche * -1.00 AS scheme_amt,
                         0.00 AS discount_special_rate, 0.00 AS discount_special_amt,
-                        (fatr0402.purc_dis + fatr0402.tot_sche) * -1.00 AS discount_total,  
+                        (fatr0402.tot_dis + fatr0402.tot_sche) * -1.00 AS discount_total,  
                         fatr0402.purc_amt * -1.00 AS taxable_amt, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, 
                         IIF(fatr0401.tax_cd <> 'S', fatr0402.tot_hc, 000000000.00) * -1.00 AS igst_amt, IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 000000000.00) * -1.00 AS sgst_amt, 
                         IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 000000000.00) * -1.00 AS cgst_amt, (fatr0402.tot_hc + fatr0402.tot_hc2 ) * -1.00 AS gst_amt, fatr0402.cess_per AS cess_rate, 
@@ -574,11 +574,11 @@ namespace JalsaVan
                         fatr0401.tax_cd AS tax_code, fatr0401.inv_tp AS bill_type, fatr0401.rec_no AS receive_no, fatr0401.bill_no, fatr0401.recd_dt AS receive_date, fatr0401.bill_dt AS bill_date, 
                         fatr0402.purc_rt * -1.00 AS rate, ROUND(IIF(fatr0402.goods_tp = 'R', (fatr0402.qty_p * - 1), fatr0402.qty_p), 4) * -1.00 AS qty, 
                         ROUND(IIF(fatr0402.goods_tp = 'R', (fatr0402.qty_fre * - 1), fatr0402.qty_fre), 4) * -1.00 AS qty_free, fatr0402.deal AS qty_deal, 
-                        ROUND(IIF(fatr0402.goods_tp = 'R', ((fatr0402.qty_p + fatr0402.qty_fre)), (fatr0402.qty_p + fatr0402.qty_fre)), 4) * -1.00 AS qty_total, 
+                        ROUND(IIF(fatr0402.goods_tp = 'R', ((fatr0402.qty_p + fatr0402.qty_fre) * - 1), (fatr0402.qty_p + fatr0402.qty_fre)), 4) * -1.00 AS qty_total, 
                         fatr0402.tot_amt * -1.00 AS gross_amt, fatr0402.purc_dis AS discount_rate, fatr0402.tot_dis * -1.00 AS discount_amt, fatr0402.sche_per AS scheme_rate, 
                         fatr0402.tot_sche * -1.00 AS scheme_amt,
                         0.00 AS discount_special_rate, 0.00 AS discount_special_amt,
-                        (fatr0402.purc_dis + fatr0402.tot_sche) * -1.00 AS discount_total, 
+                        (fatr0402.tot_dis + fatr0402.tot_sche) * -1.00 AS discount_total, 
                         fatr0402.purc_amt * -1.00 AS taxable_amt, fatr0402.phc_per + fatr0402.phc_per2 AS gst_rate, 
                         IIF(fatr0401.tax_cd <> 'S', fatr0402.tot_hc, 000000000.00) * -1.00 AS igst_amt, IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 000000000.00) * -1.00 AS sgst_amt, 
                         IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 000000000.00) * -1.00 AS cgst_amt, (fatr0402.tot_hc + fatr0402.tot_hc2 ) * -1.00 AS gst_amt, fatr0402.cess_per AS cess_rate, 
@@ -1986,7 +1986,7 @@ namespace JalsaVan
                     // its dr_amt less its cr_amt. A credit sale adds its bill amount. A cash sale
                     // adds nothing because it is entered on both sides. Purchases, credit notes
                     // and receipts subtract, and payments and debit notes add.
-                    string cmdTxt = "SELECT " + colName + ", SUM(" + PartyStatementReportColumnNames.net_amt + ") AS NET_AMT, order_by FROM " + (Firm.FirmEstimate ? _partyStatementWithEstimateQuery : _partyStatementQuery) + filterString + groupByString + ", order_by ORDER BY doc_date, order_by";
+                    string cmdTxt = "SELECT " + colName + ", SUM(" + PartyStatementReportColumnNames.net_amt + ") AS NET_AMT, order_by FROM " + (Firm.FirmEstimate ? _partyStatementWithEstimateQuery : _partyStatementQuery) + filterString + (string.IsNullOrWhiteSpace(groupByString) ? " GROUP BY order_by" : groupByString + ", order_by") + " ORDER BY " + (_selectColumns.Any(c => c.ToLower() == PartyStatementReportColumnNames.doc_date) ? "doc_date, " : "") + "order_by";
                     // Ledger entries of type OPEN, CR_N and DR_N are left out of the statement
                     // query, and its note rows come from the credit and debit note tables. Without
                     // estimate bills, only notes with bill type T and a non-blank GSTIN are read.
@@ -2014,10 +2014,13 @@ namespace JalsaVan
                     // of net_amt 200 and -50. The last row shows 1000 and the one before it shows
                     // 800, and the walk carries on from 850. When the loop ends, openingAmt holds
                     // the balance before the oldest row fetched. The walk relies on the query's
-                    // ORDER BY doc_date, order_by being the order in which the entries happened.
+                    // ORDER BY doc_date, order_by being the order in which the entries happened
+                    // (order_by alone when DOC_DATE was not chosen, as a grouped query can sort
+                    // only by what it groups on).
                     for (int index = rowCount - 1; index >= 0; index--)
                     {
-                        customReportDataTable.Rows[index]["CLOSING_BALANCE"] = openingAmt;
+                        if (customReportDataTable.Columns.Contains(PartyStatementReportColumnNames.closing_balance.ToUpper()))
+                            customReportDataTable.Rows[index]["CLOSING_BALANCE"] = openingAmt;
                         openingAmt = (Convert.ToDecimal(customReportDataTable.Rows[index]["net_amt"]) * -1) + openingAmt;
                     }
                     // FILTER ROWS HAVING REPORT FROM DATES

@@ -51,8 +51,9 @@ namespace JalsaVan
                     Application.Run(new SelectFirmUI());
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
         }
     }

@@ -10,7 +10,7 @@ namespace JalsaVan
         private static readonly string Folder = Path.Combine(Path.GetDirectoryName(typeof(ReportList).Assembly.Location), "Reports");
 
         public static readonly string Company_SaleStatement_ItemWise_All = Path.Combine(Folder, "Company_SaleStatement_ItemWise_All.rdlc");
-        public static readonly string Company_SaleStatement_RepresentativeWise_SingleCompany = Path.Combine(Folder, "Company_SaleStatement_RepresentativeWise_SingleCompany.rdlc");
+        public static readonly string Company_SaleStatement_RepresentativeWise_All = Path.Combine(Folder, "Company_SaleStatement_RepresentativeWise_All.rdlc");
         public static readonly string CompositionSaleDayWise = Path.Combine(Folder, "CompositionSaleDayWise.rdlc");
         public static readonly string CreditNote_NoteWise = Path.Combine(Folder, "CreditNote_NoteWise.rdlc");
         public static readonly string DebitNote_NoteWise = Path.Combine(Folder, "DebitNote_NoteWise.rdlc");

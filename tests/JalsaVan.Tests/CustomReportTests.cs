@@ -108,6 +108,45 @@ namespace JalsaVan.Tests
             }
         }
 
+        /// <summary>
+        /// A party statement without the closing balance column: grouped on the amounts alone
+        /// (no other column to group by), and ungrouped.
+        /// </summary>
+        [Theory]
+        [InlineData("DR_AMT|CR_AMT", true)]
+        [InlineData("PARTY_NAME|DOC_NO|DOC_DATE|DR_AMT", false)]
+        public void APartyStatementWithoutTheClosingBalanceShowsItsRows(string columns, bool grouped)
+        {
+            DataTable rows;
+            using (Open(Save("PARTYSTATEMENT", columns.Split('|'), new[] { "CUSTOMER", "SUPPLIER", "PARTY" }, grouped), out rows))
+                Assert.NotEmpty(rows.Rows);
+        }
+
+        /// <summary>A purchase return line: its total quantity takes the return's sign as qty does, its total discount is discount plus scheme.</summary>
+        [Fact]
+        public void APartyPurchaseReturnLineKeepsItsSignsAndDiscountTotal()
+        {
+            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
+            Func<string, int> execute = sql => new app::System.Data.OleDb.OleDbCommand(sql,
+                new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
+            execute("INSERT INTO fatr0402 VALUES ('07', 'R0003', 'I002', 'B202', '2023-12-31', 'R', 10, 2, '', 30.00, 60.00, 300.00, 10.00, 30.00, 0.00, 5.00, 265.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 26.50, 26.50)");
+            try
+            {
+                DataTable rows;
+                using (Open(Save("PARTYSALEPURCH", new[] { "RECEIVE_NO", "ITEM_CODE", "QTY", "QTY_TOTAL", "DISCOUNT_TOTAL" }, new[] { "COMPANY", "GST_RATE", "HSN" }, false), out rows))
+                {
+                    DataRow line = rows.Rows.Cast<DataRow>().Single(r => Convert.ToString(r["item_code"]).Trim() == "I002" && Convert.ToString(r["receive_no"]).Trim() == "R0003");
+                    Assert.Equal(10m, Convert.ToDecimal(line["qty"]));
+                    Assert.Equal(12m, Convert.ToDecimal(line["qty_total"]));
+                    Assert.Equal(-35m, Convert.ToDecimal(line["discount_total"]));
+                }
+            }
+            finally
+            {
+                execute("DELETE FROM fatr0402 WHERE rec_no = 'R0003' AND item_cd = 'I002'");
+            }
+        }
+
         [Fact]
         public void AGroupedReportSumsByItsOtherColumns()
         {

@@ -42,6 +42,12 @@ namespace JalsaVan.Tests
         }
 
         [Fact]
+        public void TheRepresentativeWiseStatementOfAllCompaniesTakesItsOwnLayout()
+        {
+            Assert.EndsWith("Company_SaleStatement_RepresentativeWise_All.rdlc", Filtered("Company_SaleStatement_RepresentativeWise_All").ReportPath);
+        }
+
+        [Fact]
         public void DuesKeepTheBillsOfThePickedRepresentative()
         {
             Assert.Equal(new[] { "T000004", "T000002" }, Filtered("DuesAndBalances_Customer_InvoiceWise_All", "", 1, "2").Column("DuesAndBalancesDataSet", "invoice_no"));

@@ -17,6 +17,7 @@ namespace JalsaVan.Tests
     {
         public Dictionary<string, DataTable> DataSets = new Dictionary<string, DataTable>();
         public string Parameters = "";
+        public string ReportPath;
 
         public static ReportRun Open(string reportName, DateTime from, DateTime to, UserInputParameters userInput = null)
         {
@@ -56,6 +57,7 @@ namespace JalsaVan.Tests
                 answer.Stop();
                 Assert.Null(unexpected);
                 ReportViewer viewer = (ReportViewer)form.Controls["reportViewer1"];
+                run.ReportPath = viewer.LocalReport.ReportPath;
                 foreach (ReportDataSource source in viewer.LocalReport.DataSources)
                     run.DataSets[source.Name] = (DataTable)source.Value;
                 Control[] parameters = viewer.Controls.Find("parameters", true);
