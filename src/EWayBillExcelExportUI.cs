@@ -78,7 +78,8 @@ namespace JalsaVan
                         true, misValue, misValue, misValue,
                         misValue, misValue, false, misValue, misValue);
 
-                // Manual calculation keeps Excel from recalculating after every single cell write.
+                // Manual calculation keeps Excel from recalculating after every single cell write;
+                // it is automatic again before the save.
                 excel.Calculation = XlCalculation.xlCalculationManual;
 
                 // If the query fails, null comes back and the next use of dt throws into the catch
@@ -141,6 +142,7 @@ namespace JalsaVan
                     }
                 }
 
+                excel.Calculation = XlCalculation.xlCalculationAutomatic;
                 excel.Visible = true;
                 try
                 {
@@ -243,7 +245,7 @@ namespace JalsaVan
                             " fatr0102.qty_p AS Qty, fatr0102.sale_amt AS taxable_amt, IIF(fatr0101.tax_cd='C', ('0+0+' + TRIM(STR(fatr0102.hc_per + fatr0102.hc_per2, 6, 2)) + '+' + TRIM(STR(fatr0102.cess_per, 6, 2))), " +
                             "(TRIM(STR(fatr0102.hc_per, 6, 2)) + '+' + TRIM(STR(fatr0102.hc_per2, 6, 2)) + '+0+' + TRIM(STR(fatr0102.cess_per, 6, 2)))) + '+0' AS TaxRate, " +
                             "IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc2, 0.00) AS cgst, IIF(fatr0101.tax_cd <> 'C', fatr0102.tot_hc, 0.00) AS sgst, " +
-                            "IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc, 0.00) AS igst, fatr0102.tot_cess AS cessAmt, 0 AS TotNonAdvolVal, " +
+                            "IIF(fatr0101.tax_cd = 'C', fatr0102.tot_hc + fatr0102.tot_hc2, 0.00) AS igst, fatr0102.tot_cess AS cessAmt, 0 AS TotNonAdvolVal, " +
                             "0 AS otherAmt, fatr0101.net_amt1 AS InvoiceValue," +
                             " '" + EscapeVfpText(_eWayBillHeaderFields.TransMode) + "' AS TransMode, '" + EscapeVfpText(_eWayBillHeaderFields.Distance) + "' AS Distance, " +
                             "'" + EscapeVfpText(_eWayBillHeaderFields.TransName) + "' AS TransName, '" + EscapeVfpText(_eWayBillHeaderFields.TransId) + "' AS TransId, " +
@@ -262,7 +264,7 @@ namespace JalsaVan
                             "fams0301.item_nm AS ProductName, '' AS Desciption, fams0301.hsn_cd AS HSN, 'NUMBERS' AS Unit, fatr0402.qty_p AS Qty, fatr0402.purc_amt AS taxable_amt, " +
                             "IIF(fatr0401.tax_cd='C', '0+0+' + STR(fatr0402.phc_per + fatr0402.phc_per2, 6, 2) + '+' + STR(fatr0402.cess_per, 6, 2), TRIM(STR(fatr0402.phc_per, 6, 2)) + '+' + TRIM(STR(fatr0402.phc_per2, 6, 2)) + '+0+' + TRIM(STR(fatr0402.cess_per, 6, 2))) + '+0' AS TaxRate, " +
                             "IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc2, 0.00) AS cgst, IIF(fatr0401.tax_cd <> 'C', fatr0402.tot_hc, 0.00) AS sgst, " +
-                            "IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc, 0.00) AS igst, fatr0402.tot_cess AS cessAmt, 0 AS TotNonAdvolVal, 0 AS otherAmt, fatr0401.net_amt1 AS InvoiceValue," +
+                            "IIF(fatr0401.tax_cd = 'C', fatr0402.tot_hc + fatr0402.tot_hc2, 0.00) AS igst, fatr0402.tot_cess AS cessAmt, 0 AS TotNonAdvolVal, 0 AS otherAmt, fatr0401.net_amt1 AS InvoiceValue," +
                             " '" + EscapeVfpText(_eWayBillHeaderFields.TransMode) + "' AS TransMode, '" + EscapeVfpText(_eWayBillHeaderFields.Distance) + "' AS Distance, '" + EscapeVfpText(_eWayBillHeaderFields.TransName) + "' AS TransName, '" + EscapeVfpText(_eWayBillHeaderFields.TransId) + "' AS TransId, " +
                             "'" + EscapeVfpText(_eWayBillHeaderFields.TransDocNo) + "' AS TarnsDocNo, '" + EscapeVfpText(_eWayBillHeaderFields.TransDate) + "' AS TransDate, '" + EscapeVfpText(_eWayBillHeaderFields.VehicleNo) + "' AS VehicleNo, 'Regular' AS VehicleType " +
                             "FROM fatr0401, fatr0402, fams0601, fams2101, fams0301 WHERE fatr0401.trn_id = '07' AND fatr0401.rec_no = fatr0402.rec_no AND fatr0401.sup_cd = fams0601.sup_cd AND " +
@@ -415,12 +417,12 @@ namespace JalsaVan
                         else if (_eWayBillHeaderFields.SupplyType.ToUpper() == "SALES RETURN (CREDIT NOTE)")
                         {
                             billList.supplyType = "I";
-                            billList.docType = "INV";
+                            billList.docType = "CNT";
                         }
                         else if (_eWayBillHeaderFields.SupplyType.ToUpper() == "PURCHASE RETURN (DEBIT NOTE)")
                         {
                             billList.supplyType = "O";
-                            billList.docType = "INV";
+                            billList.docType = "OTH";
                         }
                         billList.subSupplyType = 1;
                         billList.docNo = Convert.ToString(filteredRow["DocNo"]).Trim();

@@ -59,6 +59,8 @@ namespace JalsaVan
 
         private void okButton_Click(object sender, EventArgs e)
         {
+            // Space marks a document in the pick grid's current row; the mark is committed here.
+            (searchAndSelectDGV1.DataGridView.DataSource as BindingSource)?.EndEdit();
             DataRow[] picked = _documents == null ? new DataRow[0] : _documents.Select("selected = true");
             DateTime date;
             if (picked.Length == 0)

@@ -88,7 +88,7 @@ namespace JalsaVan
 
         public void ExportGSTR1(string saveFilePath, UserInputParameters userInputParameters)
         {
-            Microsoft.Office.Interop.Excel.Application xlApp;
+            Microsoft.Office.Interop.Excel.Application xlApp = null;
             Microsoft.Office.Interop.Excel.Workbook xlWorkBook;
             Microsoft.Office.Interop.Excel._Worksheet xlWorkSheet;
             Microsoft.Office.Interop.Excel.Range range = null;
@@ -111,8 +111,8 @@ namespace JalsaVan
                     misValue, misValue, false, misValue, misValue);
 
                 // Manual calculation stops Excel from recalculating the template after each of the
-                // thousands of single-cell COM writes below. Calculation stays manual in the
-                // instance left open for the user.
+                // thousands of single-cell COM writes below. It is set back to automatic before
+                // the workbook is shown to the user.
                 xlApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
 
                 bool errorInHSN = false;
@@ -226,7 +226,7 @@ namespace JalsaVan
                             // skipped. The loop then carries on with the next cell. Any other
                             // write error propagates to the outer catch, which stops the export.
                             if (k == 5 && Convert.ToString(ex).Contains("0x800A03EC") && Convert.ToString(ex).Contains(".COMException"))
-                                MessageBox.Show("Invalid reference invoice date for credit/debit note no: [" + Convert.ToString(dataTable.Rows[j - 1][2]) + "]  :\n\n" + ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                MessageBox.Show("Invalid reference invoice date for credit/debit note no: [" + Convert.ToString(dataTable.Rows[j][2]) + "]  :\n\n" + ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             else
                                 throw ex;
                         }
@@ -529,6 +529,7 @@ namespace JalsaVan
 
                 // The workbook is made visible and left open for the user. Excel is not quit, and
                 // the references below are only cleared.
+                xlApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationAutomatic;
                 xlApp.Visible = true;
 
                 try
@@ -581,6 +582,13 @@ namespace JalsaVan
                 else
                     MessageBox.Show(ex.ToString());
 
+                // The export failed before Excel was shown: the hidden instance is quit, its
+                // workbook unsaved.
+                if (xlApp != null)
+                {
+                    xlApp.DisplayAlerts = false;
+                    xlApp.Quit();
+                }
                 xlWorkSheet = null;
                 xlWorkBook = null;
                 xlApp = null;
@@ -682,7 +690,7 @@ namespace JalsaVan
                 crDrNoteDataTable.Merge(creditNoteDataTable);
                 crDrNoteDataTable.Merge(debitNoteDataTable);
 
-                crDrNoteEntry_CDNR_DataTable = new DataView(crDrNoteDataTable).ToTable(false, "gstin", "note_no", "note_date", "note_type", "pos", "reverse_charge",
+                crDrNoteEntry_CDNR_DataTable = new DataView(crDrNoteDataTable).ToTable(false, "gstin", "name", "note_no", "note_date", "note_type", "pos", "reverse_charge",
               "supply_type", "note_value", "app_tax_rate", "gst_rate", "taxable_amt", "cess");
             }
             else
@@ -1307,7 +1315,7 @@ namespace JalsaVan
 
                     if (!GSTINValidation.IsGSTINValid(cdnr_item.ctin))
                     {
-                        MessageBox.Show("ERROR IN [CDNR]\n\nINVALID GSTIN: \n[" + cdnr_item.ctin + "]\n[" + Convert.ToString(custGstin["name"]).Trim() + "]\n\nCorrect all customer GSTINs before generating JSON.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show("ERROR IN [CDNR]\n\nINVALID GSTIN: \n[" + cdnr_item.ctin + "]\n[" + Convert.ToString(dataTable.Select("gstin='" + Convert.ToString(custGstin["gstin"]) + "'")[0]["name"]).Trim() + "]\n\nCorrect all customer GSTINs before generating JSON.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         this.BeginInvoke(new Action(() =>
                         {
                             excelLoaded = true;
@@ -1318,7 +1326,7 @@ namespace JalsaVan
 
                     if(cdnr_item.ctin == Firm.FirmGSTIN)
                     {
-                        MessageBox.Show("ERROR IN [CDNR]\n\nINVALID GSTIN: \n[" + cdnr_item.ctin + "]\n[" + Convert.ToString(custGstin["name"]).Trim() + "]\n\nCustomer GSTIN can not be same as your GSTIN.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show("ERROR IN [CDNR]\n\nINVALID GSTIN: \n[" + cdnr_item.ctin + "]\n[" + Convert.ToString(dataTable.Select("gstin='" + Convert.ToString(custGstin["gstin"]) + "'")[0]["name"]).Trim() + "]\n\nCustomer GSTIN can not be same as your GSTIN.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         this.BeginInvoke(new Action(() =>
                         {
                             excelLoaded = true;
@@ -1549,9 +1557,10 @@ namespace JalsaVan
                             gstr1_hsn_data.desc = "";
 
                             // In JSON mode, the first HSN code missing from the hsn.txt list stops
-                            // the export. The error is shown on the UI thread, owned by this form.
-                            DataRow[] dataRows = _hsnMasterDataTable.Select("HSN='" + gstr1_hsn_data.hsn_sc + "'");
-                            if (dataRows.Length == 0)
+                            // the export (without hsn.txt no code is checked, as in the Excel
+                            // path). The error is shown on the UI thread, owned by this form.
+                            DataRow[] dataRows = _hsnMasterDataTable == null ? null : _hsnMasterDataTable.Select("HSN='" + gstr1_hsn_data.hsn_sc + "'");
+                            if (dataRows != null && dataRows.Length == 0)
                             {
                                 this.BeginInvoke(new Action(() =>
                                 {
@@ -1606,8 +1615,8 @@ namespace JalsaVan
                             gstr1_hsn_b2b.hsn_sc = Convert.ToString(dtabRow["hsn"]).Trim();
                             gstr1_hsn_b2b.desc = "";
 
-                            DataRow[] dataRows = _hsnMasterDataTable.Select("HSN='" + gstr1_hsn_b2b.hsn_sc + "'");
-                            if (dataRows.Length == 0)
+                            DataRow[] dataRows = _hsnMasterDataTable == null ? null : _hsnMasterDataTable.Select("HSN='" + gstr1_hsn_b2b.hsn_sc + "'");
+                            if (dataRows != null && dataRows.Length == 0)
                             {
                                 this.BeginInvoke(new Action(() =>
                                 {
@@ -1660,8 +1669,8 @@ namespace JalsaVan
                             gstr1_hsn_b2c.hsn_sc = Convert.ToString(dtabRow["hsn"]).Trim();
                             gstr1_hsn_b2c.desc = "";
 
-                            DataRow[] dataRows = _hsnMasterDataTable.Select("HSN='" + gstr1_hsn_b2c.hsn_sc + "'");
-                            if (dataRows.Length == 0)
+                            DataRow[] dataRows = _hsnMasterDataTable == null ? null : _hsnMasterDataTable.Select("HSN='" + gstr1_hsn_b2c.hsn_sc + "'");
+                            if (dataRows != null && dataRows.Length == 0)
                             {
                                 this.BeginInvoke(new Action(() =>
                                 {
@@ -1878,7 +1887,7 @@ namespace JalsaVan
                     return dtab;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // The cursor reset is posted to the UI thread because this method is called from
                 // the export task.
@@ -1886,8 +1895,8 @@ namespace JalsaVan
                 {
                     this.Cursor = Cursors.Default;
                 }));
-                MessageBox.Show(ex.ToString());
-                return null;
+                // The failure goes on to the export, which shows it and stops.
+                throw;
             }
         }
 

@@ -59,7 +59,7 @@ namespace JalsaVan
         /// </summary>
         public void ExportGSTR2(string saveFilePath, UserInputParameters userInputParameters)
         {
-            Microsoft.Office.Interop.Excel.Application xlApp;
+            Microsoft.Office.Interop.Excel.Application xlApp = null;
             Workbook xlWorkBook;
             Worksheet xlWorkSheet;
             Range range = null;
@@ -78,7 +78,7 @@ namespace JalsaVan
                 // off the recent-files list.
                 xlWorkBook = xlApp.Workbooks.Open(fileName, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
                 // Manual calculation is set before writing cells one at a time, so the template's
-                // formulas are not recalculated after each write.
+                // formulas are not recalculated after each write; automatic again before the show.
                 xlApp.Calculation = XlCalculation.xlCalculationManual;
 
                 //B2B
@@ -101,7 +101,7 @@ namespace JalsaVan
                             // Only this COM error on this column is reported per row; writing then
                             // carries on with the next cell. Any other failure is rethrown and
                             // ends the whole export in the outer handler.
-                            if(j ==2 && Convert.ToString(ex).Contains("0x800A03EC") && Convert.ToString(ex).Contains(".COMException"))
+                            if(j ==3 && Convert.ToString(ex).Contains("0x800A03EC") && Convert.ToString(ex).Contains(".COMException"))
                                 MessageBox.Show("Invalid invoice date for bill no: [" + Convert.ToString(b2btable.Rows[i][j-1])+ "]  :\n\n" + ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             else
                                 throw ex;
@@ -165,6 +165,7 @@ namespace JalsaVan
 
                 // Excel is made visible and its references are dropped without quitting. The saved
                 // workbook stays open for the user.
+                xlApp.Calculation = XlCalculation.xlCalculationAutomatic;
                 xlApp.Visible = true;
                 try
                 {
@@ -203,6 +204,13 @@ namespace JalsaVan
                     MessageBox.Show("Microsoft Excel not installed on this computer.", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else
                     MessageBox.Show(ex.ToString());
+                // The export failed before Excel was shown: the hidden instance is quit, its
+                // workbook unsaved.
+                if (xlApp != null)
+                {
+                    xlApp.DisplayAlerts = false;
+                    xlApp.Quit();
+                }
                 xlWorkSheet = null;
                 xlWorkBook = null;
                 xlApp = null;

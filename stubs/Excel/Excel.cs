@@ -46,6 +46,12 @@ namespace Microsoft.Office.Interop.Excel
         public XlCalculation Calculation { get; set; }
         public Workbooks Workbooks { get; private set; }
         public Workbook ActiveWorkbook { get; internal set; }
+
+        /// <summary>Quitting drops the open workbook unsaved; its file keeps what was last saved.</summary>
+        public void Quit()
+        {
+            ActiveWorkbook = null;
+        }
     }
 
     public class Workbooks

@@ -1,3 +1,4 @@
+extern alias app;
 using System;
 using System.Data;
 using System.IO;
@@ -95,6 +96,66 @@ namespace JalsaVan.Tests
             Assert.Equal("29AAACB1234C1ZB", (string)bill["fromGstin"]);
             Assert.Equal(5m, (decimal)bill["itemList"].Single()["igstRate"]);
             Assert.Equal(6300m, (decimal)bill["totInvValue"]);
+        }
+
+        /// <summary>A central line whose tax stands in both tax columns, added to T000002 for the run: both amounts are IGST.</summary>
+        [Fact]
+        public void ACentralLineTakesBothTaxColumnsAsIGST()
+        {
+            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
+            Func<string, int> execute = sql => new app::System.Data.OleDb.OleDbCommand(sql,
+                new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
+            execute("INSERT INTO fatr0102 VALUES ('T000002', 'I003', 'B302', '2023-09-30', 'S', 1, 0, '', 500.00, 600.00, 500.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 500.00, 9.00, 9.00, 45.00, 45.00, 0.00, 0.00, 413.00)");
+            try
+            {
+                EWayBillHeaderFields fields = Header("Sale", "T000002");
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+                ExportRun.Run(() => new EWayBillExcelExportUI("JSON", path, fields));
+                JToken bill = JObject.Parse(File.ReadAllText(path))["billLists"].Single();
+                Assert.Equal(150m, (decimal)bill["igstValue"]);
+                Assert.Equal(0m, (decimal)bill["cgstValue"]);
+            }
+            finally
+            {
+                execute("DELETE FROM fatr0102 WHERE inv_no = 'T000002' AND batch_no = 'B302'");
+            }
+        }
+
+        [Theory]
+        [InlineData("Sales Return (Credit Note)", "C0001", "I", "CNT")]
+        [InlineData("Purchase Return (Debit Note)", "D0001", "O", "OTH")]
+        public void ANoteEWayBillIsMarkedWithItsDocumentType(string supplyType, string note, string supply, string docType)
+        {
+            EWayBillHeaderFields fields = Header(supplyType, note);
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            ExportRun.Run(() => new EWayBillExcelExportUI("JSON", path, fields));
+            JToken bill = JObject.Parse(File.ReadAllText(path))["billLists"].Single();
+            Assert.Equal(supply, (string)bill["supplyType"]);
+            Assert.Equal(docType, (string)bill["docType"]);
+        }
+
+        [Fact]
+        public void TheDialogTakesADocumentMarkedWithSpace()
+        {
+            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
+            EWayBillHeaderFields fields = null;
+            using (EWayBillHeaderUI dialog = new EWayBillHeaderUI())
+            {
+                dialog.EWayBillHeaderEntered += (sender, e) => fields = e.EWayBillHeaderFields;
+                dialog.Show();
+                dialog.Controls.Find("fromDate", true)[0].Text = "01/04/2022";
+                dialog.Controls.Find("toDate", true)[0].Text = "30/06/2022";
+                dialog.Controls.Find("transDate", true)[0].Text = "12/04/2022";
+                ((Button)dialog.Controls.Find("documentsButton", true)[0]).PerformClick();
+                SearchAndSelectDGV pick = (SearchAndSelectDGV)dialog.Controls.Find("searchAndSelectDGV1", true)[0];
+                for (int i = 0; i < 50 && pick.DataGridView.DataSource == null; i++)
+                    Application.DoEvents();
+                pick.DataGridView.CurrentCell = pick.DataGridView.Rows[0].Cells["name"];
+                typeof(SearchAndSelectDGV).GetMethod("altavexTextBox1_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(pick, new object[] { pick.Controls.Find("altavexTextBox1", true)[0], new KeyEventArgs(Keys.Space) });
+                ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
+            }
+            Assert.Single(fields.SelectedInvoices.Rows);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+extern alias app;
 using System;
 using System.IO;
 using System.Linq;
@@ -61,6 +62,45 @@ namespace JalsaVan.Tests
             // 2515 sold at 12%, one returned on credit note C0001 and one billed on debit note D0002.
             Assert.Equal(2515m, (decimal)gstr1["hsn"]["data"].Single(h => (string)h["hsn_sc"] == "30049099" && (decimal)h["rt"] == 12)["qty"]);
             Assert.Equal(new[] { "T000001", "T000005" }, new[] { "from", "to" }.Select(k => (string)gstr1["doc_issue"]["doc_det"][0]["docs"][0][k]));
+        }
+
+        /// <summary>A credit note of the customer whose GSTIN is mistyped, added for the run: the JSON export names the customer.</summary>
+        [Fact]
+        public void TheJsonExportNamesTheNoteCustomerOfAWrongGSTIN()
+        {
+            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
+            Func<string, int> execute = sql => new app::System.Data.OleDb.OleDbCommand(sql,
+                new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
+            execute("INSERT INTO fatr1501 VALUES ('C0009', '2022-06-20', 'CUST', 'C05', '', NULL, 'T', 'Goods', 1, 'S', 112.00); " +
+                "INSERT INTO fatr1502 VALUES ('C0009', 'I001', 'B101', '2024-03-31', 'S', 1, 0, '', 100.00, 120.00, 100.00, 0.00, 0.00, 0.00, 0.00, 6.00, 6.00, 6.00, 6.00, 0.00, 0.00, 78.40, 'Y', 'DAMAGED')");
+            try
+            {
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+                string message = ExportRun.Run(() => new GSTR1ExcelExportUI("JSON", path, Period(4, 6, 30), "V2")).Single();
+                Assert.StartsWith("ERROR IN [CDNR]", message);
+                Assert.Contains("[MISTYPED TRADERS]", message);
+            }
+            finally
+            {
+                execute("DELETE FROM fatr1502 WHERE acc_no = 'C0009'; DELETE FROM fatr1501 WHERE acc_no = 'C0009'");
+            }
+        }
+
+        [Fact]
+        public void TheJsonExportAtQuarterEndRunsWithoutHsnTxt()
+        {
+            string hsn = Path.Combine(ExportRun.Folder, "hsn.txt");
+            File.Move(hsn, hsn + ".away");
+            try
+            {
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+                Assert.Equal(new[] { "GSTR-1 JSON File Exported successfully!" }, ExportRun.Run(() => new GSTR1ExcelExportUI("JSON", path, Period(4, 6, 30), "V2")));
+                Assert.Equal(254200m, JObject.Parse(File.ReadAllText(path))["hsn"]["data"].Sum(h => (decimal)h["txval"]));
+            }
+            finally
+            {
+                File.Move(hsn + ".away", hsn);
+            }
         }
 
         [Fact]
