@@ -811,7 +811,7 @@ namespace JalsaVan
                     // The Select filter embeds hsn in quotes and gst_rate unquoted. gst_rate must
                     // therefore format as a plain number in the current culture, and hsn must not
                     // contain an apostrophe.
-                    DataTable dataTable = hsnDatatable.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"]).CopyToDataTable();
+                    DataTable dataTable = hsnDatatable.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'").CopyToDataTable();
 
                     dr["total_qty"] = dataTable.Compute("SUM(total_qty)", "");
                     dr["total_value"] = dataTable.Compute("SUM(total_value)", "");
@@ -878,7 +878,7 @@ namespace JalsaVan
                     dr["uqc"] = drHSN["uqc"];
                     dr["gst_rate"] = drHSN["gst_rate"];
 
-                    DataTable dataTable = hsnB2BdataTable.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"]).CopyToDataTable();
+                    DataTable dataTable = hsnB2BdataTable.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'").CopyToDataTable();
 
                     dr["total_qty"] = dataTable.Compute("SUM(total_qty)", "");
                     dr["total_value"] = dataTable.Compute("SUM(total_value)", "");
@@ -930,7 +930,7 @@ namespace JalsaVan
                     dr["uqc"] = drHSN["uqc"];
                     dr["gst_rate"] = drHSN["gst_rate"];
 
-                    DataTable dataTable = hsnB2CdataTable.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"]).CopyToDataTable();
+                    DataTable dataTable = hsnB2CdataTable.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'").CopyToDataTable();
 
                     dr["total_qty"] = dataTable.Compute("SUM(total_qty)", "");
                     dr["total_value"] = dataTable.Compute("SUM(total_value)", "");

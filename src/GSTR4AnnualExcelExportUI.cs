@@ -62,7 +62,7 @@ namespace JalsaVan
         decimal _custNonTaxableCNTotal = 0;
         public void ExportGSTR4(string saveFilePath, UserInputParameters userInputParameters)
         {
-            Excel.Application xlApp;
+            Excel.Application xlApp = null;
             Excel.Workbook xlWorkBook;
             Excel._Worksheet xlWorkSheet;
             Excel.Range xlRange = null;
@@ -77,7 +77,7 @@ namespace JalsaVan
                 xlApp.Visible = false;
                 xlWorkBook = xlApp.Workbooks.Open(fileName, misValue, false, misValue, misValue, misValue,
                     true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
-                // Set calculation to happen manually.
+                // Set calculation to happen manually; automatic again before Excel is shown.
                 xlApp.Calculation = Excel.XlCalculation.xlCalculationManual;
                 xlWorkSheet = (Excel.Worksheet)xlWorkBook.Sheets["Home"];
                 xlRange = xlWorkSheet.Range["B7", "B7"];
@@ -110,6 +110,7 @@ namespace JalsaVan
                      - _custTaxableCNTotal + _custTaxableDNTotal); //2.a Taxable inters state turnover
                 // The workbook is saved and left open in a visible Excel for the user. The Excel
                 // application is never quit here.
+                xlApp.Calculation = Excel.XlCalculation.xlCalculationAutomatic;
                 xlApp.Visible = true;
                 try { xlApp.ActiveWorkbook.Save(); }
                 catch (Exception ex) { MessageBox.Show("Can not save file" + Environment.NewLine + ex.Message); }
@@ -138,6 +139,13 @@ namespace JalsaVan
                     MessageBox.Show("Microsoft Excel not installed on this computer.", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 else
                     MessageBox.Show(ex.ToString());
+                // The export failed before Excel was shown: the hidden instance is quit, its
+                // workbook unsaved.
+                if (xlApp != null)
+                {
+                    xlApp.DisplayAlerts = false;
+                    xlApp.Quit();
+                }
                 xlWorkSheet = null;
                 xlWorkBook = null;
                 xlApp = null;
@@ -192,12 +200,11 @@ namespace JalsaVan
                     result = Convert.ToDecimal(dataTable.Rows[0]["total_value"]);
                 return result;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // Any query error is shown and then counted as zero turnover, so the export
-                // carries on.
-                MessageBox.Show(ex.ToString());
-                return 0;
+                // A query error goes on to the export, which shows it and stops, so no file is
+                // written with a wrong turnover.
+                throw;
             }
         }
         private decimal GetNonTaxableTurnover(DateTime fromDate, DateTime toDate)
@@ -212,10 +219,9 @@ namespace JalsaVan
                     result = Convert.ToDecimal(dataTable.Rows[0]["total_value"]);
                 return result;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                MessageBox.Show(ex.ToString());
-                return 0;
+                throw;
             }
         }
         private void GSTR4ExcelExportUI_FormClosing(object sender, FormClosingEventArgs e)
@@ -279,10 +285,11 @@ namespace JalsaVan
                             // Fractional rates are rounded to an integer, with halves rounded to
                             // even, so 2.5 becomes 2.
                             itm_det.rt = Convert.ToInt32(itemRow["gst_rate"]);
-                            // When the place of supply is in another state, the full rate goes to
-                            // IGST. Otherwise the rate is split equally into CGST and SGST. For
-                            // example, rate 18 on 1000 gives iamt 180, or camt 90 plus samt 90.
-                            if (Convert.ToString(innerRow["pos"]).Substring(0, 2) != Firm.FirmStateCode)
+                            // When the supplier (the first two characters of its GSTIN, as pos is
+                            // the firm's own) is in another state, the full rate goes to IGST.
+                            // Otherwise the rate is split equally into CGST and SGST. For example,
+                            // rate 18 on 1000 gives iamt 180, or camt 90 plus samt 90.
+                            if (Convert.ToString(row["supplier_gstin"]).Substring(0, 2) != Firm.FirmStateCode)
                             {
                                 itm_det.iamt = Math.Round((Convert.ToDecimal(itm_det.rt)*itm_det.txval)/100, 2);
                             }

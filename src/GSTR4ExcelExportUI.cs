@@ -60,7 +60,7 @@ namespace JalsaVan
 
         public void ExportGSTR4(string saveFilePath, UserInputParameters userInputParameters)
         {
-            Microsoft.Office.Interop.Excel.Application excelApp;
+            Microsoft.Office.Interop.Excel.Application excelApp = null;
             Microsoft.Office.Interop.Excel.Workbook workbook;
             Microsoft.Office.Interop.Excel.Worksheet workSheet;
             try
@@ -75,7 +75,7 @@ namespace JalsaVan
                 // IgnoreReadOnlyRecommended true, AddToMru false; the rest stay Missing.
                 workbook = excelApp.Workbooks.Open(fullpath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
                 // Manual calculation keeps Excel from recalculating the workbook on every cell
-                // write.
+                // write; it is automatic again before Excel is shown.
                 excelApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
                 workSheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Sheets["Home"];
                 Microsoft.Office.Interop.Excel.Range xlRange = workSheet.Range["B7", "B7"];
@@ -133,6 +133,7 @@ namespace JalsaVan
 
                 // Excel is made visible and left open for the user; the references below are only
                 // dropped and the application is not quit here.
+                excelApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationAutomatic;
                 excelApp.Visible = true;
                 try
                 {
@@ -168,6 +169,13 @@ namespace JalsaVan
                 else
                     MessageBox.Show(ex.ToString());
 
+                // The export failed before Excel was shown: the hidden instance is quit, its
+                // workbook unsaved.
+                if (excelApp != null)
+                {
+                    excelApp.DisplayAlerts = false;
+                    excelApp.Quit();
+                }
                 workSheet = null;
                 workbook = null;
                 excelApp = null;
@@ -555,11 +563,10 @@ namespace JalsaVan
                             DataObjectsGSTR4.itm_det itmDet = new DataObjectsGSTR4.itm_det();
                             itmDet.txval = Math.Round(Convert.ToDecimal(dritm["taxable_amt"]), 2);
                             itmDet.rt = Convert.ToInt32(dritm["gst_rate"]);
-                            // The first two characters of pos are the state code; a pos shorter
-                            // than two characters throws, and the outer catch reports it. At rt 18
-                            // on txval 1000.00: inter-state iamt is 180.00, intra-state camt and
-                            // samt are 90.00 each.
-                            if (Convert.ToString(drinv["pos"]).Substring(0, 2) != Firm.FirmStateCode)
+                            // pos is the firm's own, so the supplier's state is the first two
+                            // characters of its GSTIN. At rt 18 on txval 1000.00: inter-state iamt
+                            // is 180.00, intra-state camt and samt are 90.00 each.
+                            if (Convert.ToString(drb2b["supplier_gstin"]).Substring(0, 2) != Firm.FirmStateCode)
                             {
                                 itmDet.iamt = Math.Round(Convert.ToDecimal(itmDet.rt) * itmDet.txval / 100, 2);
                             }
@@ -638,9 +645,11 @@ namespace JalsaVan
                     {
                         List<DataObjectsGSTR4.cdnr_itms> lcdnr_itms_rows = new List<DataObjectsGSTR4.cdnr_itms>();
 
-                        // Items are selected by GSTIN and referenced invoice_no, not by note_no.
+                        // Items are selected by GSTIN and note_no, so each note carries its own lines.
                         var filteredRows = dt2.Select("gstin='" + Convert.ToString(drcdnr["gstin"]).Replace("'", "''") +
-                            "' AND invoice_no='" + Convert.ToString(drnt["invoice_no"]).Replace("'", "''") + "'").CopyToDataTable();
+                            "' AND note_no='" + Convert.ToString(drnt["note_no"]).Replace("'", "''") + "'").CopyToDataTable();
+                        // Item numbers restart at 1 for each note.
+                        int num = 1;
                         foreach (DataRow dCdnrItms in filteredRows.Rows)
                         {
                             DataObjectsGSTR4.cdnr_itm_det cdnr_itmDet = new DataObjectsGSTR4.cdnr_itm_det();
@@ -654,8 +663,7 @@ namespace JalsaVan
                             cdnr_itmDet.csamt = (dCdnrItms["cess"] != DBNull.Value) ? Math.Round(Convert.ToDecimal(dCdnrItms["cess"]), 2) : 0;
 
                             DataObjectsGSTR4.cdnr_itms cdnr_itms_row = new DataObjectsGSTR4.cdnr_itms();
-                            // Every note item is numbered 1.
-                            cdnr_itms_row.num = 1;
+                            cdnr_itms_row.num = num++;
                             cdnr_itms_row.itm_det = cdnr_itmDet;
                             lcdnr_itms_rows.Add(cdnr_itms_row);
                         }

@@ -76,7 +76,7 @@ namespace JalsaVan
                 Owb = Oexcel.Workbooks.Open(FilePath, Omissing, false, Omissing, Omissing, Omissing, true, Omissing, Omissing, Omissing, Omissing, Omissing, false, Omissing, Omissing);
 
                 // Manual calculation stops Excel from recalculating after every cell written
-                // below.
+                // below; it is automatic again before Excel is shown.
                 Oexcel.Calculation = Excel.XlCalculation.xlCalculationManual;
 
                 // Called for the four customer note totals it stores in fields; it has to run
@@ -139,6 +139,7 @@ namespace JalsaVan
 
                 // The workbook is made visible and Excel is never quit here, so the user is left
                 // with the filled file open.
+                Oexcel.Calculation = Excel.XlCalculation.xlCalculationAutomatic;
                 Oexcel.Visible = true;
                 try
                 {
@@ -181,6 +182,9 @@ namespace JalsaVan
                     MessageBox.Show("Please run SOFTWARE UPDATE in UTILITY menu before generating report.\n\n" + ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 else
                     MessageBox.Show(ex.ToString());
+                // If Excel was started, it is shown with what was filled so far.
+                if (Oexcel != null)
+                    Oexcel.Visible = true;
                 Owksht = null;
                 Owb = null;
                 Oexcel = null;
@@ -191,8 +195,6 @@ namespace JalsaVan
                     this.excelLoaded = true;
                     this.Close();
                 }));
-                if (Oexcel != null)
-                    Oexcel.Visible = true;
             }
         }
 
@@ -261,7 +263,7 @@ namespace JalsaVan
             foreach (DataRow row in crDataTable.Rows)
             {
                 row["reverse_charge"] = "No";
-                row["note_type"] = "Debit Note";
+                row["note_type"] = "Credit Note";
                 row["pre_gst"] = "No";
                 row["action"] = "Add";
                 try
@@ -349,7 +351,7 @@ namespace JalsaVan
             foreach (DataRow row in crDataTable_Cust.Rows)
             {
                 row["reverse_charge"] = "No";
-                row["note_type"] = "Debit Note";
+                row["note_type"] = "Credit Note";
                 row["pre_gst"] = "No";
                 try
                 {

@@ -394,7 +394,7 @@ namespace JalsaVan
                 range.Cells[23, 5] = aggcgst;
                 range.Cells[23, 6] = aggsgst;
                 range.Cells[23, 7] = aggigst;
-                range.Cells[23, 8] = aggcess;
+                range.Cells[23, 9] = aggcess;
 
                 workSheet = (_Worksheet)workBook.Sheets["PT IV (12)"];
                 range = workSheet.Range["A1", "H11"];
@@ -679,6 +679,7 @@ namespace JalsaVan
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Shown += new System.EventHandler(this.GSTR9ExcelExportUI_Shown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GSTR9ExcelExportUI_FormClosing);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);

@@ -400,9 +400,9 @@ namespace JalsaVan
 
                         // The filter is built as text, with hsn quoted as a string and gst_rate
                         // inserted unquoted in its string form. Example: hsn 3004 at rate 12 gives
-                        // "hsn='3004' AND gst_rate=12". Rows are picked by hsn and gst_rate only;
-                        // description and uqc are not part of this filter.
-                        DataRow[] drs = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] );
+                        // "hsn='3004' AND gst_rate=12 AND ...". Rows are picked by all four values of
+                        // the distinct row, so each row of sale and note lines is summed once.
+                        DataRow[] drs = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'" );
 
                         // Sale, credit-note and debit-note rows are all added as they come, with
                         // no sign applied here. Any reduction from a note depends on the sign its
@@ -483,7 +483,7 @@ namespace JalsaVan
                         newRow["sgst"] = 0;
                         newRow["cess"] = 0;
 
-                        DataRow[] drs = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"]);
+                        DataRow[] drs = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
 
                         foreach (DataRow i in drs)
                         {
@@ -608,7 +608,7 @@ namespace JalsaVan
                 xlWorkbook = xlApp.Workbooks.Open(filePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
 
                 // Switches this Excel instance to manual calculation, so the many single-cell
-                // writes below do not each trigger a recalculation. The mode is not switched back
+                // writes below do not each trigger a recalculation. The mode is switched back
                 // before Excel is shown.
                 xlApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
 
@@ -907,7 +907,7 @@ namespace JalsaVan
                         newRow["sgst"] = 0;
                         newRow["cess"] = 0;
 
-                        DataRow[] drs = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"]);
+                        DataRow[] drs = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
 
                         foreach (DataRow i in drs)
                         {
@@ -979,7 +979,7 @@ namespace JalsaVan
                         newRow["sgst"] = 0;
                         newRow["cess"] = 0;
 
-                        DataRow[] drs = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"]);
+                        DataRow[] drs = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
 
                         foreach (DataRow i in drs)
                         {
@@ -1018,6 +1018,7 @@ namespace JalsaVan
 
                 // Excel is made visible before saving, so a save error leaves the filled workbook
                 // on screen, where the user can save it by hand.
+                xlApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationAutomatic;
                 xlApp.Visible = true;
 
                 try
@@ -1059,7 +1060,9 @@ namespace JalsaVan
                 else
                     MessageBox.Show(ex.ToString());
 
-                
+                // If Excel was started, it is made visible, so the partly filled workbook does not
+                // stay hidden in the background.
+                if (xlApp != null) xlApp.Visible = true;
                 xlWorksheet = null;
                 xlWorkbook = null;
                 xlApp = null;
@@ -1349,6 +1352,7 @@ namespace JalsaVan
 
 
 
+                xlApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationAutomatic;
                 xlApp.Visible = true;
 
                 try
@@ -1384,6 +1388,7 @@ namespace JalsaVan
                 else
                     MessageBox.Show(ex.ToString());
 
+                if (xlApp != null) xlApp.Visible = true;
                 xlWorksheet = null;
                 xlWorkbook = null;
                 xlApp = null;

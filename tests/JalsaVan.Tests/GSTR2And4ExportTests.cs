@@ -73,14 +73,34 @@ namespace JalsaVan.Tests
             }
         }
 
+        /// <summary>
+        /// With a second debit note to S02, D0004 on the same bill MH-55 with lines at two rates:
+        /// each note carries its own lines, numbered from 1.
+        /// </summary>
         [Fact]
         public void GSTR4JsonCarriesTheNoteTaxes()
         {
             string path = TempJson();
-            Assert.Equal(new[] { "GSTR-4 JSON File Exported successfully!" }, ExportRun.Run(() => new GSTR4ExcelExportUI("JSON", path, AprilToJune)));
+            Execute("INSERT INTO fatr1501 VALUES ('D0004', '2022-06-22', 'SUPP', 'S02', 'MH-55', '2022-04-18', 'T', 'Goods', 0, 'C', 162.00); " +
+                "INSERT INTO fatr1502 VALUES ('D0004', 'I002', 'B201', '2023-12-31', 'S', 1, 0, '', 40.00, 60.00, 40.00, 0, 0, 0, 0, 5.00, 0, 2.00, 0, 0, 0, 31.50, 'Y', 'SHORT EXPIRY'), " +
+                "('D0004', 'I001', 'B101', '2024-03-31', 'S', 1, 0, '', 100.00, 120.00, 100.00, 0, 0, 0, 0, 12.00, 0, 12.00, 0, 0, 0, 78.40, 'Y', 'SHORT EXPIRY')");
+            try
+            {
+                Assert.Equal(new[] { "GSTR-4 JSON File Exported successfully!" }, ExportRun.Run(() => new GSTR4ExcelExportUI("JSON", path, AprilToJune)));
+            }
+            finally
+            {
+                Execute("DELETE FROM fatr1502 WHERE acc_no = 'D0004'; DELETE FROM fatr1501 WHERE acc_no = 'D0004'");
+            }
             JObject gstr4 = JObject.Parse(File.ReadAllText(path));
             Assert.Equal(new[] { "24AAGFS5555M1ZR", "29AAACB1234C1ZB" }, gstr4["b2b"].Select(b => (string)b["ctin"]).OrderBy(c => c));
+            // MH-55 of the supplier in Karnataka: 6000 at 5% is integrated tax
+            JToken interState = gstr4["b2b"].Single(b => (string)b["ctin"] == "29AAACB1234C1ZB")["inv"].Single()["itms"].Single()["itm_det"];
+            Assert.Equal(300m, (decimal)interState["iamt"]);
+            Assert.Equal(0m, (decimal)interState["camt"]);
             var notes = gstr4["cdnr"].SelectMany(c => c["nt"]).ToList();
+            Assert.Single(notes.Single(n => (string)n["nt_num"] == "D0001")["itms"]);
+            Assert.Equal(new[] { 1, 2 }, notes.Single(n => (string)n["nt_num"] == "D0004")["itms"].Select(i => (int)i["num"]));
             JToken creditNote = notes.Single(n => (string)n["nt_num"] == "C0002"), debitNote = notes.Single(n => (string)n["nt_num"] == "D0001");
             Assert.Equal(8.40m, (decimal)creditNote["itms"][0]["itm_det"]["samt"]);
             Assert.Equal("12-06-2022", (string)creditNote["nt_dt"]);
@@ -109,6 +129,7 @@ namespace JalsaVan.Tests
             ExportRun.Run(() => new GSTR4AnnualExcelExportUI("JSON", json, aprilToMay));
             JObject annual = JObject.Parse(File.ReadAllText(json));
             Assert.Equal(new[] { "01-04-2022", "18-04-2022" }, annual["b2b"].SelectMany(b => b["inv"]).Select(i => (string)i["idt"]).OrderBy(d => d));
+            Assert.Equal(300m, (decimal)annual["b2b"].Single(b => (string)b["ctin"] == "29AAACB1234C1ZB")["inv"].Single()["itms"].Single()["itm_det"]["iamt"]);
             Assert.Equal(253900m, (decimal)annual["txos"]["itms"].Single(i => (int)i["rt"] == 1)["trnovr"]);
         }
     }

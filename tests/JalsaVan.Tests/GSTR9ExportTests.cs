@@ -131,11 +131,17 @@ namespace JalsaVan.Tests
             }
         }
 
+        /// <summary>A close asked as soon as the window shows waits for the export to finish.</summary>
         [Fact]
         public void GSTR9CReconcilesTurnoverTaxAndITC()
         {
             string path = ExportRun.CopyTemplate("GSTR9C.xlsx");
-            Assert.Empty(ExportRun.Run(() => new GSTR9CExcelExportUI(path, Year())));
+            Assert.Empty(ExportRun.Run(() =>
+            {
+                GSTR9CExcelExportUI export = new GSTR9CExcelExportUI(path, Year());
+                export.Shown += (sender, e) => export.Close();
+                return export;
+            }));
             using (XLWorkbook workbook = new XLWorkbook(path))
             {
                 Assert.Equal("24AAACZ4321K1ZE", workbook.Worksheet("Home").Cell("D9").GetString());
@@ -144,6 +150,9 @@ namespace JalsaVan.Tests
                 Assert.Equal(284659.32, workbook.Worksheet("PT II (5)").Cell("H6").GetDouble(), 2);
                 Assert.Equal(200.0, workbook.Worksheet("PT II (7)").Cell("G7").GetDouble());
                 Assert.Equal(new[] { 251500.0, 54, 54, 30072, 0 }, Row(workbook.Worksheet("PT III (9)"), 9, 3, 3).Concat(Row(workbook.Worksheet("PT III (9)"), 9, 5, 7)).Concat(Row(workbook.Worksheet("PT III (9)"), 9, 9, 9)));
+                // the tax totals of row 23, cess in the cess column
+                Assert.Equal(new[] { 183.36, 183.36, 30072, 0 }, Row(workbook.Worksheet("PT III (9)"), 23, 5, 7).Concat(Row(workbook.Worksheet("PT III (9)"), 23, 9, 9)));
+                Assert.True(workbook.Worksheet("PT III (9)").Cell(23, 8).IsEmpty());
                 Assert.Equal(1141.80, workbook.Worksheet("PT IV (12)").Cell("H6").GetDouble(), 2);
                 Assert.Equal(13000 - 300 + 140.0, workbook.Worksheet("PT IV (14)").Cell("D6").GetDouble(), 2);
             }
