@@ -12,7 +12,7 @@ namespace JalsaVan.Tests
 {
     public class EWayBillTests
     {
-        /// <summary>The e-way bill dialog for April to June: the supply type, then the given documents marked.</summary>
+        /// <summary>The e-way bill dialog for April to June: the supply type, then the given documents marked with Space.</summary>
         private static EWayBillHeaderFields Header(string supplyType, params string[] documents)
         {
             ALTAVEXReportingHomeUI.LoadFirm("ZGM");
@@ -32,9 +32,13 @@ namespace JalsaVan.Tests
                 for (int i = 0; i < 50 && pick.DataGridView.DataSource == null; i++)
                     Application.DoEvents();
                 Assert.Equal("", dialog.Controls.Find("messageLabel", true)[0].Text);
-                DataTable shown = (DataTable)((BindingSource)pick.DataGridView.DataSource).DataSource;
-                foreach (DataRow row in shown.Rows)
-                    row["selected"] = documents.Contains(Convert.ToString(row["id"]));
+                // Each document marked as the user does: its row made current, then Space.
+                foreach (string document in documents)
+                {
+                    pick.DataGridView.CurrentCell = pick.DataGridView.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["id"].Value) == document).Cells["name"];
+                    typeof(SearchAndSelectDGV).GetMethod("altavexTextBox1_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(pick, new object[] { pick.Controls.Find("altavexTextBox1", true)[0], new KeyEventArgs(Keys.Space) });
+                }
                 ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
                 if (fields == null)
                     Assert.Equal("Pick the documents: Show Documents, then Space on each.", dialog.Controls.Find("messageLabel", true)[0].Text);
@@ -132,30 +136,6 @@ namespace JalsaVan.Tests
             JToken bill = JObject.Parse(File.ReadAllText(path))["billLists"].Single();
             Assert.Equal(supply, (string)bill["supplyType"]);
             Assert.Equal(docType, (string)bill["docType"]);
-        }
-
-        [Fact]
-        public void TheDialogTakesADocumentMarkedWithSpace()
-        {
-            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
-            EWayBillHeaderFields fields = null;
-            using (EWayBillHeaderUI dialog = new EWayBillHeaderUI())
-            {
-                dialog.EWayBillHeaderEntered += (sender, e) => fields = e.EWayBillHeaderFields;
-                dialog.Show();
-                dialog.Controls.Find("fromDate", true)[0].Text = "01/04/2022";
-                dialog.Controls.Find("toDate", true)[0].Text = "30/06/2022";
-                dialog.Controls.Find("transDate", true)[0].Text = "12/04/2022";
-                ((Button)dialog.Controls.Find("documentsButton", true)[0]).PerformClick();
-                SearchAndSelectDGV pick = (SearchAndSelectDGV)dialog.Controls.Find("searchAndSelectDGV1", true)[0];
-                for (int i = 0; i < 50 && pick.DataGridView.DataSource == null; i++)
-                    Application.DoEvents();
-                pick.DataGridView.CurrentCell = pick.DataGridView.Rows[0].Cells["name"];
-                typeof(SearchAndSelectDGV).GetMethod("altavexTextBox1_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(pick, new object[] { pick.Controls.Find("altavexTextBox1", true)[0], new KeyEventArgs(Keys.Space) });
-                ((Button)dialog.Controls.Find("okButton", true)[0]).PerformClick();
-            }
-            Assert.Single(fields.SelectedInvoices.Rows);
         }
 
         [Fact]
