@@ -126,10 +126,7 @@ namespace JalsaVan.Tests
         [Fact]
         public void APartyPurchaseReturnLineKeepsItsSignsAndDiscountTotal()
         {
-            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
-            Func<string, int> execute = sql => new app::System.Data.OleDb.OleDbCommand(sql,
-                new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
-            execute("INSERT INTO fatr0402 VALUES ('07', 'R0003', 'I002', 'B202', '2023-12-31', 'R', 10, 2, '', 30.00, 60.00, 300.00, 10.00, 30.00, 0.00, 5.00, 265.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 26.50, 26.50)");
+            ExportRun.Execute("INSERT INTO fatr0402 VALUES ('07', 'R0003', 'I002', 'B202', '2023-12-31', 'R', 10, 2, '', 30.00, 60.00, 300.00, 10.00, 30.00, 0.00, 5.00, 265.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 26.50, 26.50)");
             try
             {
                 DataTable rows;
@@ -143,7 +140,7 @@ namespace JalsaVan.Tests
             }
             finally
             {
-                execute("DELETE FROM fatr0402 WHERE rec_no = 'R0003' AND item_cd = 'I002'");
+                ExportRun.Execute("DELETE FROM fatr0402 WHERE rec_no = 'R0003' AND item_cd = 'I002'");
             }
         }
 

@@ -1,4 +1,3 @@
-extern alias app;
 using System;
 using System.Data;
 using System.IO;
@@ -106,10 +105,7 @@ namespace JalsaVan.Tests
         [Fact]
         public void ACentralLineTakesBothTaxColumnsAsIGST()
         {
-            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
-            Func<string, int> execute = sql => new app::System.Data.OleDb.OleDbCommand(sql,
-                new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
-            execute("INSERT INTO fatr0102 VALUES ('T000002', 'I003', 'B302', '2023-09-30', 'S', 1, 0, '', 500.00, 600.00, 500.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 500.00, 9.00, 9.00, 45.00, 45.00, 0.00, 0.00, 413.00)");
+            ExportRun.Execute("INSERT INTO fatr0102 VALUES ('T000002', 'I003', 'B302', '2023-09-30', 'S', 1, 0, '', 500.00, 600.00, 500.00, 0.00, 0.00, 0.00, 0.00, 0.00, 0.00, 500.00, 9.00, 9.00, 45.00, 45.00, 0.00, 0.00, 413.00)");
             try
             {
                 EWayBillHeaderFields fields = Header("Sale", "T000002");
@@ -121,7 +117,7 @@ namespace JalsaVan.Tests
             }
             finally
             {
-                execute("DELETE FROM fatr0102 WHERE inv_no = 'T000002' AND batch_no = 'B302'");
+                ExportRun.Execute("DELETE FROM fatr0102 WHERE inv_no = 'T000002' AND batch_no = 'B302'");
             }
         }
 

@@ -1,3 +1,4 @@
+extern alias app;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +17,13 @@ namespace JalsaVan.Tests
         public static string Folder
         {
             get { return Path.GetDirectoryName(typeof(ReportList).Assembly.Location); }
+        }
+
+        /// <summary>Runs SQL on the sample firm's data folder (rows a test adds, and takes out again).</summary>
+        public static void Execute(string sql)
+        {
+            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
+            new app::System.Data.OleDb.OleDbCommand(sql, new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
         }
 
         /// <summary>A copy of a template of the Templates folder in a new temporary file.</summary>

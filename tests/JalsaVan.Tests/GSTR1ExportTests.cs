@@ -1,4 +1,3 @@
-extern alias app;
 using System;
 using System.IO;
 using System.Linq;
@@ -68,10 +67,7 @@ namespace JalsaVan.Tests
         [Fact]
         public void TheJsonExportNamesTheNoteCustomerOfAWrongGSTIN()
         {
-            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
-            Func<string, int> execute = sql => new app::System.Data.OleDb.OleDbCommand(sql,
-                new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
-            execute("INSERT INTO fatr1501 VALUES ('C0009', '2022-06-20', 'CUST', 'C05', '', NULL, 'T', 'Goods', 1, 'S', 112.00); " +
+            ExportRun.Execute("INSERT INTO fatr1501 VALUES ('C0009', '2022-06-20', 'CUST', 'C05', '', NULL, 'T', 'Goods', 1, 'S', 112.00); " +
                 "INSERT INTO fatr1502 VALUES ('C0009', 'I001', 'B101', '2024-03-31', 'S', 1, 0, '', 100.00, 120.00, 100.00, 0.00, 0.00, 0.00, 0.00, 6.00, 6.00, 6.00, 6.00, 0.00, 0.00, 78.40, 'Y', 'DAMAGED')");
             try
             {
@@ -82,7 +78,7 @@ namespace JalsaVan.Tests
             }
             finally
             {
-                execute("DELETE FROM fatr1502 WHERE acc_no = 'C0009'; DELETE FROM fatr1501 WHERE acc_no = 'C0009'");
+                ExportRun.Execute("DELETE FROM fatr1502 WHERE acc_no = 'C0009'; DELETE FROM fatr1501 WHERE acc_no = 'C0009'");
             }
         }
 

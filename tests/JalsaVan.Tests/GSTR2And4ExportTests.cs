@@ -1,4 +1,3 @@
-extern alias app;
 using System;
 using System.IO;
 using System.Linq;
@@ -17,18 +16,12 @@ namespace JalsaVan.Tests
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
         }
 
-        private static void Execute(string sql)
-        {
-            ALTAVEXReportingHomeUI.LoadFirm("ZGM");
-            new app::System.Data.OleDb.OleDbCommand(sql, new app::System.Data.OleDb.OleDbConnection(Properties.Settings.Default.ConnectionStringData)).ExecuteNonQuery();
-        }
-
         /// <summary>With the sample's notes, a debit note D0003 that refers to no bill (its bill date empty).</summary>
         [Fact]
         public void GSTR2FillsThePurchasesOfRegisteredSuppliersAndTheirNotes()
         {
             string path = ExportRun.CopyTemplate("GSTR2.xlsx");
-            Execute("INSERT INTO fatr1501 VALUES ('D0003', '2022-06-20', 'SUPP', 'S02', '', NULL, 'T', 'Goods', 0, 'C', 105.00); " +
+            ExportRun.Execute("INSERT INTO fatr1501 VALUES ('D0003', '2022-06-20', 'SUPP', 'S02', '', NULL, 'T', 'Goods', 0, 'C', 105.00); " +
                 "INSERT INTO fatr1502 VALUES ('D0003', 'I002', 'B201', '2023-12-31', 'S', 1, 0, '', 100.00, 60.00, 100.00, 0, 0, 0, 0, 5.00, 0, 5.00, 0, 0, 0, 31.50, 'Y', 'SHORT EXPIRY')");
             try
             {
@@ -36,7 +29,7 @@ namespace JalsaVan.Tests
             }
             finally
             {
-                Execute("DELETE FROM fatr1502 WHERE acc_no = 'D0003'; DELETE FROM fatr1501 WHERE acc_no = 'D0003'");
+                ExportRun.Execute("DELETE FROM fatr1502 WHERE acc_no = 'D0003'; DELETE FROM fatr1501 WHERE acc_no = 'D0003'");
             }
             using (XLWorkbook workbook = new XLWorkbook(path))
             {
@@ -81,7 +74,7 @@ namespace JalsaVan.Tests
         public void GSTR4JsonCarriesTheNoteTaxes()
         {
             string path = TempJson();
-            Execute("INSERT INTO fatr1501 VALUES ('D0004', '2022-06-22', 'SUPP', 'S02', 'MH-55', '2022-04-18', 'T', 'Goods', 0, 'C', 162.00); " +
+            ExportRun.Execute("INSERT INTO fatr1501 VALUES ('D0004', '2022-06-22', 'SUPP', 'S02', 'MH-55', '2022-04-18', 'T', 'Goods', 0, 'C', 162.00); " +
                 "INSERT INTO fatr1502 VALUES ('D0004', 'I002', 'B201', '2023-12-31', 'S', 1, 0, '', 40.00, 60.00, 40.00, 0, 0, 0, 0, 5.00, 0, 2.00, 0, 0, 0, 31.50, 'Y', 'SHORT EXPIRY'), " +
                 "('D0004', 'I001', 'B101', '2024-03-31', 'S', 1, 0, '', 100.00, 120.00, 100.00, 0, 0, 0, 0, 12.00, 0, 12.00, 0, 0, 0, 78.40, 'Y', 'SHORT EXPIRY')");
             try
@@ -90,7 +83,7 @@ namespace JalsaVan.Tests
             }
             finally
             {
-                Execute("DELETE FROM fatr1502 WHERE acc_no = 'D0004'; DELETE FROM fatr1501 WHERE acc_no = 'D0004'");
+                ExportRun.Execute("DELETE FROM fatr1502 WHERE acc_no = 'D0004'; DELETE FROM fatr1501 WHERE acc_no = 'D0004'");
             }
             JObject gstr4 = JObject.Parse(File.ReadAllText(path));
             Assert.Equal(new[] { "24AAGFS5555M1ZR", "29AAACB1234C1ZB" }, gstr4["b2b"].Select(b => (string)b["ctin"]).OrderBy(c => c));
