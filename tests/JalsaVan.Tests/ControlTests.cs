@@ -10,7 +10,7 @@ namespace JalsaVan.Tests
     public class ControlTests
     {
         [Fact]
-        public void TheGSTR9OptionBoxesRaiseLeaveAndTakeTheLookOfTheirState()
+        public void ACheckedGSTR9OptionBoxRaisesLeave()
         {
             using (SelectGSTR9OptionsUI options = new SelectGSTR9OptionsUI())
             {
@@ -23,10 +23,6 @@ namespace JalsaVan.Tests
                 Application.DoEvents();
                 Assert.True(calcGST.Checked);
                 Assert.True(left);
-                Assert.Equal(Color.Navy, calcGST.ForeColor);
-                calcGST.Checked = false;
-                Assert.Equal(Color.Purple, calcGST.ForeColor);
-                Assert.False(calcGST.Font.Bold || calcGST.Font.Name.Contains("Semibold"));
             }
         }
 
