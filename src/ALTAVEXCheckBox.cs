@@ -93,8 +93,8 @@ namespace JalsaVan
 
         protected override void OnCheckedChanged(EventArgs e)
         {
-            // The look follows Checked (emphasised when checked) only when the box lacks focus; while it is focused
-            // the focus colours stay and OnLeave sets the final look.
+            // The look follows Checked (emphasised when checked) only when the box lacks focus;
+            // while it is focused the focus colours stay and OnLeave sets the final look.
             if (!ContainsFocus)
             {
                 Font = Checked ? emphasisFont : regularFont;

@@ -94,8 +94,8 @@ namespace JalsaVan
 
         protected override void OnCheckedChanged(EventArgs e)
         {
-            // The look follows Checked (emphasised when checked) only when the button lacks focus; while focused,
-            // OnLeave decides the look.
+            // The look follows Checked (emphasised when checked) only when the button lacks
+            // focus; while focused, OnLeave decides the look.
             if (!ContainsFocus)
             {
                 Font = Checked ? emphasisFont : regularFont;
