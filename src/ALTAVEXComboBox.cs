@@ -87,8 +87,7 @@ namespace JalsaVan
                 case Keys.Up:
                     if (DroppedDown)
                     {
-                        var selInd = SelectedIndex;
-                        if (selInd == -1)   // no selected index ?
+                        if (SelectedIndex == -1)
                         {
                             return true;
                         }
@@ -174,8 +173,7 @@ namespace JalsaVan
         }
         protected override void OnKeyUp(KeyEventArgs e)
         {
-            var key = e.KeyData;
-            switch (key)
+            switch (e.KeyData)
             {
                 case Keys.Up:
                     if (!DroppedDown)

@@ -89,8 +89,7 @@ namespace JalsaVan
 
         protected override void OnKeyUp(KeyEventArgs e)
         {
-            var key = e.KeyCode;
-            switch (key)
+            switch (e.KeyCode)
             {
                 case Keys.Up:
                     e.SuppressKeyPress = true;

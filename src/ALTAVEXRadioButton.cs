@@ -80,8 +80,7 @@ namespace JalsaVan
 
         protected override void OnKeyUp(KeyEventArgs kevent)
         {
-            var key = kevent.KeyData;
-            switch (key)
+            switch (kevent.KeyData)
             {
                 case Keys.Up:
                     SendKeys.Send("+{TAB}");
