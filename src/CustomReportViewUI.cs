@@ -2510,9 +2510,9 @@ namespace JalsaVan
 
                 //ADD COMPANY INFO FILTER
                 currentFilter = "";
-                if (_userInput.FilterParameters.Comapny != null && _userInput.FilterParameters.Comapny.Rows.Count > 0)
+                if (_userInput.FilterParameters.Company != null && _userInput.FilterParameters.Company.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in _userInput.FilterParameters.Comapny.Rows)
+                    foreach (DataRow dr in _userInput.FilterParameters.Company.Rows)
                     {
                         if (string.IsNullOrWhiteSpace(currentFilter))
                             currentFilter = " (company_code=?";

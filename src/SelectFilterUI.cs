@@ -154,7 +154,7 @@ namespace JalsaVan
             {
                 case ReportParameterType.CUSTOMER: filters.Customers = rows; break;
                 case ReportParameterType.SUPPLIER: filters.Suppliers = rows; break;
-                case ReportParameterType.COMPANY: filters.Comapny = rows; break;
+                case ReportParameterType.COMPANY: filters.Company = rows; break;
                 case ReportParameterType.GST_RATE: filters.GSTRate = rows; break;
                 case ReportParameterType.HSN: filters.HSN = rows; break;
                 case ReportParameterType.ITEMS: filters.Items = rows; break;

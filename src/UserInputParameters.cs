@@ -52,7 +52,7 @@ namespace JalsaVan
         public DataTable GSTRate { get; set; }
         public DataTable SaleSeries { get; set; }
         public DataTable PurchaseSeries { get; set; }
-        public DataTable Comapny { get; set; }
+        public DataTable Company { get; set; }
         public DataTable Representative { get; set; }
         public DataTable SalesManager { get; set; }
         public DataTable Items { get; set; }
