@@ -830,7 +830,7 @@ namespace JalsaVan
                     SaleReportColumnNames.purchase_cost_total
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 // Column names from the selection go into the SQL as text. In grouped mode, every
@@ -844,28 +844,28 @@ namespace JalsaVan
                         {
                             // The alias keeps the summed column under its own name, so the
                             // total-row code and the grid see the same names in both modes.
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 // The two date markers come before any filter marker, which is why the dates are
                 // bound first below. BETWEEN includes both ends of the period.
                 filterString = " WHERE BILL_DATE BETWEEN ? AND ? " + (string.IsNullOrWhiteSpace(filter) ? "" : " AND " + filter);
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
                     // Drops the comma that the first column brought with it: ", qty, item_name"
                     // leaves " qty, item_name", padded with a space on each side.
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -882,7 +882,7 @@ namespace JalsaVan
                     // bill-number test is used; otherwise only bill numbers starting with T, S or
                     // R are read. In both variants, lines of goods type R have their quantities
                     // negated, so they reduce the quantity totals.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _saleWithEstimateQuery : _saleQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _saleWithEstimateQuery : _saleQuery) + filterString + groupByString;
                     // In the sale table, the tax code decides which tax columns are filled. Code C
                     // fills only igst_amt, code S fills only sgst_amt and cgst_amt, and any other
                     // code fills all three. profit_margin_amt is the taxable amount less the
@@ -1037,7 +1037,7 @@ namespace JalsaVan
                     PurchaseReportColumnNames.sale_net_amt
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1046,25 +1046,25 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 // Filtered on the receive date, not the supplier's bill date.
                 filterString = " WHERE RECEIVE_DATE BETWEEN ? AND ? " + (string.IsNullOrWhiteSpace(filter) ? "" : " AND " + filter);
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1076,7 +1076,7 @@ namespace JalsaVan
                 {
                     // Lines join their header on trn_id and rec_no joined into one string, so both
                     // parts have to match together.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _purchaseWithEstimateQuery : _purchaseQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _purchaseWithEstimateQuery : _purchaseQuery) + filterString + groupByString;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.FromDate);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.ToDate);
@@ -1173,7 +1173,7 @@ namespace JalsaVan
                     CreditNoteCustReportColumnNames.net_amt
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1182,24 +1182,24 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 filterString = " WHERE CREDIT_NOTE_DATE BETWEEN ? AND ? " + (string.IsNullOrWhiteSpace(filter) ? "" : " AND " + filter);
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1211,7 +1211,7 @@ namespace JalsaVan
                 {
                     // The two variants differ only in the bill type T test and the non-blank
                     // customer GSTIN test.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _creditNoteCustWithEstimateQuery : _creditNoteCustQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _creditNoteCustWithEstimateQuery : _creditNoteCustQuery) + filterString + groupByString;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.FromDate);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.ToDate);
@@ -1308,7 +1308,7 @@ namespace JalsaVan
                     DebitNoteSuppReportColumnNames.net_amt
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1317,24 +1317,24 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 filterString = " WHERE DEBIT_NOTE_DATE BETWEEN ? AND ? " + (string.IsNullOrWhiteSpace(filter) ? "" : " AND " + filter);
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1346,7 +1346,7 @@ namespace JalsaVan
                 {
                     // As with credit notes, the variants differ only in the bill type T test and
                     // the non-blank supplier GSTIN test.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _debitNoteSuppWithEstimateQuery : _debitNoteSuppQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _debitNoteSuppWithEstimateQuery : _debitNoteSuppQuery) + filterString + groupByString;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.FromDate);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.ToDate);
@@ -1435,7 +1435,7 @@ namespace JalsaVan
                     ProductReportColumnNames.order_qty
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1444,25 +1444,25 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 // With no filter the WHERE is left off entirely.
                 filterString = string.IsNullOrWhiteSpace(filter) ? "" : " WHERE " + filter;
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1474,7 +1474,7 @@ namespace JalsaVan
                 {
                     // Both sides of the FirmEstimate test name _productQuery, so estimate bills
                     // make no difference to this report.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _productQuery : _productQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _productQuery : _productQuery) + filterString + groupByString;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     foreach (object filterValue in _filterValues)
                         cmd.Parameters.AddWithValue("?", filterValue);
@@ -1557,7 +1557,7 @@ namespace JalsaVan
                     ReceiptReportColumnNames.receipt_amount
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1566,24 +1566,24 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 filterString = " WHERE RECEIPT_DATE BETWEEN ? AND ? " + (string.IsNullOrWhiteSpace(filter) ? "" : " AND " + filter);
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1596,7 +1596,7 @@ namespace JalsaVan
                     // Without estimate bills, ledger entries are kept when their bill number is
                     // blank or starts with T, S or R, with or without a leading *. Cash bills are
                     // limited the same way, apart from the blank case.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _receiptWithEstimateQuery : _receiptQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _receiptWithEstimateQuery : _receiptQuery) + filterString + groupByString;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.FromDate);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.ToDate);
@@ -1679,7 +1679,7 @@ namespace JalsaVan
                     PaymentReportColumnNames.payment_amount
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1688,24 +1688,24 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 filterString = " WHERE PAYMENT_DATE BETWEEN ? AND ? " + (string.IsNullOrWhiteSpace(filter) ? "" : " AND " + filter);
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1717,7 +1717,7 @@ namespace JalsaVan
                 {
                     // Without estimate bills, receive numbers must be blank or start with T or R,
                     // with or without a leading *.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _paymentWithEstimateQuery : _paymentQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _paymentWithEstimateQuery : _paymentQuery) + filterString + groupByString;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.FromDate);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.ToDate);
@@ -1805,7 +1805,7 @@ namespace JalsaVan
                     PartySalePurchReportColumnNames.discount_total
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1814,26 +1814,26 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                     }
                 }
                 string filter = GetFilterString();
                 // Sale rows copy the invoice date into receive_date, so one date test covers both
                 // kinds of row.
                 filterString = " WHERE RECEIVE_DATE BETWEEN ? AND ? " + (string.IsNullOrWhiteSpace(filter) ? "" : " AND " + filter);
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1846,7 +1846,7 @@ namespace JalsaVan
                     // Without estimate bills, sale numbers start with T, S or R and receive
                     // numbers with T or R. Both variants take only purchase headers with trn_id
                     // 07.
-                    string cmdTxt = "SELECT " + colName + " FROM " + (Firm.FirmEstimate ? _partySalePurchaseWithEstimateQuery : _partySalePurchaseQuery) + filterString + groupByString;
+                    string cmdTxt = "SELECT " + columnList + " FROM " + (Firm.FirmEstimate ? _partySalePurchaseWithEstimateQuery : _partySalePurchaseQuery) + filterString + groupByString;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.FromDate);
                     cmd.Parameters.AddWithValue("?", _userInput.Period.ToDate);
@@ -1938,7 +1938,7 @@ namespace JalsaVan
                     PartyStatementReportColumnNames.cr_amt
                 };
                 List<string> cols = new List<string> { };
-                string colName = "";
+                string columnList = "";
                 string groupByString = "";
                 string filterString = "";
                 foreach (string col in _selectColumns)
@@ -1947,17 +1947,17 @@ namespace JalsaVan
                     {
                         if (numCols.Contains(col.ToLower()))
                         {
-                            colName += ", SUM(" + col + ") AS " + col;
+                            columnList += ", SUM(" + col + ") AS " + col;
                         }
                         else
                         {
-                            colName += ", " + col;
+                            columnList += ", " + col;
                             groupByString += ", " + col;
                         }
                     }
                     else
                     {
-                        colName += ", " + col;
+                        columnList += ", " + col;
                         // Every line still sums NET_AMT, so every column is a GROUP BY key.
                         groupByString += ", " + col;
                     }
@@ -1966,9 +1966,9 @@ namespace JalsaVan
                 // There is no BETWEEN here, so no date markers come before the filter values and
                 // nothing is bound ahead of them. The period is applied in memory further down.
                 filterString = string.IsNullOrWhiteSpace(filter) ? "" : " WHERE " + filter;
-                if (!string.IsNullOrWhiteSpace(colName))
+                if (!string.IsNullOrWhiteSpace(columnList))
                 {
-                    colName = " " + colName.Substring(1) + " ";
+                    columnList = " " + columnList.Substring(1) + " ";
                 }
                 if (!string.IsNullOrWhiteSpace(groupByString))
                 {
@@ -1986,7 +1986,7 @@ namespace JalsaVan
                     // its dr_amt less its cr_amt. A credit sale adds its bill amount. A cash sale
                     // adds nothing because it is entered on both sides. Purchases, credit notes
                     // and receipts subtract, and payments and debit notes add.
-                    string cmdTxt = "SELECT " + colName + ", SUM(" + PartyStatementReportColumnNames.net_amt + ") AS NET_AMT, order_by FROM " + (Firm.FirmEstimate ? _partyStatementWithEstimateQuery : _partyStatementQuery) + filterString + (string.IsNullOrWhiteSpace(groupByString) ? " GROUP BY order_by" : groupByString + ", order_by") + " ORDER BY " + (_selectColumns.Any(c => c.ToLower() == PartyStatementReportColumnNames.doc_date) ? "doc_date, " : "") + "order_by";
+                    string cmdTxt = "SELECT " + columnList + ", SUM(" + PartyStatementReportColumnNames.net_amt + ") AS NET_AMT, order_by FROM " + (Firm.FirmEstimate ? _partyStatementWithEstimateQuery : _partyStatementQuery) + filterString + (string.IsNullOrWhiteSpace(groupByString) ? " GROUP BY order_by" : groupByString + ", order_by") + " ORDER BY " + (_selectColumns.Any(c => c.ToLower() == PartyStatementReportColumnNames.doc_date) ? "doc_date, " : "") + "order_by";
                     // Ledger entries of type OPEN, CR_N and DR_N are left out of the statement
                     // query, and its note rows come from the credit and debit note tables. Without
                     // estimate bills, only notes with bill type T and a non-blank GSTIN are read.
@@ -2006,7 +2006,6 @@ namespace JalsaVan
 
                     //ADDING OPENING AMOUNT ROW
                     decimal openingAmt = GetPartyBalance();
-                    decimal OA = openingAmt;
                     int rowCount = customReportDataTable.Rows.Count;
                     // Walks from the newest row back to the oldest. Each row gets the balance as
                     // it stood after that row, and then that row's net_amt is taken off to give
@@ -2137,52 +2136,52 @@ namespace JalsaVan
                             {
                                 if (customReportDataTable.Columns.Contains(PartyStatementReportColumnNames.cr_amt.ToUpper()) && customReportDataTable.Columns.Contains(PartyStatementReportColumnNames.dr_amt.ToUpper()))
                                 {
-                                    // ba is the balance after the last row kept. Taking the
-                                    // period's movement off it leaves bb. The movement is total DR
-                                    // less total CR, with the opening row included. bb is the gap
-                                    // between the opening row and the balance just before the
-                                    // first row kept, and it is added to the opening row's debit
-                                    // or credit. Since dr_amt less cr_amt equals net_amt on every
-                                    // statement row, here is an example. With an opening row of DR
-                                    // 800 and a balance of 1000 before the first kept row, bb is
-                                    // 200 and the opening debit becomes 1000.
-                                    decimal ba = Convert.ToDecimal(customReportDataTable.Rows[customReportDataTable.Rows.Count - 1][PartyStatementReportColumnNames.closing_balance]);
-                                    decimal bb = ba - (Convert.ToDecimal(totalSumRow["DR_AMT"]) - Convert.ToDecimal(totalSumRow["CR_AMT"]));
+                                    // lastBalance is the balance after the last row kept. Taking
+                                    // the period's movement off it leaves openingDifference. The
+                                    // movement is total DR less total CR, with the opening row
+                                    // included. openingDifference is the gap between the opening
+                                    // row and the balance just before the first row kept, and it is
+                                    // added to the opening row's debit or credit. Since dr_amt less
+                                    // cr_amt equals net_amt on every statement row, here is an
+                                    // example. With an opening row of DR 800 and a balance of 1000
+                                    // before the first kept row, openingDifference is 200 and the
+                                    // opening debit becomes 1000.
+                                    decimal lastBalance = Convert.ToDecimal(customReportDataTable.Rows[customReportDataTable.Rows.Count - 1][PartyStatementReportColumnNames.closing_balance]);
+                                    decimal openingDifference = lastBalance - (Convert.ToDecimal(totalSumRow["DR_AMT"]) - Convert.ToDecimal(totalSumRow["CR_AMT"]));
                                     // The same correction goes into the total row, so the totals
                                     // stay the sum of the rows above them.
-                                    if (bb > 0)
+                                    if (openingDifference > 0)
                                     {
-                                        customReportDataTable.Rows[0]["DR_AMT"] = Convert.ToDecimal(customReportDataTable.Rows[0]["DR_AMT"]) + bb;
-                                        totalSumRow["DR_AMT"] = Convert.ToDecimal(totalSumRow["DR_AMT"]) + bb;
+                                        customReportDataTable.Rows[0]["DR_AMT"] = Convert.ToDecimal(customReportDataTable.Rows[0]["DR_AMT"]) + openingDifference;
+                                        totalSumRow["DR_AMT"] = Convert.ToDecimal(totalSumRow["DR_AMT"]) + openingDifference;
                                     }
-                                    else if (bb < 0)
+                                    else if (openingDifference < 0)
                                     {
-                                        customReportDataTable.Rows[0]["CR_AMT"] = Convert.ToDecimal(customReportDataTable.Rows[0]["CR_AMT"]) + (bb * -1);
-                                        totalSumRow["CR_AMT"] = Convert.ToDecimal(totalSumRow["CR_AMT"]) + (bb * -1);
+                                        customReportDataTable.Rows[0]["CR_AMT"] = Convert.ToDecimal(customReportDataTable.Rows[0]["CR_AMT"]) + (openingDifference * -1);
+                                        totalSumRow["CR_AMT"] = Convert.ToDecimal(totalSumRow["CR_AMT"]) + (openingDifference * -1);
                                     }
                                 }
                                 // Adjust clossing & dr,cr amounts
                                 {
-                                    // Collapses the opening row onto one side. The variables keep
-                                    // the names they have: opening holds CR_AMT and closing holds
-                                    // DR_AMT. When the debit side is larger in size, CR_AMT is
-                                    // cleared, and both inner branches set DR_AMT and the balance
-                                    // to DR less CR. DR 500 with CR -200 gives DR 700, CR 0 and a
-                                    // balance of 700.
-                                    var opening = Convert.ToDecimal(customReportDataTable.Rows[0][PartyStatementReportColumnNames.cr_amt]);
-                                    var closing = Convert.ToDecimal(customReportDataTable.Rows[0][PartyStatementReportColumnNames.dr_amt]);
-                                    if (Math.Abs(closing) > Math.Abs(opening))
+                                    // Collapses the opening row onto one side: openingCredit holds
+                                    // its CR_AMT and openingDebit its DR_AMT. When the debit side
+                                    // is larger in size, CR_AMT is cleared, and both inner branches
+                                    // set DR_AMT and the balance to DR less CR. DR 500 with CR -200
+                                    // gives DR 700, CR 0 and a balance of 700.
+                                    var openingCredit = Convert.ToDecimal(customReportDataTable.Rows[0][PartyStatementReportColumnNames.cr_amt]);
+                                    var openingDebit = Convert.ToDecimal(customReportDataTable.Rows[0][PartyStatementReportColumnNames.dr_amt]);
+                                    if (Math.Abs(openingDebit) > Math.Abs(openingCredit))
                                     {
                                         customReportDataTable.Rows[0][PartyStatementReportColumnNames.cr_amt] = 0;
-                                        if (opening < 0)
+                                        if (openingCredit < 0)
                                         {
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.dr_amt] = closing + (opening * -1);
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = closing + (opening * -1);
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.dr_amt] = openingDebit + (openingCredit * -1);
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = openingDebit + (openingCredit * -1);
                                         }
                                         else
                                         {
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.dr_amt] = closing - opening;
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = closing - opening;
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.dr_amt] = openingDebit - openingCredit;
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = openingDebit - openingCredit;
                                         }
                                     }
                                     else
@@ -2191,15 +2190,15 @@ namespace JalsaVan
                                         // CR_AMT. The balance becomes the negative of that new
                                         // credit figure.
                                         customReportDataTable.Rows[0][PartyStatementReportColumnNames.dr_amt] = 0;
-                                        if (closing < 0)
+                                        if (openingDebit < 0)
                                         {
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.cr_amt] = (closing * -1) + opening;
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = ((closing * -1) + opening) * -1;
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.cr_amt] = (openingDebit * -1) + openingCredit;
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = ((openingDebit * -1) + openingCredit) * -1;
                                         }
                                         else
                                         {
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.cr_amt] = closing + opening;
-                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = ((closing) + opening) * -1;
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.cr_amt] = openingDebit + openingCredit;
+                                            customReportDataTable.Rows[0][PartyStatementReportColumnNames.closing_balance] = ((openingDebit) + openingCredit) * -1;
                                         }
                                     }
                                 }
@@ -2247,9 +2246,9 @@ namespace JalsaVan
             // and every party's balance is summed.
             try
             {
-                string colName = "";
+                string whereClause = "";
                 string filter = GetPartyBalanceFilterString();
-                if (!string.IsNullOrWhiteSpace(filter)) colName = " WHERE " + filter;
+                if (!string.IsNullOrWhiteSpace(filter)) whereClause = " WHERE " + filter;
 
                 string conString = "Provider=VFPOLEDB.1;Data Source=" + ConnectionInfo.FirmDataFolderPath + ";";
                 using (OleDbConnection con = new OleDbConnection(conString))
@@ -2257,7 +2256,7 @@ namespace JalsaVan
                     // _partyBalanceQuery wraps both masters in one derived table. The WHERE can
                     // therefore test party_code and party_nm1 directly, with the C_ and S_
                     // prefixes already on the codes.
-                    string cmdTxt = _partyBalanceQuery + colName;
+                    string cmdTxt = _partyBalanceQuery + whereClause;
                     OleDbCommand cmd = new OleDbCommand(cmdTxt, con);
                     foreach (object filterValue in _filterValues)
                         cmd.Parameters.AddWithValue("?", filterValue);
@@ -2301,24 +2300,24 @@ namespace JalsaVan
                     {
                         try
                         {
-                            DataTable tble = (dataGridView1.DataSource as DataTable);
-                            int colCount = (dataGridView1.DataSource as DataTable).Columns.Count;
+                            DataTable gridTable = dataGridView1.DataSource as DataTable;
+                            int colCount = gridTable.Columns.Count;
                             // Grid column i is matched to table column i by index. User reordering
                             // changes only the display order, not the index.
                             for (int i = 0; i < colCount; i++)
                             {
                                 // LEFT ALIGN ALL STRING TYPE COLUMNS
-                                if (tble.Columns[i].DataType == typeof(string))
+                                if (gridTable.Columns[i].DataType == typeof(string))
                                 {
                                     dataGridView1.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
                                 }
                                 // CENTER ALIGN ALL INTEGER TYPE COLUMNS
-                                else if (tble.Columns[i].DataType == typeof(int))
+                                else if (gridTable.Columns[i].DataType == typeof(int))
                                 {
                                     dataGridView1.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                                 }
                                 // RIGHT ALIGN ALL DECIMAL TYPE COLUMNS & SET FORMAT STRING
-                                else if (tble.Columns[i].DataType == typeof(double) || tble.Columns[i].DataType == typeof(decimal))
+                                else if (gridTable.Columns[i].DataType == typeof(double) || gridTable.Columns[i].DataType == typeof(decimal))
                                 {
                                     dataGridView1.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                                     // Shows two to four decimals: 12.5 as 12.50 and 3.14159 as
@@ -2326,7 +2325,7 @@ namespace JalsaVan
                                     dataGridView1.Columns[i].DefaultCellStyle.Format = "###0.00##";
                                 }
                                 // CENTER ALIGN ALL DATETIME TYPE COLUMNS & SET FORMAT STRING
-                                else if (tble.Columns[i].DataType == typeof(DateTime))
+                                else if (gridTable.Columns[i].DataType == typeof(DateTime))
                                 {
                                     dataGridView1.Columns[i].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                                     // Dates are shown with a two-digit year, and the Excel export
@@ -2996,7 +2995,7 @@ namespace JalsaVan
                 ProcessStartInfo info = new ProcessStartInfo(ConnectionInfo.MainFolderPath + "\\ALTAVEXMail.exe");
                 info.WindowStyle = ProcessWindowStyle.Normal;
                 info.Arguments = string.Format("\"{0}\" \"{1}\" \"{2}\" \"{3}\" \"{4}\"", 1, filePath, txnNo, Firm.FirmName, "From: " + Environment.NewLine + Firm.FirmName + Environment.NewLine + "GSTIN: " + Firm.FirmGSTIN);
-                System.Diagnostics.Process p = System.Diagnostics.Process.Start(info);
+                Process.Start(info);
             }
             catch (Exception ee)
             {
@@ -3028,20 +3027,20 @@ namespace JalsaVan
                 // exact value. Comparisons follow DataTable.CaseSensitive, which is false for
                 // these tables, so the upper-cased box still matches lower-case text.
                 string filterOut = "";
-                string serchKey = altavexTextBox_search.Text.Trim();
+                string searchKey = altavexTextBox_search.Text.Trim();
                 foreach (DataGridViewColumn column in dataGridView1.Columns)
                 {
                     if (column.ValueType == typeof(string))
                     {
                         // Quotes are doubled so that a ' in the key stays inside the literal.
-                        filterOut += string.Format("[{0}] LIKE '%{1}%'", column.Name, serchKey.Replace("'", "''")) + " OR ";
+                        filterOut += string.Format("[{0}] LIKE '%{1}%'", column.Name, searchKey.Replace("'", "''")) + " OR ";
                     }
                     else if (column.ValueType == typeof(DateTime))
                     {
                         DateTime date;
                         // A key that parses as a date matches the whole of that day, from midnight
                         // to one second before the next midnight.
-                        if (DateTime.TryParse(serchKey, out date))
+                        if (DateTime.TryParse(searchKey, out date))
                             filterOut += string.Format("([{0}] >= '{1}' AND [{0}] <= '{2}')", column.Name, date, date.Date.AddDays(1).AddSeconds(-1)) + " OR ";
                     }
                     else if (column.ValueType == typeof(decimal) || column.ValueType == typeof(int) || column.ValueType == typeof(long)
@@ -3050,8 +3049,8 @@ namespace JalsaVan
                         // Only a plain non-negative number is used in numeric tests: up to 16
                         // digits with up to 4 decimals. "120.5" is tested; "-5" and "1,000" are
                         // not.
-                        if (System.Text.RegularExpressions.Regex.Match(serchKey, @"^\d{1,16}(\.\d{1,4})?$").Success)
-                            filterOut += string.Format("[{0}] = {1}", column.Name, serchKey) + " OR ";
+                        if (System.Text.RegularExpressions.Regex.Match(searchKey, @"^\d{1,16}(\.\d{1,4})?$").Success)
+                            filterOut += string.Format("[{0}] = {1}", column.Name, searchKey) + " OR ";
                     }
                 }
                 // Every test ends with " OR ", so the last four characters are cut off.
@@ -3069,7 +3068,7 @@ namespace JalsaVan
         }
         #endregion
 
-        #region OWN COMPONENETS
+        #region OWN COMPONENTS
         private ALTAVEXHeadingBar altavexHeadingBar1;
         private DataGridView dataGridView1;
         #endregion OWN COMPONENTS
