@@ -519,7 +519,7 @@ namespace JalsaVan
             PartyStatementReportColumnNames.closing_balance,
         };
         //Filters
-        private string[] SaleReportFitlers = new string[] {
+        private string[] SaleReportFilters = new string[] {
             ReportParameterType.CUSTOMER.ToString(),
             ReportParameterType.COMPANY.ToString(),
             ReportParameterType.GST_RATE.ToString(),
@@ -531,7 +531,7 @@ namespace JalsaVan
             ReportParameterType.ITEM_GROUP.ToString(),
             ReportParameterType.CUSTOMER_AREA.ToString(),
         };
-        private string[] PurchaseReportFitlers = new string[] {
+        private string[] PurchaseReportFilters = new string[] {
             ReportParameterType.COMPANY.ToString(),
             ReportParameterType.GST_RATE.ToString(),
             ReportParameterType.HSN.ToString(),
@@ -541,7 +541,7 @@ namespace JalsaVan
             ReportParameterType.ITEM_GROUP.ToString(),
             ReportParameterType.SUPPLIER_AREA.ToString(),
         };
-        private string[] CreditNoteCustReportFitlers = new string[] {
+        private string[] CreditNoteCustReportFilters = new string[] {
             ReportParameterType.CUSTOMER.ToString(),
             ReportParameterType.COMPANY.ToString(),
             ReportParameterType.GST_RATE.ToString(),
@@ -552,7 +552,7 @@ namespace JalsaVan
             ReportParameterType.ITEM_GROUP.ToString(),
             ReportParameterType.CUSTOMER_AREA.ToString(),
         };
-        private string[] DebitNoteSuppReportFitlers = new string[] {
+        private string[] DebitNoteSuppReportFilters = new string[] {
             ReportParameterType.COMPANY.ToString(),
             ReportParameterType.GST_RATE.ToString(),
             ReportParameterType.HSN.ToString(),
@@ -561,32 +561,32 @@ namespace JalsaVan
             ReportParameterType.ITEM_GROUP.ToString(),
             ReportParameterType.SUPPLIER_AREA.ToString(),
         };
-        private string[] ProductReportFitlers = new string[] {
+        private string[] ProductReportFilters = new string[] {
             ReportParameterType.COMPANY.ToString(),
             ReportParameterType.GST_RATE.ToString(),
             ReportParameterType.HSN.ToString(),
             ReportParameterType.ITEMS.ToString(),
             ReportParameterType.ITEM_GROUP.ToString(),
         };
-        private string[] ReceiptReportFitlers = new string[] {
+        private string[] ReceiptReportFilters = new string[] {
             ReportParameterType.CUSTOMER.ToString(),
             ReportParameterType.REPRESENTATIVE.ToString(),
             ReportParameterType.SALE_SERIES.ToString(),
             ReportParameterType.CUSTOMER_AREA.ToString(),
         };
-        private string[] PaymentReportFitlers = new string[] {
+        private string[] PaymentReportFilters = new string[] {
             ReportParameterType.SUPPLIER.ToString(),
             ReportParameterType.PURCHASE_SERIES.ToString(),
             ReportParameterType.SUPPLIER_AREA.ToString(),
         };
-        private string[] PartySalePurchaseReportFitlers = new string[] {
+        private string[] PartySalePurchaseReportFilters = new string[] {
             ReportParameterType.COMPANY.ToString(),
             ReportParameterType.GST_RATE.ToString(),
             ReportParameterType.HSN.ToString(),
             ReportParameterType.ITEMS.ToString(),
             ReportParameterType.PARTY.ToString(),
         };
-        private string[] PartyStatementReportFitlers = new string[] {
+        private string[] PartyStatementReportFilters = new string[] {
             ReportParameterType.CUSTOMER.ToString(),
             ReportParameterType.SUPPLIER.ToString(),
             ReportParameterType.PARTY.ToString(),
@@ -598,7 +598,7 @@ namespace JalsaVan
 
         //Events ------------------------
 
-        private void CustomerReportColumnSelectUI_Load(object sender, EventArgs e)
+        private void CustomReportColumnsSelectUI_Load(object sender, EventArgs e)
         {
 
             try
@@ -660,47 +660,47 @@ namespace JalsaVan
                         if (CustomReportConfig.Type == "SALE")
                         {
                             altavexHeadingBar1.HeadingText = "Select Sale Report Filters";
-                            _availableColumns = SaleReportFitlers;
+                            _availableColumns = SaleReportFilters;
                         }
                         else if (CustomReportConfig.Type == "PURCHASE")
                         {
                             altavexHeadingBar1.HeadingText = "Select Purchase Report Filters";
-                            _availableColumns = PurchaseReportFitlers;
+                            _availableColumns = PurchaseReportFilters;
                         }
                         else if (CustomReportConfig.Type == "CREDITNOTECUST")
                         {
                             altavexHeadingBar1.HeadingText = "Select Credit Note Report Filters";
-                            _availableColumns = CreditNoteCustReportFitlers;
+                            _availableColumns = CreditNoteCustReportFilters;
                         }
                         else if (CustomReportConfig.Type == "DEBITNOTESUPP")
                         {
                             altavexHeadingBar1.HeadingText = "Select Debit Note Report Filters";
-                            _availableColumns = DebitNoteSuppReportFitlers;
+                            _availableColumns = DebitNoteSuppReportFilters;
                         }
                         else if (CustomReportConfig.Type == "PRODUCT")
                         {
                             altavexHeadingBar1.HeadingText = "Select Product Report Filters";
-                            _availableColumns = ProductReportFitlers;
+                            _availableColumns = ProductReportFilters;
                         }
                         else if (CustomReportConfig.Type == "RECEIPT")
                         {
                             altavexHeadingBar1.HeadingText = "Select Receipt Report Filters";
-                            _availableColumns = ReceiptReportFitlers;
+                            _availableColumns = ReceiptReportFilters;
                         }
                         else if (CustomReportConfig.Type == "PAYMENT")
                         {
                             altavexHeadingBar1.HeadingText = "Select Payment Report Filters";
-                            _availableColumns = PaymentReportFitlers;
+                            _availableColumns = PaymentReportFilters;
                         }
                         else if (CustomReportConfig.Type == "PARTYSALEPURCH")
                         {
                             altavexHeadingBar1.HeadingText = "Select Sale Purchase Report Filters";
-                            _availableColumns = PartySalePurchaseReportFitlers;
+                            _availableColumns = PartySalePurchaseReportFilters;
                         }
                         else if (CustomReportConfig.Type == "PARTYSTATEMENT")
                         {
                             altavexHeadingBar1.HeadingText = "Select Party Statement Report Filters";
-                            _availableColumns = PartyStatementReportFitlers;
+                            _availableColumns = PartyStatementReportFilters;
                         }
                         label1.Text = "Available Filters";
                         label2.Text = "Report Filters";
@@ -723,15 +723,15 @@ namespace JalsaVan
         {
             try
             {
-                string[] SelecteItems = new string[listBox2.Items.Count];
+                string[] selectedItems = new string[listBox2.Items.Count];
                 for(int i = 0; i < listBox2.Items.Count; i++)
                 {
-                    SelecteItems[i] = listBox2.Items[i].ToString();
+                    selectedItems[i] = listBox2.Items[i].ToString();
                 }
                 
                
                 
-                if (SelecteItems == null || SelecteItems.Count() == 0)
+                if (selectedItems == null || selectedItems.Count() == 0)
                 {
                     MessageBox.Show("Select Items", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
@@ -745,7 +745,7 @@ namespace JalsaVan
                         return;
                     }
                     //Save config
-                    CustomReportConfig.Filters = SelecteItems;
+                    CustomReportConfig.Filters = selectedItems;
                     CustomReportSaveUI saveUI = new CustomReportSaveUI();
                     saveUI.CustomReportSaved += CustomReportSaveUI_CustomReportSaved;
                     saveUI.ShowDialog();
@@ -754,12 +754,12 @@ namespace JalsaVan
                     if (listBox2.Items.Count > 0)
                     {
                         //Save config
-                        CustomReportConfig.Columns = SelecteItems;
+                        CustomReportConfig.Columns = selectedItems;
                         //Select next filters
-                        CustomReportColumnsSelectUI saveUI = new CustomReportColumnsSelectUI("FILTERS");
-                        saveUI.CustomReportSaved += CustomReportSaveUI_CustomReportSaved;
-                        saveUI.ShowDialog();
-                        saveUI.Dispose();
+                        CustomReportColumnsSelectUI filtersUI = new CustomReportColumnsSelectUI("FILTERS");
+                        filtersUI.CustomReportSaved += CustomReportSaveUI_CustomReportSaved;
+                        filtersUI.ShowDialog();
+                        filtersUI.Dispose();
                     }
                 }
             }catch(Exception ex) { MessageBox.Show(ex.ToString()); }

@@ -405,7 +405,7 @@ namespace JalsaVan {
             Name = "CustomReportColumnsSelectUI";
             StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             Text = " ";
-            Load += CustomerReportColumnSelectUI_Load;
+            Load += CustomReportColumnsSelectUI_Load;
             tableLayoutPanel1.ResumeLayout(false);
             tableLayoutPanel1.PerformLayout();
             tableLayoutPanel3.ResumeLayout(false);

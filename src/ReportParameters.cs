@@ -27,7 +27,7 @@ namespace JalsaVan
         public ALTAVEXComboBox ComboBox { get; set; }
     }
 
-    // event selesai pilih parameter
+    // Raised when the parameters have been chosen.
     public class UserInputParametersSelectedEventArgs : System.EventArgs
     {
         public UserInputParameters UserInputParameters { get; set; }
