@@ -157,14 +157,12 @@ namespace JalsaVan
                     var cleanedDatatable = new DataView(dataTable).ToTable(true, "customer_gstin", "invoice_no", "invoice_date");
                     if (cleanedDatatable != null && cleanedDatatable.Rows != null)
                     {
-                        var docNum5 = cleanedDatatable.Rows.Count;
-                        range.Cells[1, 3] = docNum5;
+                        range.Cells[1, 3] = cleanedDatatable.Rows.Count;
 
-                        DataTable distinccusts = (new DataView(cleanedDatatable)).ToTable(true, "customer_gstin");
-                        if (distinccusts != null && distinccusts.Rows != null)
+                        DataTable distinctCustomers = new DataView(cleanedDatatable).ToTable(true, "customer_gstin");
+                        if (distinctCustomers != null && distinctCustomers.Rows != null)
                         {
-                            var custNum = distinccusts.Rows.Count;
-                            range.Cells[1, 1] = custNum;
+                            range.Cells[1, 1] = distinctCustomers.Rows.Count;
                         }
                     }
                 }
@@ -242,58 +240,58 @@ namespace JalsaVan
                     // Compute returns DBNull when no row matches. Convert.ToString turns that into
                     // an empty string, so the guards below leave the template cell untouched
                     // instead of writing a value.
-                    object val1 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
-                    object val2 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
-                    object val3 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
-                    object val4 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
+                    object registeredState = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
+                    object unregisteredState = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
+                    object registeredCentral = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
+                    object unregisteredCentral = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
 
                     // Rows 5 to 8 take: GSTIN with tax code 'C', GSTIN without 'C', no GSTIN with
                     // 'C', no GSTIN without 'C'. Column B holds nil-rated, C exempt and D non-GST
                     // amounts.
-                    if (val3 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val3)))
-                        range.Cells[1, 1] = val3;
-                    if (val1 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val1)))
-                        range.Cells[2, 1] = val1;
-                    if (val4 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val4)))
-                        range.Cells[3, 1] = val4;
-                    if (val2 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val2)))
-                        range.Cells[4, 1] = val2;
+                    if (registeredCentral != null && !string.IsNullOrWhiteSpace(Convert.ToString(registeredCentral)))
+                        range.Cells[1, 1] = registeredCentral;
+                    if (registeredState != null && !string.IsNullOrWhiteSpace(Convert.ToString(registeredState)))
+                        range.Cells[2, 1] = registeredState;
+                    if (unregisteredCentral != null && !string.IsNullOrWhiteSpace(Convert.ToString(unregisteredCentral)))
+                        range.Cells[3, 1] = unregisteredCentral;
+                    if (unregisteredState != null && !string.IsNullOrWhiteSpace(Convert.ToString(unregisteredState)))
+                        range.Cells[4, 1] = unregisteredState;
 
                     dataTable = GetExemptDataTable(fromDate, toDate);
                     xlWorkSheet = (Microsoft.Office.Interop.Excel.Worksheet)xlWorkBook.Sheets["exemp"];
                     range = xlWorkSheet.Range["C5", "C8"];
 
-                    val1 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
-                    val2 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
-                    val3 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
-                    val4 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
+                    registeredState = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
+                    unregisteredState = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
+                    registeredCentral = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
+                    unregisteredCentral = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
 
-                    if (val3 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val3)))
-                        range.Cells[1, 1] = val3;
-                    if (val1 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val1)))
-                        range.Cells[2, 1] = val1;
-                    if (val4 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val4)))
-                        range.Cells[3, 1] = val4;
-                    if (val2 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val2)))
-                        range.Cells[4, 1] = val2;
+                    if (registeredCentral != null && !string.IsNullOrWhiteSpace(Convert.ToString(registeredCentral)))
+                        range.Cells[1, 1] = registeredCentral;
+                    if (registeredState != null && !string.IsNullOrWhiteSpace(Convert.ToString(registeredState)))
+                        range.Cells[2, 1] = registeredState;
+                    if (unregisteredCentral != null && !string.IsNullOrWhiteSpace(Convert.ToString(unregisteredCentral)))
+                        range.Cells[3, 1] = unregisteredCentral;
+                    if (unregisteredState != null && !string.IsNullOrWhiteSpace(Convert.ToString(unregisteredState)))
+                        range.Cells[4, 1] = unregisteredState;
 
                     dataTable = GetNonGSTDataTable(fromDate, toDate);
                     xlWorkSheet = (Microsoft.Office.Interop.Excel.Worksheet)xlWorkBook.Sheets["exemp"];
                     range = xlWorkSheet.Range["D5", "D8"];
 
-                    val1 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
-                    val2 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
-                    val3 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
-                    val4 = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
+                    registeredState = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
+                    unregisteredState = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
+                    registeredCentral = dataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
+                    unregisteredCentral = dataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
 
-                    if (val3 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val3)))
-                        range.Cells[1, 1] = val3;
-                    if (val1 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val1)))
-                        range.Cells[2, 1] = val1;
-                    if (val4 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val4)))
-                        range.Cells[3, 1] = val4;
-                    if (val2 != null && !string.IsNullOrWhiteSpace(Convert.ToString(val2)))
-                        range.Cells[4, 1] = val2;
+                    if (registeredCentral != null && !string.IsNullOrWhiteSpace(Convert.ToString(registeredCentral)))
+                        range.Cells[1, 1] = registeredCentral;
+                    if (registeredState != null && !string.IsNullOrWhiteSpace(Convert.ToString(registeredState)))
+                        range.Cells[2, 1] = registeredState;
+                    if (unregisteredCentral != null && !string.IsNullOrWhiteSpace(Convert.ToString(unregisteredCentral)))
+                        range.Cells[3, 1] = unregisteredCentral;
+                    if (unregisteredState != null && !string.IsNullOrWhiteSpace(Convert.ToString(unregisteredState)))
+                        range.Cells[4, 1] = unregisteredState;
 
                     // HSN Master Data
                     GetHSNMasterDataTable();
@@ -423,12 +421,12 @@ namespace JalsaVan
                         string[] invoicePrefixes = { "T", "S", "R" };
                         foreach (string prefix in invoicePrefixes)
                         {
-                            for (int cAsciiIssue = 0; cAsciiIssue <= 9; cAsciiIssue++)
+                            for (int seriesDigit = 0; seriesDigit <= 9; seriesDigit++)
                             {
-                                var saleInvoiceNumbers = GetSaleDocumentSummary(fromDate, toDate, prefix + cAsciiIssue);
+                                var saleInvoiceNumbers = GetSaleDocumentSummary(fromDate, toDate, prefix + seriesDigit);
                                 if (saleInvoiceNumbers != null && saleInvoiceNumbers.Rows.Count > 0)
                                 {
-                                    int col123 = saleInvoiceNumbers.Rows.Count;
+                                    int invoiceCount = saleInvoiceNumbers.Rows.Count;
                                     // The document-type label must match the template's expected
                                     // wording. V2 and IFF use the plural form.
                                     if (_version == "V2" || _version == "IFF")
@@ -436,7 +434,7 @@ namespace JalsaVan
                                     else
                                         range.Cells[1 + rowIndex, 1] = "Invoice for outward supply";
                                     range.Cells[1 + rowIndex, 2] = saleInvoiceNumbers.Rows[0]["invoice_no"];
-                                    range.Cells[1 + rowIndex, 3] = saleInvoiceNumbers.Rows[col123 - 1]["invoice_no"];
+                                    range.Cells[1 + rowIndex, 3] = saleInvoiceNumbers.Rows[invoiceCount - 1]["invoice_no"];
 
                                     // The number part is the five characters after the
                                     // two-character series prefix. An invoice number shorter than
@@ -444,15 +442,15 @@ namespace JalsaVan
                                     // non-digits there throw FormatException. Both are caught by
                                     // the document-summary catch below, so this sheet is left
                                     // partly filled.
-                                    int invoiceStart5 = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[0]["invoice_no"]).Substring(2, 5));
-                                    int invoiceEnd5 = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[col123 - 1]["invoice_no"]).Substring(2, 5));
+                                    int firstInvoiceNumber = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[0]["invoice_no"]).Substring(2, 5));
+                                    int lastInvoiceNumber = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[invoiceCount - 1]["invoice_no"]).Substring(2, 5));
 
-                                    // The expression simplifies to invoiceEnd5 - invoiceStart5 +
-                                    // 1, the full span of numbers in the series. For first
+                                    // The expression simplifies to lastInvoiceNumber -
+                                    // firstInvoiceNumber + 1, the span of the series. For first
                                     // "T300010", last "T300025" and 14 rows found, total = 16 and
                                     // cancelled = 16 - 14 = 2.
-                                    range.Cells[1 + rowIndex, 4] = col123 + ((invoiceEnd5 - invoiceStart5 + 1) - col123);
-                                    range.Cells[1 + rowIndex, 5] = (invoiceEnd5 - invoiceStart5 + 1) - col123;
+                                    range.Cells[1 + rowIndex, 4] = invoiceCount + ((lastInvoiceNumber - firstInvoiceNumber + 1) - invoiceCount);
+                                    range.Cells[1 + rowIndex, 5] = (lastInvoiceNumber - firstInvoiceNumber + 1) - invoiceCount;
                                     ++rowIndex;
                                 }
                             }
@@ -461,19 +459,19 @@ namespace JalsaVan
                         DataTable crNoteNumbers = GetCrNoteDocumentSummary(fromDate, toDate);
                         if (crNoteNumbers != null && crNoteNumbers.Rows.Count > 0)
                         {
-                            int col = crNoteNumbers.Rows.Count;
+                            int noteCount = crNoteNumbers.Rows.Count;
                             range.Cells[1 + rowIndex, 1] = "Credit Note";
                             range.Cells[1 + rowIndex, 2] = crNoteNumbers.Rows[0]["note_no"];
-                            range.Cells[1 + rowIndex, 3] = crNoteNumbers.Rows[col - 1]["note_no"];
+                            range.Cells[1 + rowIndex, 3] = crNoteNumbers.Rows[noteCount - 1]["note_no"];
 
                             // Credit note numbers are read as one leading character followed by
                             // four digits. For first "C0005", last "C0012" and 6 notes, total = 8
                             // and cancelled = 2.
-                            int noteStart4 = Convert.ToInt32(Convert.ToString(crNoteNumbers.Rows[0]["note_no"]).Substring(1, 4));
-                            int noteEnd4 = Convert.ToInt32(Convert.ToString(crNoteNumbers.Rows[col - 1]["note_no"]).Substring(1, 4));
+                            int firstNoteNumber = Convert.ToInt32(Convert.ToString(crNoteNumbers.Rows[0]["note_no"]).Substring(1, 4));
+                            int lastNoteNumber = Convert.ToInt32(Convert.ToString(crNoteNumbers.Rows[noteCount - 1]["note_no"]).Substring(1, 4));
 
-                            range.Cells[1 + rowIndex, 4] = col + ((noteEnd4 - noteStart4 + 1) - col);
-                            range.Cells[1 + rowIndex, 5] = (noteEnd4 - noteStart4 + 1) - col;
+                            range.Cells[1 + rowIndex, 4] = noteCount + ((lastNoteNumber - firstNoteNumber + 1) - noteCount);
+                            range.Cells[1 + rowIndex, 5] = (lastNoteNumber - firstNoteNumber + 1) - noteCount;
                         }
                     }
                     catch (Exception ex)
@@ -1021,11 +1019,11 @@ namespace JalsaVan
 
                     DataTable distinct = new DataView(dataTable.Select("customer_gstin='" + Convert.ToString(cust["customer_gstin"]) + "'").CopyToDataTable()).ToTable(true, "invoice_no", "invoice_date", "invoice_value", "pos");
 
-                    foreach (DataRow distictInvoice in distinct.Rows)
+                    foreach (DataRow distinctInvoice in distinct.Rows)
                     {
                         itms = new List<DataObjectsGSTR1.itms>();
 
-                        DataTable dtab = dataTable.Select("customer_gstin='" + Convert.ToString(cust["customer_gstin"]) + "' AND invoice_no='" + Convert.ToString(distictInvoice["invoice_no"]) + "'").CopyToDataTable();
+                        DataTable dtab = dataTable.Select("customer_gstin='" + Convert.ToString(cust["customer_gstin"]) + "' AND invoice_no='" + Convert.ToString(distinctInvoice["invoice_no"]) + "'").CopyToDataTable();
                         foreach (DataRow row in dtab.Rows)
                         {
                             itm_det = new DataObjectsGSTR1.itm_det();
@@ -1037,7 +1035,7 @@ namespace JalsaVan
                             // export. The form closes and no file is written.
                             if(itm_det.txval < 0)
                             {
-                                MessageBox.Show("ERROR IN [B2B]\n\nINVALID TAXABLE AMOUNT FOR INVOICE NO. [" + Convert.ToString(distictInvoice["invoice_no"]).Trim() + "]\n\nTaxable amount can not be less than zero!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show("ERROR IN [B2B]\n\nINVALID TAXABLE AMOUNT FOR INVOICE NO. [" + Convert.ToString(distinctInvoice["invoice_no"]).Trim() + "]\n\nTaxable amount can not be less than zero!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 this.BeginInvoke(new Action(() =>
                                 {
                                     excelLoaded = true;
@@ -1051,7 +1049,7 @@ namespace JalsaVan
                             // code. A different state gets integrated tax only, and the same state
                             // gets the rate split evenly between central and state tax. At 18% on
                             // 1000.00 that is iamt 180.00, or camt 90.00 plus samt 90.00.
-                            if (Convert.ToString(distictInvoice["pos"]).Substring(0, 2) != Firm.FirmStateCode)
+                            if (Convert.ToString(distinctInvoice["pos"]).Substring(0, 2) != Firm.FirmStateCode)
                             {
                                 itm_det.iamt = Math.Round(Convert.ToDecimal(itm_det.rt) * itm_det.txval / 100, 2);
                             }
@@ -1074,7 +1072,7 @@ namespace JalsaVan
                         }
 
                         invoice = new DataObjectsGSTR1.inv();
-                        invoice.inum = Convert.ToString(distictInvoice["invoice_no"]).Trim();
+                        invoice.inum = Convert.ToString(distinctInvoice["invoice_no"]).Trim();
                         // Invoice and note numbers must be 1 to 16 characters, using only letters,
                         // digits, '/' and '-'. The first one that fails stops the export.
                         if (!IsInvoiceNoValid(invoice.inum))
@@ -1090,9 +1088,9 @@ namespace JalsaVan
                         // invoice_date already holds the dd-MMM-yyyy text set by GetB2BDataTable.
                         // Convert.ToDateTime reads it back with the current culture's month names
                         // before reformatting it as dd-MM-yyyy.
-                        invoice.idt = Convert.ToDateTime(distictInvoice["invoice_date"]).ToString("dd-MM-yyyy");
-                        invoice.val = Math.Round(Convert.ToDecimal(distictInvoice["invoice_value"]), 2);
-                        invoice.pos = Convert.ToString(distictInvoice["pos"]).Substring(0, 2);
+                        invoice.idt = Convert.ToDateTime(distinctInvoice["invoice_date"]).ToString("dd-MM-yyyy");
+                        invoice.val = Math.Round(Convert.ToDecimal(distinctInvoice["invoice_value"]), 2);
+                        invoice.pos = Convert.ToString(distinctInvoice["pos"]).Substring(0, 2);
                         // Every B2B invoice is written with reverse charge "N" and type "R". The
                         // reverse_charge and invoice_type columns are not read here.
                         invoice.rchrg = "N";
@@ -1154,11 +1152,11 @@ namespace JalsaVan
 
                         DataTable distinct = new DataView(gstr1B2CL_dataTable.Select("pos='" + Convert.ToString(posState["pos"]) + "'").CopyToDataTable()).ToTable(true, "invoice_no", "invoice_date", "invoice_value", "pos");
 
-                        foreach (DataRow distictInvoice in distinct.Rows)
+                        foreach (DataRow distinctInvoice in distinct.Rows)
                         {
                             b2clittms = new List<DataObjectsGSTR1.b2cl_itms>();
 
-                            DataTable dtab = gstr1B2CL_dataTable.Select("pos='" + Convert.ToString(posState["pos"]) + "' AND invoice_no='" + Convert.ToString(distictInvoice["invoice_no"]) + "'").CopyToDataTable();
+                            DataTable dtab = gstr1B2CL_dataTable.Select("pos='" + Convert.ToString(posState["pos"]) + "' AND invoice_no='" + Convert.ToString(distinctInvoice["invoice_no"]) + "'").CopyToDataTable();
                             foreach (DataRow row in dtab.Rows)
                             {
                                 b2clitm_det = new DataObjectsGSTR1.b2cl_itm_det();
@@ -1176,7 +1174,7 @@ namespace JalsaVan
                             }
 
                             b2clInvoice = new DataObjectsGSTR1.b2cl_inv();
-                            b2clInvoice.inum = Convert.ToString(distictInvoice["invoice_no"]).Trim();
+                            b2clInvoice.inum = Convert.ToString(distinctInvoice["invoice_no"]).Trim();
                             if (!IsInvoiceNoValid(b2clInvoice.inum))
                             {
                                 MessageBox.Show("ERROR IN [B2CL]\n\nINVALID INVOICE NO: [" + b2clInvoice.inum + "]\n\nAllowed characters: [alphabet], [numeric] and symbols: [/] [-]", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1188,8 +1186,8 @@ namespace JalsaVan
                                 return;
                             }
 
-                            b2clInvoice.idt = Convert.ToDateTime(distictInvoice["invoice_date"]).ToString("dd-MM-yyyy");
-                            b2clInvoice.val = Math.Round(Convert.ToDecimal(distictInvoice["invoice_value"]), 2);
+                            b2clInvoice.idt = Convert.ToDateTime(distinctInvoice["invoice_date"]).ToString("dd-MM-yyyy");
+                            b2clInvoice.val = Math.Round(Convert.ToDecimal(distinctInvoice["invoice_value"]), 2);
 
                             b2clInvoice.itms = b2clittms;
 
@@ -1254,19 +1252,19 @@ namespace JalsaVan
                 {
                     List<DataObjectsGSTR1.nt> cdnr_nt = new List<DataObjectsGSTR1.nt>();
 
-                    DataTable distictNotes = new DataView(dataTable.Select("gstin='" + Convert.ToString(custGstin["gstin"]) + "'").CopyToDataTable()).ToTable(true, "note_no", "note_date", "note_value", "pos", "reverse_charge", "supply_type", "note_type");
-                    foreach (DataRow distictNote in distictNotes.Rows)
+                    DataTable distinctNotes = new DataView(dataTable.Select("gstin='" + Convert.ToString(custGstin["gstin"]) + "'").CopyToDataTable()).ToTable(true, "note_no", "note_date", "note_value", "pos", "reverse_charge", "supply_type", "note_type");
+                    foreach (DataRow distinctNote in distinctNotes.Rows)
                     {
                         List<DataObjectsGSTR1.cdnr_itms> cdnr_itms = new List<DataObjectsGSTR1.cdnr_itms>();
 
-                        DataTable dtab = dataTable.Select("gstin='" + Convert.ToString(custGstin["gstin"]) + "' AND note_no='" + Convert.ToString(distictNote["note_no"]) + "'").CopyToDataTable();
+                        DataTable dtab = dataTable.Select("gstin='" + Convert.ToString(custGstin["gstin"]) + "' AND note_no='" + Convert.ToString(distinctNote["note_no"]) + "'").CopyToDataTable();
                         foreach (DataRow row in dtab.Rows)
                         {
                             DataObjectsGSTR1.cdnr_itm_det cdnr_itm_det = new DataObjectsGSTR1.cdnr_itm_det();
                             cdnr_itm_det.txval = Math.Round(Convert.ToDecimal(row["taxable_amt"]), 2);
                             cdnr_itm_det.rt = Convert.ToInt32(row["gst_rate"]);
 
-                            if (Convert.ToString(distictNote["pos"]).Substring(0, 2) != Firm.FirmStateCode)
+                            if (Convert.ToString(distinctNote["pos"]).Substring(0, 2) != Firm.FirmStateCode)
                             {
                                 cdnr_itm_det.iamt = Math.Round(Convert.ToDecimal(cdnr_itm_det.rt) * cdnr_itm_det.txval / 100, 2);
                             }
@@ -1286,7 +1284,7 @@ namespace JalsaVan
                         }
 
                         DataObjectsGSTR1.nt cdnr_nt_item = new DataObjectsGSTR1.nt();
-                        cdnr_nt_item.nt_num = Convert.ToString(distictNote["note_no"]).Trim();
+                        cdnr_nt_item.nt_num = Convert.ToString(distinctNote["note_no"]).Trim();
                         if (!IsInvoiceNoValid(cdnr_nt_item.nt_num))
                         {
                             MessageBox.Show("ERROR IN [CDNR]\n\nINVALID NOTE NO: [" + cdnr_nt_item.nt_num + "]\n\nAllowed characters: [alphabet], [numeric] and symbols: [/] [-]", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1297,12 +1295,12 @@ namespace JalsaVan
                             }));
                             return;
                         }
-                        cdnr_nt_item.nt_dt = Convert.ToDateTime(distictNote["note_date"]).ToString("dd-MM-yyyy");
+                        cdnr_nt_item.nt_dt = Convert.ToDateTime(distinctNote["note_date"]).ToString("dd-MM-yyyy");
                         // The note type text is passed through trimmed. The note's reference
                         // invoice is not included in the JSON.
-                        cdnr_nt_item.ntty = Convert.ToString(distictNote["note_type"]).Trim();
-                        cdnr_nt_item.val = Math.Round(Convert.ToDecimal(distictNote["note_value"]), 2);
-                        cdnr_nt_item.pos = Convert.ToString(distictNote["pos"]).Substring(0, 2);
+                        cdnr_nt_item.ntty = Convert.ToString(distinctNote["note_type"]).Trim();
+                        cdnr_nt_item.val = Math.Round(Convert.ToDecimal(distinctNote["note_value"]), 2);
+                        cdnr_nt_item.pos = Convert.ToString(distinctNote["pos"]).Substring(0, 2);
                         cdnr_nt_item.rchrg = "N";
                         cdnr_nt_item.inv_typ = "R";
                         cdnr_nt_item.itms = cdnr_itms;
@@ -1372,70 +1370,70 @@ namespace JalsaVan
                     // The JSON order of these sums differs from the Excel block, but the meaning
                     // is the same. Tax code 'C' with a GSTIN feeds INTRB2B, without 'C' feeds
                     // INTRAB2B, and the two rows with no GSTIN feed INTRB2C and INTRAB2C.
-                    object val1 = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
-                    object val2 = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
-                    object val3 = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
-                    object val4 = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
+                    object nilRegisteredCentral = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
+                    object nilRegisteredState = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
+                    object nilUnregisteredCentral = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
+                    object nilUnregisteredState = nilDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
 
-                    object val5 = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
-                    object val6 = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
-                    object val7 = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
-                    object val8 = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
+                    object exemptRegisteredCentral = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
+                    object exemptRegisteredState = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
+                    object exemptUnregisteredCentral = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
+                    object exemptUnregisteredState = exemptDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
 
-                    object val9 = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
-                    object val10 = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
-                    object val11 = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
-                    object val12 = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
+                    object nonGSTRegisteredCentral = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code='C'");
+                    object nonGSTRegisteredState = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin<>'' AND tax_code<>'C'");
+                    object nonGSTUnregisteredCentral = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code='C'");
+                    object nonGSTUnregisteredState = nonGSTDataTable.Compute("SUM(taxable_amt)", "customer_gstin='' AND tax_code<>'C'");
 
                     // Compute yields DBNull when no row matches. It is replaced with 0 so that
                     // Convert.ToDecimal below cannot throw and all four nil entries are always
                     // present.
-                    if (!(val1 != null && val1 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val1)))
-                        val1 = 0;
-                    if (!(val2 != null && val2 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val2)))
-                        val2 = 0;
-                    if (!(val3 != null && val3 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val3)))
-                        val3 = 0;
-                    if (!(val4 != null && val4 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val4)))
-                        val4 = 0;
+                    if (!(nilRegisteredCentral != null && nilRegisteredCentral != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nilRegisteredCentral)))
+                        nilRegisteredCentral = 0;
+                    if (!(nilRegisteredState != null && nilRegisteredState != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nilRegisteredState)))
+                        nilRegisteredState = 0;
+                    if (!(nilUnregisteredCentral != null && nilUnregisteredCentral != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nilUnregisteredCentral)))
+                        nilUnregisteredCentral = 0;
+                    if (!(nilUnregisteredState != null && nilUnregisteredState != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nilUnregisteredState)))
+                        nilUnregisteredState = 0;
 
-                    if (!(val5 != null && val5 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val5)))
-                        val5 = 0;
-                    if (!(val6 != null && val6 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val6)))
-                        val6 = 0;
-                    if (!(val7 != null && val7 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val7)))
-                        val7 = 0;
-                    if (!(val8 != null && val8 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val8)))
-                        val8 = 0;
+                    if (!(exemptRegisteredCentral != null && exemptRegisteredCentral != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(exemptRegisteredCentral)))
+                        exemptRegisteredCentral = 0;
+                    if (!(exemptRegisteredState != null && exemptRegisteredState != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(exemptRegisteredState)))
+                        exemptRegisteredState = 0;
+                    if (!(exemptUnregisteredCentral != null && exemptUnregisteredCentral != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(exemptUnregisteredCentral)))
+                        exemptUnregisteredCentral = 0;
+                    if (!(exemptUnregisteredState != null && exemptUnregisteredState != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(exemptUnregisteredState)))
+                        exemptUnregisteredState = 0;
 
-                    if (!(val9 != null && val9 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val9)))
-                        val9 = 0;
-                    if (!(val10 != null && val10 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val10)))
-                        val10 = 0;
-                    if (!(val11 != null && val11 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val11)))
-                        val11 = 0;
-                    if (!(val12 != null && val12 != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(val12)))
-                        val12 = 0;
+                    if (!(nonGSTRegisteredCentral != null && nonGSTRegisteredCentral != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nonGSTRegisteredCentral)))
+                        nonGSTRegisteredCentral = 0;
+                    if (!(nonGSTRegisteredState != null && nonGSTRegisteredState != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nonGSTRegisteredState)))
+                        nonGSTRegisteredState = 0;
+                    if (!(nonGSTUnregisteredCentral != null && nonGSTUnregisteredCentral != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nonGSTUnregisteredCentral)))
+                        nonGSTUnregisteredCentral = 0;
+                    if (!(nonGSTUnregisteredState != null && nonGSTUnregisteredState != System.DBNull.Value) || string.IsNullOrWhiteSpace(Convert.ToString(nonGSTUnregisteredState)))
+                        nonGSTUnregisteredState = 0;
 
                     nilInvoiceItem1.sply_ty = "INTRB2B";
-                    nilInvoiceItem1.expt_amt = Math.Round(Convert.ToDecimal(val5), 2);
-                    nilInvoiceItem1.nil_amt = Math.Round(Convert.ToDecimal(val1), 2);
-                    nilInvoiceItem1.ngsup_amt = Math.Round(Convert.ToDecimal(val9), 2);
+                    nilInvoiceItem1.expt_amt = Math.Round(Convert.ToDecimal(exemptRegisteredCentral), 2);
+                    nilInvoiceItem1.nil_amt = Math.Round(Convert.ToDecimal(nilRegisteredCentral), 2);
+                    nilInvoiceItem1.ngsup_amt = Math.Round(Convert.ToDecimal(nonGSTRegisteredCentral), 2);
 
                     nilInvoiceItem2.sply_ty = "INTRAB2B";
-                    nilInvoiceItem2.expt_amt = Math.Round(Convert.ToDecimal(val6), 2);
-                    nilInvoiceItem2.nil_amt = Math.Round(Convert.ToDecimal(val2), 2);
-                    nilInvoiceItem2.ngsup_amt = Math.Round(Convert.ToDecimal(val10), 2);
+                    nilInvoiceItem2.expt_amt = Math.Round(Convert.ToDecimal(exemptRegisteredState), 2);
+                    nilInvoiceItem2.nil_amt = Math.Round(Convert.ToDecimal(nilRegisteredState), 2);
+                    nilInvoiceItem2.ngsup_amt = Math.Round(Convert.ToDecimal(nonGSTRegisteredState), 2);
 
                     nilInvoiceItem3.sply_ty = "INTRB2C";
-                    nilInvoiceItem3.expt_amt = Math.Round(Convert.ToDecimal(val7), 2);
-                    nilInvoiceItem3.nil_amt = Math.Round(Convert.ToDecimal(val3), 2);
-                    nilInvoiceItem3.ngsup_amt = Math.Round(Convert.ToDecimal(val11), 2);
+                    nilInvoiceItem3.expt_amt = Math.Round(Convert.ToDecimal(exemptUnregisteredCentral), 2);
+                    nilInvoiceItem3.nil_amt = Math.Round(Convert.ToDecimal(nilUnregisteredCentral), 2);
+                    nilInvoiceItem3.ngsup_amt = Math.Round(Convert.ToDecimal(nonGSTUnregisteredCentral), 2);
 
                     nilInvoiceItem4.sply_ty = "INTRAB2C";
-                    nilInvoiceItem4.expt_amt = Math.Round(Convert.ToDecimal(val8), 2);
-                    nilInvoiceItem4.nil_amt = Math.Round(Convert.ToDecimal(val4), 2);
-                    nilInvoiceItem4.ngsup_amt = Math.Round(Convert.ToDecimal(val12), 2);
+                    nilInvoiceItem4.expt_amt = Math.Round(Convert.ToDecimal(exemptUnregisteredState), 2);
+                    nilInvoiceItem4.nil_amt = Math.Round(Convert.ToDecimal(nilUnregisteredState), 2);
+                    nilInvoiceItem4.ngsup_amt = Math.Round(Convert.ToDecimal(nonGSTUnregisteredState), 2);
 
                     nilInvoices.Add(nilInvoiceItem1);
                     nilInvoices.Add(nilInvoiceItem2);
@@ -1464,28 +1462,28 @@ namespace JalsaVan
                         int docs_num_Count = 1;
                         foreach (string prefix in invoicePrefixes)
                         {
-                            for (int cAsciiIssue = 0; cAsciiIssue <= 9; cAsciiIssue++)
+                            for (int seriesDigit = 0; seriesDigit <= 9; seriesDigit++)
                             {
-                                var sale_SaleInvoiceNumbersTable = GetSaleDocumentSummary(fromDate, toDate, prefix + cAsciiIssue);
-                                if (sale_SaleInvoiceNumbersTable != null && sale_SaleInvoiceNumbersTable.Rows.Count > 0)
+                                var saleInvoiceNumbers = GetSaleDocumentSummary(fromDate, toDate, prefix + seriesDigit);
+                                if (saleInvoiceNumbers != null && saleInvoiceNumbers.Rows.Count > 0)
                                 {
-                                    int totNumCount = sale_SaleInvoiceNumbersTable.Rows.Count;
+                                    int totNumCount = saleInvoiceNumbers.Rows.Count;
                                     // The Substring(2, 5) slice assumes a two-character series
-                                    // prefix followed by five digits, whatever the variable names
-                                    // say. Invoice numbers of other shapes throw here, and the
+                                    // prefix followed by five digits. Invoice numbers of other
+                                    // shapes throw here, and the
                                     // catch below leaves doc_issue without invoice rows.
-                                    var saleInvoiceNumberStart_4_digits = Convert.ToInt32(Convert.ToString(sale_SaleInvoiceNumbersTable.Rows[0]["invoice_no"]).Substring(2, 5));
-                                    var saleInvoiceNumberEnd_3_Digits = Convert.ToInt32(Convert.ToString(sale_SaleInvoiceNumbersTable.Rows[totNumCount - 1]["invoice_no"]).Substring(2, 5));
+                                    var firstInvoiceNumber = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[0]["invoice_no"]).Substring(2, 5));
+                                    var lastInvoiceNumber = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[totNumCount - 1]["invoice_no"]).Substring(2, 5));
 
                                     doc_det1ItemDoc = new DataObjectsGSTR1.docs();
                                     doc_det1ItemDoc.num = docs_num_Count;
-                                    doc_det1ItemDoc.from = Convert.ToString(sale_SaleInvoiceNumbersTable.Rows[0]["invoice_no"]).Trim();
-                                    doc_det1ItemDoc.to = Convert.ToString(sale_SaleInvoiceNumbersTable.Rows[totNumCount - 1]["invoice_no"]).Trim();
+                                    doc_det1ItemDoc.from = Convert.ToString(saleInvoiceNumbers.Rows[0]["invoice_no"]).Trim();
+                                    doc_det1ItemDoc.to = Convert.ToString(saleInvoiceNumbers.Rows[totNumCount - 1]["invoice_no"]).Trim();
                                     // As in the Excel path, totnum reduces to end - start + 1, and
                                     // net_issue = totnum - cancel always equals the row count. For
                                     // example, 20 - 3 = 17 when 17 invoices span 20 numbers.
-                                    doc_det1ItemDoc.totnum = totNumCount + ((saleInvoiceNumberEnd_3_Digits - saleInvoiceNumberStart_4_digits + 1) - totNumCount);
-                                    doc_det1ItemDoc.cancel = (saleInvoiceNumberEnd_3_Digits - saleInvoiceNumberStart_4_digits + 1) - totNumCount;
+                                    doc_det1ItemDoc.totnum = totNumCount + ((lastInvoiceNumber - firstInvoiceNumber + 1) - totNumCount);
+                                    doc_det1ItemDoc.cancel = (lastInvoiceNumber - firstInvoiceNumber + 1) - totNumCount;
                                     doc_det1ItemDoc.net_issue = doc_det1ItemDoc.totnum - doc_det1ItemDoc.cancel;
 
                                     docs.Add(doc_det1ItemDoc);
@@ -1502,19 +1500,19 @@ namespace JalsaVan
                         List<DataObjectsGSTR1.docs> doc_det2ItemDoc = new List<DataObjectsGSTR1.docs>();
                         doc_det2Item.doc_num = 5;
                         doc_det2Item.doc_typ = "Credit Note";
-                        var crNote4Digits = GetCrNoteDocumentSummary(fromDate, toDate);
-                        if (crNote4Digits != null && crNote4Digits.Rows.Count > 0)
+                        var crNoteNumbers = GetCrNoteDocumentSummary(fromDate, toDate);
+                        if (crNoteNumbers != null && crNoteNumbers.Rows.Count > 0)
                         {
-                            int totNumCount = crNote4Digits.Rows.Count;
-                            var noteNumberStart_4_digits = Convert.ToInt32(Convert.ToString(crNote4Digits.Rows[0]["note_no"]).Substring(1, 4));
-                            var noteNumberEnd_4_Digits = Convert.ToInt32(Convert.ToString(crNote4Digits.Rows[totNumCount - 1]["note_no"]).Substring(1, 4));
+                            int totNumCount = crNoteNumbers.Rows.Count;
+                            var firstNoteNumber = Convert.ToInt32(Convert.ToString(crNoteNumbers.Rows[0]["note_no"]).Substring(1, 4));
+                            var lastNoteNumber = Convert.ToInt32(Convert.ToString(crNoteNumbers.Rows[totNumCount - 1]["note_no"]).Substring(1, 4));
 
                             doc_det1ItemDoc = new DataObjectsGSTR1.docs();
                             doc_det1ItemDoc.num = 1;
-                            doc_det1ItemDoc.from = Convert.ToString(crNote4Digits.Rows[0]["note_no"]).Trim();
-                            doc_det1ItemDoc.to = Convert.ToString(crNote4Digits.Rows[totNumCount - 1]["note_no"]).Trim();
-                            doc_det1ItemDoc.totnum = totNumCount + ((noteNumberEnd_4_Digits - noteNumberStart_4_digits + 1) - totNumCount);
-                            doc_det1ItemDoc.cancel = (noteNumberEnd_4_Digits - noteNumberStart_4_digits + 1) - totNumCount;
+                            doc_det1ItemDoc.from = Convert.ToString(crNoteNumbers.Rows[0]["note_no"]).Trim();
+                            doc_det1ItemDoc.to = Convert.ToString(crNoteNumbers.Rows[totNumCount - 1]["note_no"]).Trim();
+                            doc_det1ItemDoc.totnum = totNumCount + ((lastNoteNumber - firstNoteNumber + 1) - totNumCount);
+                            doc_det1ItemDoc.cancel = (lastNoteNumber - firstNoteNumber + 1) - totNumCount;
                             doc_det1ItemDoc.net_issue = doc_det1ItemDoc.totnum - doc_det1ItemDoc.cancel;
 
                             doc_det2ItemDoc.Add(doc_det1ItemDoc);
