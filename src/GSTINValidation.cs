@@ -26,7 +26,7 @@ namespace JalsaVan
         }
         private static bool CheckGSTINPattern(string inputval)
         {
-            Match m = regex.Match(System.Convert.ToString(inputval));
+            Match m = regex.Match(inputval);
 
             if (m.Success)
                 return true;

@@ -224,20 +224,15 @@ namespace JalsaVan
 
         private DataTable GetB2BDataTable(DateTime fromDate, DateTime toDate)
         {
-            DataSetStockist.GSTR2ExcelDataTable gstr1Table = new DataSetStockist.GSTR2ExcelDataTable();
-            new JalsaVan.DataSetStockistTableAdapters.GSTR2ExcelTableAdapter().Fill_GSTR2_B2B(gstr1Table, fromDate, toDate);
+            DataSetStockist.GSTR2ExcelDataTable gstr2Table = new DataSetStockist.GSTR2ExcelDataTable();
+            new JalsaVan.DataSetStockistTableAdapters.GSTR2ExcelTableAdapter().Fill_GSTR2_B2B(gstr2Table, fromDate, toDate);
 
-            var column1 = new DataColumn("itc_igst", typeof(decimal));
-            var column2 = new DataColumn("itc_cgst", typeof(decimal));
-            var column3 = new DataColumn("itc_sgst", typeof(decimal));
-            var column4 = new DataColumn("itc_cess", typeof(decimal));
+            gstr2Table.Columns.Add("itc_igst", typeof(decimal));
+            gstr2Table.Columns.Add("itc_cgst", typeof(decimal));
+            gstr2Table.Columns.Add("itc_sgst", typeof(decimal));
+            gstr2Table.Columns.Add("itc_cess", typeof(decimal));
 
-            gstr1Table.Columns.Add(column1);
-            gstr1Table.Columns.Add(column2);
-            gstr1Table.Columns.Add(column3);
-            gstr1Table.Columns.Add(column4);
-
-            foreach (DataRow dr in gstr1Table.Rows)
+            foreach (DataRow dr in gstr2Table.Rows)
             {                
                 // Every row's pos is overwritten with Firm.FirmPOS, whatever the adapter returned.
                 dr["pos"] = Firm.FirmPOS;
@@ -246,46 +241,35 @@ namespace JalsaVan
                 dr["itc_sgst"] = dr["sgst"];
                 dr["itc_cess"] = dr["cess"];                
             }
-            gstr1Table.AcceptChanges();
+            gstr2Table.AcceptChanges();
 
             // The column order here is the column order on the "b2b" sheet, 19 columns from A to
             // S. Reordering it shifts every template column and changes which column index the
             // date-error handler above tests.
-            return new DataView(gstr1Table).ToTable(false, "supplier_gstin", "supplier_name", "purch_invoice_no",
+            return new DataView(gstr2Table).ToTable(false, "supplier_gstin", "supplier_name", "purch_invoice_no",
                     "purch_invoice_date", "purch_invoice_value","pos", "reverse_charge", "type", "gst_rate", "taxable_amt",
                     "igst", "cgst", "sgst", "cess", "itc_eligibility", "itc_igst", "itc_cgst", "itc_sgst", "itc_cess");
         }
 
         private DataTable Get_CDNR_6C_DataTable(DateTime fromDate, DateTime toDate)
         {
-            DataSetStockist.CrDrNoteDataTable dTable = new DataSetStockist.CrDrNoteDataTable();
-            DataSetStockist.CrDrNoteDataTable cTable = new DataSetStockist.CrDrNoteDataTable();
-            DataSetStockist.CrDrNoteDataTable gstr1Table = new DataSetStockist.CrDrNoteDataTable();
+            DataSetStockist.CrDrNoteDataTable debitNotes = new DataSetStockist.CrDrNoteDataTable();
+            DataSetStockist.CrDrNoteDataTable creditNotes = new DataSetStockist.CrDrNoteDataTable();
+            DataSetStockist.CrDrNoteDataTable gstr2Table = new DataSetStockist.CrDrNoteDataTable();
 
-            new JalsaVan.DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_DebitNote_Supp(dTable, fromDate, toDate);
-            new JalsaVan.DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_CreditNote_Supp(cTable, fromDate, toDate);
-          
-            // New DataColumn instances are built for each table because a DataColumn can belong to
-            // only one DataTable. Reusing these for cTable would throw.
-            var column5 = new DataColumn("itc_eligibility", typeof(string));
-            var column2 = new DataColumn("igst", typeof(decimal));
-            var column3 = new DataColumn("cgst", typeof(decimal));
-            var column4 = new DataColumn("sgst", typeof(decimal));
-            var column6 = new DataColumn("itc_igst", typeof(decimal));
-            var column7 = new DataColumn("itc_cgst", typeof(decimal));
-            var column8 = new DataColumn("itc_sgst", typeof(decimal));
-            var column9 = new DataColumn("itc_cess", typeof(decimal));            
+            new JalsaVan.DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_DebitNote_Supp(debitNotes, fromDate, toDate);
+            new JalsaVan.DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_CreditNote_Supp(creditNotes, fromDate, toDate);
 
-            dTable.Columns.Add(column5);
-            dTable.Columns.Add(column2);
-            dTable.Columns.Add(column3);
-            dTable.Columns.Add(column4);
-            dTable.Columns.Add(column6);
-            dTable.Columns.Add(column7);
-            dTable.Columns.Add(column8);
-            dTable.Columns.Add(column9);
+            debitNotes.Columns.Add("itc_eligibility", typeof(string));
+            debitNotes.Columns.Add("igst", typeof(decimal));
+            debitNotes.Columns.Add("cgst", typeof(decimal));
+            debitNotes.Columns.Add("sgst", typeof(decimal));
+            debitNotes.Columns.Add("itc_igst", typeof(decimal));
+            debitNotes.Columns.Add("itc_cgst", typeof(decimal));
+            debitNotes.Columns.Add("itc_sgst", typeof(decimal));
+            debitNotes.Columns.Add("itc_cess", typeof(decimal));
 
-            foreach(DataRow dr in dTable.Rows)
+            foreach(DataRow dr in debitNotes.Rows)
             {
                 dr["itc_eligibility"] = "Inputs";
                 // Tax code "C" puts all of tax1_amt into igst. For example, tax1_amt 18 gives igst
@@ -310,27 +294,18 @@ namespace JalsaVan
                 dr["itc_sgst"] = dr["sgst"];
                 dr["itc_cess"] = dr["cess"];
             }
-            dTable.AcceptChanges();
+            debitNotes.AcceptChanges();
 
-            var column11 = new DataColumn("itc_eligibility",typeof(string));
-            var column12 = new DataColumn("igst", typeof(decimal));
-            var column13 = new DataColumn("cgst", typeof(decimal));
-            var column14 = new DataColumn("sgst", typeof(decimal));
-            var column16 = new DataColumn("itc_igst", typeof(decimal));
-            var column17 = new DataColumn("itc_cgst", typeof(decimal));
-            var column18 = new DataColumn("itc_sgst", typeof(decimal));
-            var column19 = new DataColumn("itc_cess", typeof(decimal));          
+            creditNotes.Columns.Add("itc_eligibility", typeof(string));
+            creditNotes.Columns.Add("igst", typeof(decimal));
+            creditNotes.Columns.Add("cgst", typeof(decimal));
+            creditNotes.Columns.Add("sgst", typeof(decimal));
+            creditNotes.Columns.Add("itc_igst", typeof(decimal));
+            creditNotes.Columns.Add("itc_cgst", typeof(decimal));
+            creditNotes.Columns.Add("itc_sgst", typeof(decimal));
+            creditNotes.Columns.Add("itc_cess", typeof(decimal));
 
-            cTable.Columns.Add(column11);
-            cTable.Columns.Add(column12);
-            cTable.Columns.Add(column13);
-            cTable.Columns.Add(column14);
-            cTable.Columns.Add(column16);
-            cTable.Columns.Add(column17);
-            cTable.Columns.Add(column18);
-            cTable.Columns.Add(column19);
-
-            foreach (DataRow dr in cTable.Rows)
+            foreach (DataRow dr in creditNotes.Rows)
             {
                 dr["itc_eligibility"] = "Inputs";
                 if (Convert.ToString(dr["tax_code"]) == "C")
@@ -352,16 +327,16 @@ namespace JalsaVan
                 dr["itc_sgst"] = dr["sgst"];
                 dr["itc_cess"] = dr["cess"];
             }
-            cTable.AcceptChanges();
+            creditNotes.AcceptChanges();
 
             // Merge's default schema action adds the extra columns from dTable to the empty
             // gstr1Table, so the projection below can find them. Debit notes come first, then
             // credit notes.
-            gstr1Table.Merge(dTable);
-            gstr1Table.Merge(cTable);
+            gstr2Table.Merge(debitNotes);
+            gstr2Table.Merge(creditNotes);
             // The dates come as yyyyMMdd text; they are written as dates, as GSTR-1 writes its notes.
             // A note with no bill keeps its blank invoice date.
-            foreach (DataRow dr in gstr1Table.Rows)
+            foreach (DataRow dr in gstr2Table.Rows)
             {
                 dr["note_date"] = DateTime.ParseExact(Convert.ToString(dr["note_date"]), "yyyyMMdd", null).ToString("dd-MMM-yyyy");
                 if (Convert.ToString(dr["invoice_date"]).Trim() != "")
@@ -369,7 +344,7 @@ namespace JalsaVan
             }
    
 
-            return new DataView(gstr1Table).ToTable(false, "gstin", "note_no", "note_date",
+            return new DataView(gstr2Table).ToTable(false, "gstin", "note_no", "note_date",
                 "invoice_no", "invoice_date", "pre_gst", "note_type",
                 "reason", "supply_type", "note_value", "gst_rate", "taxable_amt", 
                 "igst", "cgst", "sgst", "cess", "itc_eligibility", "itc_igst", "itc_cgst", 
