@@ -47,7 +47,7 @@ namespace JalsaVan
             {
                 startDateTime = System.DateTime.Now;
                 if (_ewayBillFileType == "JSON")
-                    System.Threading.Tasks.Task.Factory.StartNew(() => ExportEWayBillJSON(savePath, _eWayBillHeaderFields));
+                    Task.Factory.StartNew(() => ExportEWayBillJSON(savePath, _eWayBillHeaderFields));
                 else
                     Task.Factory.StartNew(() => ExportEWayBillExcel(savePath, _eWayBillHeaderFields));
             }
@@ -69,11 +69,10 @@ namespace JalsaVan
                 excel = new Microsoft.Office.Interop.Excel.Application();
                 excel.Visible = true;
 
-                string readPath = saveFilePath;
                 // Opens the file in place, not read-only, ignoring its read-only recommendation
                 // and leaving it off the recent-files list; the later Save writes back to the same
                 // path.
-                workbook = excel.Workbooks.Open(readPath, misValue, false,
+                workbook = excel.Workbooks.Open(saveFilePath, misValue, false,
                         misValue, misValue, misValue,
                         true, misValue, misValue, misValue,
                         misValue, misValue, false, misValue, misValue);

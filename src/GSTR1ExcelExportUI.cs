@@ -95,7 +95,6 @@ namespace JalsaVan
 
             try
             {
-                var workBookPath = saveFilePath;
                 var fromDate = userInputParameters.Period.FromDate;
                 var toDate = userInputParameters.Period.ToDate;
 
@@ -106,7 +105,7 @@ namespace JalsaVan
                 // false and the 7th (IgnoreReadOnlyRecommended) is true, so the template itself is
                 // filled and later saved in place.
                 xlWorkBook = xlApp.Workbooks.Open(
-                    workBookPath, misValue, false, misValue, misValue,
+                    saveFilePath, misValue, false, misValue, misValue,
                     misValue, true, misValue, misValue, misValue,
                     misValue, misValue, false, misValue, misValue);
 

@@ -66,7 +66,6 @@ namespace JalsaVan
 
             try
             {
-                string fileName = saveFilePath;              
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;              
                 object misValue = System.Reflection.Missing.Value;
@@ -76,7 +75,7 @@ namespace JalsaVan
                 xlApp.Visible = false;
                 // Opened with ReadOnly false so Save writes back to the same file. It is also kept
                 // off the recent-files list.
-                xlWorkBook = xlApp.Workbooks.Open(fileName, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
+                xlWorkBook = xlApp.Workbooks.Open(saveFilePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
                 // Manual calculation is set before writing cells one at a time, so the template's
                 // formulas are not recalculated after each write; automatic again before the show.
                 xlApp.Calculation = XlCalculation.xlCalculationManual;
