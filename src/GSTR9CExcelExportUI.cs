@@ -30,7 +30,7 @@ namespace JalsaVan
         private System.Windows.Forms.Label label1;
         /// <summary>
         /// Set to true just before the form closes itself. While it stays false,
-        /// GSTR9ExcelExportUI_FormClosing refuses a user close.
+        /// GSTR9CExcelExportUI_FormClosing refuses a user close.
         /// </summary>
         private bool excelLoaded = false;
         private System.ComponentModel.IContainer components = null;
@@ -74,25 +74,22 @@ namespace JalsaVan
             Range range = null;
             try
             {
-                string mSaveFile = saveFilePath;
-                // Both period dates must be set. A missing date makes the cast throw, and the
-                // catch below reports it.
-                DateTime mFromDate = (DateTime)userInputParameters.Period.FromDate;
-                DateTime mToDate = (DateTime)userInputParameters.Period.ToDate;
+                DateTime mFromDate = userInputParameters.Period.FromDate;
+                DateTime mToDate = userInputParameters.Period.ToDate;
 
                 objExcel = new Microsoft.Office.Interop.Excel.Application();
                 // The template must already exist at the save path. Cells are written into that
                 // open workbook, and saving is left to the user in Excel.
-                workBook = objExcel.Workbooks.Open(mSaveFile);
+                workBook = objExcel.Workbooks.Open(saveFilePath);
 
                 DataSetStockistTableAdapters.CrDrNoteTableAdapter dsStockistCrDrNoteTableAdapter = new DataSetStockistTableAdapters.CrDrNoteTableAdapter();
-                DataSetStockist.CrDrNoteDataTable dtStockistCrDr = new DataSetStockist.CrDrNoteDataTable();
+                DataSetStockist.CrDrNoteDataTable supplierDebitNotes = new DataSetStockist.CrDrNoteDataTable();
                 // Supplier debit notes and credit notes are loaded once here and reused on PT IV
                 // (12) and PT IV (14).
-                dsStockistCrDrNoteTableAdapter.Fill_DebitNote_Supp(dtStockistCrDr, mFromDate, mToDate);
+                dsStockistCrDrNoteTableAdapter.Fill_DebitNote_Supp(supplierDebitNotes, mFromDate, mToDate);
 
-                DataSetStockist.CrDrNoteDataTable dtStockistCrNote = new DataSetStockist.CrDrNoteDataTable();
-                dsStockistCrDrNoteTableAdapter.Fill_CreditNote_Supp(dtStockistCrNote, mFromDate, mToDate);
+                DataSetStockist.CrDrNoteDataTable supplierCreditNotes = new DataSetStockist.CrDrNoteDataTable();
+                dsStockistCrDrNoteTableAdapter.Fill_CreditNote_Supp(supplierCreditNotes, mFromDate, mToDate);
 
                 // Sheet names must match the template's tab names exactly. An unknown name throws
                 // and ends the export through the catch.
@@ -118,78 +115,78 @@ namespace JalsaVan
                 workSheet = (_Worksheet)workBook.Sheets["PT II (5)"];
                 range = workSheet.Range["A1", "H23"];
 
-                System.Data.DataTable dt1 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4A(mFromDate, mToDate);
-                System.Data.DataTable dt2 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4B(mFromDate, mToDate);
-                System.Data.DataTable dt3 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4I(mFromDate, mToDate);
-                System.Data.DataTable dt4 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4J(mFromDate, mToDate);
-                System.Data.DataTable dt5 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5D(mFromDate, mToDate);
-                System.Data.DataTable dt6 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5E(mFromDate, mToDate);
-                System.Data.DataTable dt7 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5F(mFromDate, mToDate);
+                System.Data.DataTable table4A = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4A(mFromDate, mToDate);
+                System.Data.DataTable table4B = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4B(mFromDate, mToDate);
+                System.Data.DataTable table4I = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4I(mFromDate, mToDate);
+                System.Data.DataTable table4J = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_4J(mFromDate, mToDate);
+                System.Data.DataTable table5D = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5D(mFromDate, mToDate);
+                System.Data.DataTable table5E = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5E(mFromDate, mToDate);
+                System.Data.DataTable table5F = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5F(mFromDate, mToDate);
 
                 // Compute over zero rows returns DBNull, not 0. Every sum below is therefore
                 // checked for DBNull before Convert.ToDecimal.
-                object OtaxableValue = dt1.Compute("SUM(taxable_amt)", "");
-                object OIGST = dt1.Compute("SUM(igst)", "");
-                object OSGST = dt1.Compute("SUM(sgst)", "");
+                object taxable4A = table4A.Compute("SUM(taxable_amt)", "");
+                object igst4A = table4A.Compute("SUM(igst)", "");
+                object sgst4A = table4A.Compute("SUM(sgst)", "");
                 // CGST is not summed. It is taken as equal to the SGST total, and the same rule
                 // applies to every "c...gst = s...gst" below.
-                object OCGST = OSGST;
-                object OCess = dt1.Compute("SUM(cess)", "");
+                object cgst4A = sgst4A;
+                object cess4A = table4A.Compute("SUM(cess)", "");
 
-                object dtaxableValue = dt2.Compute("SUM(taxable_amt)", "");
-                object dIGST = dt2.Compute("SUM(igst)", "");
-                object dSGST = dt2.Compute("SUM(sgst)", "");
-                object dCGST = dSGST;
-                object dCess = dt2.Compute("SUM(cess)", "");
+                object taxable4B = table4B.Compute("SUM(taxable_amt)", "");
+                object igst4B = table4B.Compute("SUM(igst)", "");
+                object sgst4B = table4B.Compute("SUM(sgst)", "");
+                object cgst4B = sgst4B;
+                object cess4B = table4B.Compute("SUM(cess)", "");
 
-                object ditaxableValue = dt3.Compute("SUM(taxable_amt)", "");
-                object ditIGST = dt3.Compute("SUM(igst)", "");
-                object ditSGST = dt3.Compute("SUM(sgst)", "");
-                object ditCGST = ditSGST;
-                object ditCess = dt3.Compute("SUM(cess)", "");
+                object taxable4I = table4I.Compute("SUM(taxable_amt)", "");
+                object igst4I = table4I.Compute("SUM(igst)", "");
+                object sgst4I = table4I.Compute("SUM(sgst)", "");
+                object cgst4I = sgst4I;
+                object cess4I = table4I.Compute("SUM(cess)", "");
 
-                object dstaxableValue = dt4.Compute("SUM(taxable_amt)", "");
-                object dstIGST = dt4.Compute("SUM(igst)", "");
-                object dstSGST = dt4.Compute("SUM(sgst)", "");
-                object dstCGST = dstSGST;
-                object dstCess = dt4.Compute("SUM(cess)", "");
+                object taxable4J = table4J.Compute("SUM(taxable_amt)", "");
+                object igst4J = table4J.Compute("SUM(igst)", "");
+                object sgst4J = table4J.Compute("SUM(sgst)", "");
+                object cgst4J = sgst4J;
+                object cess4J = table4J.Compute("SUM(cess)", "");
 
-                object ddtaxableValue = dt5.Compute("SUM(taxable_amt)", "");
-                object dztaxableValue = dt6.Compute("SUM(taxable_amt)", "");
-                object dntaxableValue = dt7.Compute("SUM(taxable_amt)", "");
+                object taxable5D = table5D.Compute("SUM(taxable_amt)", "");
+                object taxable5E = table5E.Compute("SUM(taxable_amt)", "");
+                object taxable5F = table5F.Compute("SUM(taxable_amt)", "");
 
                 // Running totals: 4A + 4B − 4I + 4J for taxable value and each tax, then 5D, 5E
                 // and 5F added to taxable value only. Example: 4A 1000, 4B 200, 4I 50, 4J 30,
                 // 5D+5E+5F 100 gives agginv 1280.
-                agginv += OtaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(OtaxableValue);
-                aggcgst += OCGST == DBNull.Value ? 0 : Convert.ToDecimal(OCGST);
-                aggsgst += OSGST == DBNull.Value ? 0 : Convert.ToDecimal(OSGST);
-                aggigst += OIGST == DBNull.Value ? 0 : Convert.ToDecimal(OIGST);
-                aggcess += OCess == DBNull.Value ? 0 : Convert.ToDecimal(OCess);
+                agginv += taxable4A == DBNull.Value ? 0 : Convert.ToDecimal(taxable4A);
+                aggcgst += cgst4A == DBNull.Value ? 0 : Convert.ToDecimal(cgst4A);
+                aggsgst += sgst4A == DBNull.Value ? 0 : Convert.ToDecimal(sgst4A);
+                aggigst += igst4A == DBNull.Value ? 0 : Convert.ToDecimal(igst4A);
+                aggcess += cess4A == DBNull.Value ? 0 : Convert.ToDecimal(cess4A);
 
-                agginv += dtaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(dtaxableValue);
-                aggcgst += dCGST == DBNull.Value ? 0 : Convert.ToDecimal(dCGST);
-                aggsgst += dSGST == DBNull.Value ? 0 : Convert.ToDecimal(dSGST);
-                aggigst += dIGST == DBNull.Value ? 0 : Convert.ToDecimal(dIGST);
-                aggcess += dCess == DBNull.Value ? 0 : Convert.ToDecimal(dCess);
+                agginv += taxable4B == DBNull.Value ? 0 : Convert.ToDecimal(taxable4B);
+                aggcgst += cgst4B == DBNull.Value ? 0 : Convert.ToDecimal(cgst4B);
+                aggsgst += sgst4B == DBNull.Value ? 0 : Convert.ToDecimal(sgst4B);
+                aggigst += igst4B == DBNull.Value ? 0 : Convert.ToDecimal(igst4B);
+                aggcess += cess4B == DBNull.Value ? 0 : Convert.ToDecimal(cess4B);
 
                 // 4I is the only set subtracted. A sign change here also shifts H6/H22 on PT II
                 // (5), G11 on PT II (7) and row 23 on PT III (9).
-                agginv -= ditaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(ditaxableValue);
-                aggcgst -= ditCGST == DBNull.Value ? 0 : Convert.ToDecimal(ditCGST);
-                aggsgst -= ditSGST == DBNull.Value ? 0 : Convert.ToDecimal(ditSGST);
-                aggigst -= ditIGST == DBNull.Value ? 0 : Convert.ToDecimal(ditIGST);
-                aggcess -= ditCess == DBNull.Value ? 0 : Convert.ToDecimal(ditCess);
+                agginv -= taxable4I == DBNull.Value ? 0 : Convert.ToDecimal(taxable4I);
+                aggcgst -= cgst4I == DBNull.Value ? 0 : Convert.ToDecimal(cgst4I);
+                aggsgst -= sgst4I == DBNull.Value ? 0 : Convert.ToDecimal(sgst4I);
+                aggigst -= igst4I == DBNull.Value ? 0 : Convert.ToDecimal(igst4I);
+                aggcess -= cess4I == DBNull.Value ? 0 : Convert.ToDecimal(cess4I);
 
-                agginv += dstaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(dstaxableValue);
-                aggcgst += dstCGST == DBNull.Value ? 0 : Convert.ToDecimal(dstCGST);
-                aggsgst += dstSGST == DBNull.Value ? 0 : Convert.ToDecimal(dstSGST);
-                aggigst += dstIGST == DBNull.Value ? 0 : Convert.ToDecimal(dstIGST);
-                aggcess += dstCess == DBNull.Value ? 0 : Convert.ToDecimal(dstCess);
+                agginv += taxable4J == DBNull.Value ? 0 : Convert.ToDecimal(taxable4J);
+                aggcgst += cgst4J == DBNull.Value ? 0 : Convert.ToDecimal(cgst4J);
+                aggsgst += sgst4J == DBNull.Value ? 0 : Convert.ToDecimal(sgst4J);
+                aggigst += igst4J == DBNull.Value ? 0 : Convert.ToDecimal(igst4J);
+                aggcess += cess4J == DBNull.Value ? 0 : Convert.ToDecimal(cess4J);
 
-                agginv += ddtaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(ddtaxableValue);
-                agginv += dztaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(dztaxableValue);
-                agginv += dntaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(dntaxableValue);
+                agginv += taxable5D == DBNull.Value ? 0 : Convert.ToDecimal(taxable5D);
+                agginv += taxable5E == DBNull.Value ? 0 : Convert.ToDecimal(taxable5E);
+                agginv += taxable5F == DBNull.Value ? 0 : Convert.ToDecimal(taxable5F);
 
                 // H6 and H22 both receive the same total of taxable value plus all taxes.
                 range.Cells[6, 8] = agginv + aggcgst + aggsgst + aggigst + aggcess;
@@ -200,9 +197,9 @@ namespace JalsaVan
 
                 // The 5D+5E+5F taxable value again, needed on its own for G7. 5D, 5E and 5F carry
                 // no tax amounts here.
-                Decimal secondrow = (ddtaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(ddtaxableValue))
-                    + (dztaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(dztaxableValue))
-                    + (dntaxableValue == DBNull.Value ? 0 : Convert.ToDecimal(dntaxableValue));
+                Decimal secondrow = (taxable5D == DBNull.Value ? 0 : Convert.ToDecimal(taxable5D))
+                    + (taxable5E == DBNull.Value ? 0 : Convert.ToDecimal(taxable5E))
+                    + (taxable5F == DBNull.Value ? 0 : Convert.ToDecimal(taxable5F));
 
                 range.Cells[7, 7] = secondrow;
                 // G11 = PT II (5) total minus G7. Example: total 1500, secondrow 100 gives 1400.
@@ -211,182 +208,182 @@ namespace JalsaVan
                 workSheet = (_Worksheet)workBook.Sheets["PT III (9)"];
                 range = workSheet.Range["A1", "I24"];
 
-                System.Data.DataTable dt9 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9C_9(mFromDate, mToDate);
+                System.Data.DataTable table9 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9C_9(mFromDate, mToDate);
 
-                // dt9 must have a gst_rate column, or the filter throws. Only the rates 5, 12, 18,
+                // table9 must have a gst_rate column, or the filter throws. Only the rates 5, 12, 18,
                 // 28 and 3 are summed, so rows at any other rate reach no cell on this sheet.
-                object dtaxableValue5 = dt9.Compute("SUM(taxable_amt)", "gst_rate=5");
-                object dtaxableValue12 = dt9.Compute("SUM(taxable_amt)", "gst_rate=12");
-                object dtaxableValue18 = dt9.Compute("SUM(taxable_amt)", "gst_rate=18");
-                object dtaxableValue28 = dt9.Compute("SUM(taxable_amt)", "gst_rate=28");
-                object dtaxableValue03 = dt9.Compute("SUM(taxable_amt)", "gst_rate=3");
+                object taxableAt5 = table9.Compute("SUM(taxable_amt)", "gst_rate=5");
+                object taxableAt12 = table9.Compute("SUM(taxable_amt)", "gst_rate=12");
+                object taxableAt18 = table9.Compute("SUM(taxable_amt)", "gst_rate=18");
+                object taxableAt28 = table9.Compute("SUM(taxable_amt)", "gst_rate=28");
+                object taxableAt03 = table9.Compute("SUM(taxable_amt)", "gst_rate=3");
 
-                object dsgst5 = dt9.Compute("SUM(sgst)", "gst_rate=5");
-                object dsgst12 = dt9.Compute("SUM(sgst)", "gst_rate=12");
-                object dsgst18 = dt9.Compute("SUM(sgst)", "gst_rate=18");
-                object dsgst28 = dt9.Compute("SUM(sgst)", "gst_rate=28");
-                object dsgst03 = dt9.Compute("SUM(sgst)", "gst_rate=3");
+                object sgstAt5 = table9.Compute("SUM(sgst)", "gst_rate=5");
+                object sgstAt12 = table9.Compute("SUM(sgst)", "gst_rate=12");
+                object sgstAt18 = table9.Compute("SUM(sgst)", "gst_rate=18");
+                object sgstAt28 = table9.Compute("SUM(sgst)", "gst_rate=28");
+                object sgstAt03 = table9.Compute("SUM(sgst)", "gst_rate=3");
 
-                // Unlike 4I and 4J, dt9's CGST is summed from its own cgst column.
-                object dcgst5 = dt9.Compute("SUM(cgst)", "gst_rate=5");
-                object dcgst12 = dt9.Compute("SUM(cgst)", "gst_rate=12");
-                object dcgst18 = dt9.Compute("SUM(cgst)", "gst_rate=18");
-                object dcgst28 = dt9.Compute("SUM(cgst)", "gst_rate=28");
-                object dcgst03 = dt9.Compute("SUM(cgst)", "gst_rate=3");
+                // Unlike 4I and 4J, table9's CGST is summed from its own cgst column.
+                object cgstAt5 = table9.Compute("SUM(cgst)", "gst_rate=5");
+                object cgstAt12 = table9.Compute("SUM(cgst)", "gst_rate=12");
+                object cgstAt18 = table9.Compute("SUM(cgst)", "gst_rate=18");
+                object cgstAt28 = table9.Compute("SUM(cgst)", "gst_rate=28");
+                object cgstAt03 = table9.Compute("SUM(cgst)", "gst_rate=3");
 
-                object digst5 = dt9.Compute("SUM(igst)", "gst_rate=5");
-                object digst12 = dt9.Compute("SUM(igst)", "gst_rate=12");
-                object digst18 = dt9.Compute("SUM(igst)", "gst_rate=18");
-                object digst28 = dt9.Compute("SUM(igst)", "gst_rate=28");
-                object digst03 = dt9.Compute("SUM(igst)", "gst_rate=3");
+                object igstAt5 = table9.Compute("SUM(igst)", "gst_rate=5");
+                object igstAt12 = table9.Compute("SUM(igst)", "gst_rate=12");
+                object igstAt18 = table9.Compute("SUM(igst)", "gst_rate=18");
+                object igstAt28 = table9.Compute("SUM(igst)", "gst_rate=28");
+                object igstAt03 = table9.Compute("SUM(igst)", "gst_rate=3");
 
-                object dcess5 = dt9.Compute("SUM(cess)", "gst_rate=5");
-                object dcess12 = dt9.Compute("SUM(cess)", "gst_rate=12");
-                object dcess18 = dt9.Compute("SUM(cess)", "gst_rate=18");
-                object dcess28 = dt9.Compute("SUM(cess)", "gst_rate=28");
-                object dcess03 = dt9.Compute("SUM(cess)", "gst_rate=3");
+                object cessAt5 = table9.Compute("SUM(cess)", "gst_rate=5");
+                object cessAt12 = table9.Compute("SUM(cess)", "gst_rate=12");
+                object cessAt18 = table9.Compute("SUM(cess)", "gst_rate=18");
+                object cessAt28 = table9.Compute("SUM(cess)", "gst_rate=28");
+                object cessAt03 = table9.Compute("SUM(cess)", "gst_rate=3");
 
-                // dt3 (4I) and dt4 (4J) need a gst_rate column too, because they are now split by
+                // table4I and table4J need a gst_rate column too, because they are now split by
                 // rate.
-                object cdtaxableValue5 = dt3.Compute("SUM(taxable_amt)", "gst_rate=5");
-                object cdigst5 = dt3.Compute("SUM(igst)", "gst_rate=5");
-                object cdsgst5 = dt3.Compute("SUM(sgst)", "gst_rate=5");
-                object cdcgst5 = cdsgst5;
-                object cdcess5 = dt3.Compute("SUM(cess)", "gst_rate=5");
+                object creditNoteTaxableAt5 = table4I.Compute("SUM(taxable_amt)", "gst_rate=5");
+                object creditNoteIgstAt5 = table4I.Compute("SUM(igst)", "gst_rate=5");
+                object creditNoteSgstAt5 = table4I.Compute("SUM(sgst)", "gst_rate=5");
+                object creditNoteCgstAt5 = creditNoteSgstAt5;
+                object creditNoteCessAt5 = table4I.Compute("SUM(cess)", "gst_rate=5");
 
-                object cdtaxableValue12 = dt3.Compute("SUM(taxable_amt)", "gst_rate=12");
-                object cdigst12 = dt3.Compute("SUM(igst)", "gst_rate=12");
-                object cdsgst12 = dt3.Compute("SUM(sgst)", "gst_rate=12");
-                object cdcgst12 = cdsgst12;
-                object cdcess12 = dt3.Compute("SUM(cess)", "gst_rate=12");
+                object creditNoteTaxableAt12 = table4I.Compute("SUM(taxable_amt)", "gst_rate=12");
+                object creditNoteIgstAt12 = table4I.Compute("SUM(igst)", "gst_rate=12");
+                object creditNoteSgstAt12 = table4I.Compute("SUM(sgst)", "gst_rate=12");
+                object creditNoteCgstAt12 = creditNoteSgstAt12;
+                object creditNoteCessAt12 = table4I.Compute("SUM(cess)", "gst_rate=12");
 
-                object cdtaxableValue18 = dt3.Compute("SUM(taxable_amt)", "gst_rate=18");
-                object cdigst18 = dt3.Compute("SUM(igst)", "gst_rate=18");
-                object cdsgst18 = dt3.Compute("SUM(sgst)", "gst_rate=18");
-                object cdcgst18 = cdsgst18;
-                object cdcess18 = dt3.Compute("SUM(cess)", "gst_rate=18");
+                object creditNoteTaxableAt18 = table4I.Compute("SUM(taxable_amt)", "gst_rate=18");
+                object creditNoteIgstAt18 = table4I.Compute("SUM(igst)", "gst_rate=18");
+                object creditNoteSgstAt18 = table4I.Compute("SUM(sgst)", "gst_rate=18");
+                object creditNoteCgstAt18 = creditNoteSgstAt18;
+                object creditNoteCessAt18 = table4I.Compute("SUM(cess)", "gst_rate=18");
 
-                object cdtaxableValue28 = dt3.Compute("SUM(taxable_amt)", "gst_rate=28");
-                object cdigst28 = dt3.Compute("SUM(igst)", "gst_rate=28");
-                object cdsgst28 = dt3.Compute("SUM(sgst)", "gst_rate=28");
-                object cdcgst28 = cdsgst28;
-                object cdcess28 = dt3.Compute("SUM(cess)", "gst_rate=28");
+                object creditNoteTaxableAt28 = table4I.Compute("SUM(taxable_amt)", "gst_rate=28");
+                object creditNoteIgstAt28 = table4I.Compute("SUM(igst)", "gst_rate=28");
+                object creditNoteSgstAt28 = table4I.Compute("SUM(sgst)", "gst_rate=28");
+                object creditNoteCgstAt28 = creditNoteSgstAt28;
+                object creditNoteCessAt28 = table4I.Compute("SUM(cess)", "gst_rate=28");
 
-                object cdtaxableValue03 = dt3.Compute("SUM(taxable_amt)", "gst_rate=3");
-                object cdigst03 = dt3.Compute("SUM(igst)", "gst_rate=3");
-                object cdsgst03 = dt3.Compute("SUM(sgst)", "gst_rate=3");
-                object cdcgst03 = cdsgst03;
-                object cdcess03 = dt3.Compute("SUM(cess)", "gst_rate=3");
+                object creditNoteTaxableAt03 = table4I.Compute("SUM(taxable_amt)", "gst_rate=3");
+                object creditNoteIgstAt03 = table4I.Compute("SUM(igst)", "gst_rate=3");
+                object creditNoteSgstAt03 = table4I.Compute("SUM(sgst)", "gst_rate=3");
+                object creditNoteCgstAt03 = creditNoteSgstAt03;
+                object creditNoteCessAt03 = table4I.Compute("SUM(cess)", "gst_rate=3");
 
-                object cntaxableValue5 = dt4.Compute("SUM(taxable_amt)", "gst_rate=5");
-                object cnigst5 = dt4.Compute("SUM(igst)", "gst_rate=5");
-                object cnsgst5 = dt4.Compute("SUM(sgst)", "gst_rate=5");
-                object cncgst5 = cnsgst5;
-                object cncess5 = dt4.Compute("SUM(cess)", "gst_rate=5");
+                object debitNoteTaxableAt5 = table4J.Compute("SUM(taxable_amt)", "gst_rate=5");
+                object debitNoteIgstAt5 = table4J.Compute("SUM(igst)", "gst_rate=5");
+                object debitNoteSgstAt5 = table4J.Compute("SUM(sgst)", "gst_rate=5");
+                object debitNoteCgstAt5 = debitNoteSgstAt5;
+                object debitNoteCessAt5 = table4J.Compute("SUM(cess)", "gst_rate=5");
 
-                object cntaxableValue12 = dt4.Compute("SUM(taxable_amt)", "gst_rate=12");
-                object cnigst12 = dt4.Compute("SUM(igst)", "gst_rate=12");
-                object cnsgst12 = dt4.Compute("SUM(sgst)", "gst_rate=12");
-                object cncgst12 = cnsgst12;
-                object cncess12 = dt4.Compute("SUM(cess)", "gst_rate=12");
+                object debitNoteTaxableAt12 = table4J.Compute("SUM(taxable_amt)", "gst_rate=12");
+                object debitNoteIgstAt12 = table4J.Compute("SUM(igst)", "gst_rate=12");
+                object debitNoteSgstAt12 = table4J.Compute("SUM(sgst)", "gst_rate=12");
+                object debitNoteCgstAt12 = debitNoteSgstAt12;
+                object debitNoteCessAt12 = table4J.Compute("SUM(cess)", "gst_rate=12");
 
-                object cntaxableValue18 = dt4.Compute("SUM(taxable_amt)", "gst_rate=18");
-                object cnigst18 = dt4.Compute("SUM(igst)", "gst_rate=18");
-                object cnsgst18 = dt4.Compute("SUM(sgst)", "gst_rate=18");
-                object cncgst18 = cnsgst18;
-                object cncess18 = dt4.Compute("SUM(cess)", "gst_rate=18");
+                object debitNoteTaxableAt18 = table4J.Compute("SUM(taxable_amt)", "gst_rate=18");
+                object debitNoteIgstAt18 = table4J.Compute("SUM(igst)", "gst_rate=18");
+                object debitNoteSgstAt18 = table4J.Compute("SUM(sgst)", "gst_rate=18");
+                object debitNoteCgstAt18 = debitNoteSgstAt18;
+                object debitNoteCessAt18 = table4J.Compute("SUM(cess)", "gst_rate=18");
 
-                object cntaxableValue28 = dt4.Compute("SUM(taxable_amt)", "gst_rate=28");
-                object cnigst28 = dt4.Compute("SUM(igst)", "gst_rate=28");
-                object cnsgst28 = dt4.Compute("SUM(sgst)", "gst_rate=28");
-                object cncgst28 = cnsgst28;
-                object cncess28 = dt4.Compute("SUM(cess)", "gst_rate=28");
+                object debitNoteTaxableAt28 = table4J.Compute("SUM(taxable_amt)", "gst_rate=28");
+                object debitNoteIgstAt28 = table4J.Compute("SUM(igst)", "gst_rate=28");
+                object debitNoteSgstAt28 = table4J.Compute("SUM(sgst)", "gst_rate=28");
+                object debitNoteCgstAt28 = debitNoteSgstAt28;
+                object debitNoteCessAt28 = table4J.Compute("SUM(cess)", "gst_rate=28");
 
-                object cntaxableValue03 = dt4.Compute("SUM(taxable_amt)", "gst_rate=3");
-                object cnigst03 = dt4.Compute("SUM(igst)", "gst_rate=3");
-                object cnsgst03 = dt4.Compute("SUM(sgst)", "gst_rate=3");
-                object cncgst03 = cnsgst03;
-                object cncess03 = dt4.Compute("SUM(cess)", "gst_rate=3");
+                object debitNoteTaxableAt03 = table4J.Compute("SUM(taxable_amt)", "gst_rate=3");
+                object debitNoteIgstAt03 = table4J.Compute("SUM(igst)", "gst_rate=3");
+                object debitNoteSgstAt03 = table4J.Compute("SUM(sgst)", "gst_rate=3");
+                object debitNoteCgstAt03 = debitNoteSgstAt03;
+                object debitNoteCessAt03 = table4J.Compute("SUM(cess)", "gst_rate=3");
 
-                range.Cells[7, 3] = (dtaxableValue5 == DBNull.Value ? 0 : Convert.ToDecimal(dtaxableValue5))
-                    - (cdtaxableValue5 == DBNull.Value ? 0 : Convert.ToDecimal(cdtaxableValue5))
-                    + (cntaxableValue5 == DBNull.Value ? 0 : Convert.ToDecimal(cntaxableValue5));
-                range.Cells[7, 5] = (dcgst5 == DBNull.Value ? 0 : Convert.ToDecimal(dcgst5))
-                    - (cdcgst5 == DBNull.Value ? 0 : Convert.ToDecimal(cdcgst5))
-                    + (cncgst5 == DBNull.Value ? 0 : Convert.ToDecimal(cncgst5));
-                range.Cells[7, 6] = (dsgst5 == DBNull.Value ? 0 : Convert.ToDecimal(dsgst5))
-                    - (cdsgst5 == DBNull.Value ? 0 : Convert.ToDecimal(cdsgst5))
-                    + (cnsgst5 == DBNull.Value ? 0 : Convert.ToDecimal(cnsgst5));
-                range.Cells[7, 7] = (digst5 == DBNull.Value ? 0 : Convert.ToDecimal(digst5))
-                    - (cdigst5 == DBNull.Value ? 0 : Convert.ToDecimal(cdigst5))
-                    + (cnigst5 == DBNull.Value ? 0 : Convert.ToDecimal(cnigst5));
-                range.Cells[7, 9] = (dcess5 == DBNull.Value ? 0 : Convert.ToDecimal(dcess5))
-                    - (cdcess5 == DBNull.Value ? 0 : Convert.ToDecimal(cdcess5))
-                    + (cncess5 == DBNull.Value ? 0 : Convert.ToDecimal(cncess5));
+                range.Cells[7, 3] = (taxableAt5 == DBNull.Value ? 0 : Convert.ToDecimal(taxableAt5))
+                    - (creditNoteTaxableAt5 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteTaxableAt5))
+                    + (debitNoteTaxableAt5 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteTaxableAt5));
+                range.Cells[7, 5] = (cgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(cgstAt5))
+                    - (creditNoteCgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCgstAt5))
+                    + (debitNoteCgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCgstAt5));
+                range.Cells[7, 6] = (sgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(sgstAt5))
+                    - (creditNoteSgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteSgstAt5))
+                    + (debitNoteSgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteSgstAt5));
+                range.Cells[7, 7] = (igstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(igstAt5))
+                    - (creditNoteIgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteIgstAt5))
+                    + (debitNoteIgstAt5 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteIgstAt5));
+                range.Cells[7, 9] = (cessAt5 == DBNull.Value ? 0 : Convert.ToDecimal(cessAt5))
+                    - (creditNoteCessAt5 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCessAt5))
+                    + (debitNoteCessAt5 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCessAt5));
 
-                range.Cells[9, 3] = (dtaxableValue12 == DBNull.Value ? 0 : Convert.ToDecimal(dtaxableValue12))
-                    - (cdtaxableValue12 == DBNull.Value ? 0 : Convert.ToDecimal(cdtaxableValue12))
-                    + (cntaxableValue12 == DBNull.Value ? 0 : Convert.ToDecimal(cntaxableValue12));
-                range.Cells[9, 5] = (dcgst12 == DBNull.Value ? 0 : Convert.ToDecimal(dcgst12))
-                    - (cdcgst12 == DBNull.Value ? 0 : Convert.ToDecimal(cdcgst12))
-                    + (cncgst12 == DBNull.Value ? 0 : Convert.ToDecimal(cncgst12));
-                range.Cells[9, 6] = (dsgst12 == DBNull.Value ? 0 : Convert.ToDecimal(dsgst12))
-                    - (cdsgst12 == DBNull.Value ? 0 : Convert.ToDecimal(cdsgst12))
-                    + (cnsgst12 == DBNull.Value ? 0 : Convert.ToDecimal(cnsgst12));
-                range.Cells[9, 7] = (digst12 == DBNull.Value ? 0 : Convert.ToDecimal(digst12))
-                    - (cdigst12 == DBNull.Value ? 0 : Convert.ToDecimal(cdigst12))
-                    + (cnigst12 == DBNull.Value ? 0 : Convert.ToDecimal(cnigst12));
-                range.Cells[9, 9] = (dcess12 == DBNull.Value ? 0 : Convert.ToDecimal(dcess12))
-                    - (cdcess12 == DBNull.Value ? 0 : Convert.ToDecimal(cdcess12))
-                    + (cncess12 == DBNull.Value ? 0 : Convert.ToDecimal(cncess12));
+                range.Cells[9, 3] = (taxableAt12 == DBNull.Value ? 0 : Convert.ToDecimal(taxableAt12))
+                    - (creditNoteTaxableAt12 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteTaxableAt12))
+                    + (debitNoteTaxableAt12 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteTaxableAt12));
+                range.Cells[9, 5] = (cgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(cgstAt12))
+                    - (creditNoteCgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCgstAt12))
+                    + (debitNoteCgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCgstAt12));
+                range.Cells[9, 6] = (sgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(sgstAt12))
+                    - (creditNoteSgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteSgstAt12))
+                    + (debitNoteSgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteSgstAt12));
+                range.Cells[9, 7] = (igstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(igstAt12))
+                    - (creditNoteIgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteIgstAt12))
+                    + (debitNoteIgstAt12 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteIgstAt12));
+                range.Cells[9, 9] = (cessAt12 == DBNull.Value ? 0 : Convert.ToDecimal(cessAt12))
+                    - (creditNoteCessAt12 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCessAt12))
+                    + (debitNoteCessAt12 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCessAt12));
 
-                range.Cells[11, 3] = (dtaxableValue18 == DBNull.Value ? 0 : Convert.ToDecimal(dtaxableValue18))
-                    - (cdtaxableValue18 == DBNull.Value ? 0 : Convert.ToDecimal(cdtaxableValue18))
-                    + (cntaxableValue18 == DBNull.Value ? 0 : Convert.ToDecimal(cntaxableValue18));
-                range.Cells[11, 5] = (dcgst18 == DBNull.Value ? 0 : Convert.ToDecimal(dcgst18))
-                    - (cdcgst18 == DBNull.Value ? 0 : Convert.ToDecimal(cdcgst18))
-                    + (cncgst18 == DBNull.Value ? 0 : Convert.ToDecimal(cncgst18));
-                range.Cells[11, 6] = (dsgst18 == DBNull.Value ? 0 : Convert.ToDecimal(dsgst18))
-                    - (cdsgst18 == DBNull.Value ? 0 : Convert.ToDecimal(cdsgst18))
-                    + (cnsgst18 == DBNull.Value ? 0 : Convert.ToDecimal(cnsgst18));
-                range.Cells[11, 7] = (digst18 == DBNull.Value ? 0 : Convert.ToDecimal(digst18))
-                    - (cdigst18 == DBNull.Value ? 0 : Convert.ToDecimal(cdigst18))
-                    + (cnigst18 == DBNull.Value ? 0 : Convert.ToDecimal(cnigst18));
-                range.Cells[11, 9] = (dcess18 == DBNull.Value ? 0 : Convert.ToDecimal(dcess18))
-                    - (cdcess18 == DBNull.Value ? 0 : Convert.ToDecimal(cdcess18))
-                    + (cncess18 == DBNull.Value ? 0 : Convert.ToDecimal(cncess18));
+                range.Cells[11, 3] = (taxableAt18 == DBNull.Value ? 0 : Convert.ToDecimal(taxableAt18))
+                    - (creditNoteTaxableAt18 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteTaxableAt18))
+                    + (debitNoteTaxableAt18 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteTaxableAt18));
+                range.Cells[11, 5] = (cgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(cgstAt18))
+                    - (creditNoteCgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCgstAt18))
+                    + (debitNoteCgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCgstAt18));
+                range.Cells[11, 6] = (sgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(sgstAt18))
+                    - (creditNoteSgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteSgstAt18))
+                    + (debitNoteSgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteSgstAt18));
+                range.Cells[11, 7] = (igstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(igstAt18))
+                    - (creditNoteIgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteIgstAt18))
+                    + (debitNoteIgstAt18 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteIgstAt18));
+                range.Cells[11, 9] = (cessAt18 == DBNull.Value ? 0 : Convert.ToDecimal(cessAt18))
+                    - (creditNoteCessAt18 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCessAt18))
+                    + (debitNoteCessAt18 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCessAt18));
 
-                range.Cells[13, 3] = (dtaxableValue28 == DBNull.Value ? 0 : Convert.ToDecimal(dtaxableValue28))
-                    - (cdtaxableValue28 == DBNull.Value ? 0 : Convert.ToDecimal(cdtaxableValue28))
-                    + (cntaxableValue28 == DBNull.Value ? 0 : Convert.ToDecimal(cntaxableValue28));
-                range.Cells[13, 5] = (dcgst28 == DBNull.Value ? 0 : Convert.ToDecimal(dcgst28))
-                    - (cdcgst28 == DBNull.Value ? 0 : Convert.ToDecimal(cdcgst28))
-                    + (cncgst28 == DBNull.Value ? 0 : Convert.ToDecimal(cncgst28));
-                range.Cells[13, 6] = (dsgst28 == DBNull.Value ? 0 : Convert.ToDecimal(dsgst28))
-                    - (cdsgst28 == DBNull.Value ? 0 : Convert.ToDecimal(cdsgst28))
-                    + (cnsgst28 == DBNull.Value ? 0 : Convert.ToDecimal(cnsgst28));
-                range.Cells[13, 7] = (digst28 == DBNull.Value ? 0 : Convert.ToDecimal(digst28))
-                    - (cdigst28 == DBNull.Value ? 0 : Convert.ToDecimal(cdigst28))
-                    + (cnigst28 == DBNull.Value ? 0 : Convert.ToDecimal(cnigst28));
-                range.Cells[13, 9] = (dcess28 == DBNull.Value ? 0 : Convert.ToDecimal(dcess28))
-                    - (cdcess28 == DBNull.Value ? 0 : Convert.ToDecimal(cdcess28))
-                    + (cncess28 == DBNull.Value ? 0 : Convert.ToDecimal(cncess28));
+                range.Cells[13, 3] = (taxableAt28 == DBNull.Value ? 0 : Convert.ToDecimal(taxableAt28))
+                    - (creditNoteTaxableAt28 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteTaxableAt28))
+                    + (debitNoteTaxableAt28 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteTaxableAt28));
+                range.Cells[13, 5] = (cgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(cgstAt28))
+                    - (creditNoteCgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCgstAt28))
+                    + (debitNoteCgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCgstAt28));
+                range.Cells[13, 6] = (sgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(sgstAt28))
+                    - (creditNoteSgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteSgstAt28))
+                    + (debitNoteSgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteSgstAt28));
+                range.Cells[13, 7] = (igstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(igstAt28))
+                    - (creditNoteIgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteIgstAt28))
+                    + (debitNoteIgstAt28 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteIgstAt28));
+                range.Cells[13, 9] = (cessAt28 == DBNull.Value ? 0 : Convert.ToDecimal(cessAt28))
+                    - (creditNoteCessAt28 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCessAt28))
+                    + (debitNoteCessAt28 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCessAt28));
 
-                range.Cells[15, 3] = (dtaxableValue03 == DBNull.Value ? 0 : Convert.ToDecimal(dtaxableValue03))
-                    - (cdtaxableValue03 == DBNull.Value ? 0 : Convert.ToDecimal(cdtaxableValue03))
-                    + (cntaxableValue03 == DBNull.Value ? 0 : Convert.ToDecimal(cntaxableValue03));
-                range.Cells[15, 5] = (dcgst03 == DBNull.Value ? 0 : Convert.ToDecimal(dcgst03))
-                    - (cdcgst03 == DBNull.Value ? 0 : Convert.ToDecimal(cdcgst03))
-                    + (cncgst03 == DBNull.Value ? 0 : Convert.ToDecimal(cncgst03));
-                range.Cells[15, 6] = (dsgst03 == DBNull.Value ? 0 : Convert.ToDecimal(dsgst03))
-                    - (cdsgst03 == DBNull.Value ? 0 : Convert.ToDecimal(cdsgst03))
-                    + (cnsgst03 == DBNull.Value ? 0 : Convert.ToDecimal(cnsgst03));
-                range.Cells[15, 7] = (digst03 == DBNull.Value ? 0 : Convert.ToDecimal(digst03))
-                    - (cdigst03 == DBNull.Value ? 0 : Convert.ToDecimal(cdigst03))
-                    + (cnigst03 == DBNull.Value ? 0 : Convert.ToDecimal(cnigst03));
-                range.Cells[15, 9] = (dcess03 == DBNull.Value ? 0 : Convert.ToDecimal(dcess03))
-                    - (cdcess03 == DBNull.Value ? 0 : Convert.ToDecimal(cdcess03))
-                    + (cncess03 == DBNull.Value ? 0 : Convert.ToDecimal(cncess03));
+                range.Cells[15, 3] = (taxableAt03 == DBNull.Value ? 0 : Convert.ToDecimal(taxableAt03))
+                    - (creditNoteTaxableAt03 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteTaxableAt03))
+                    + (debitNoteTaxableAt03 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteTaxableAt03));
+                range.Cells[15, 5] = (cgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(cgstAt03))
+                    - (creditNoteCgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCgstAt03))
+                    + (debitNoteCgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCgstAt03));
+                range.Cells[15, 6] = (sgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(sgstAt03))
+                    - (creditNoteSgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteSgstAt03))
+                    + (debitNoteSgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteSgstAt03));
+                range.Cells[15, 7] = (igstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(igstAt03))
+                    - (creditNoteIgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteIgstAt03))
+                    + (debitNoteIgstAt03 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteIgstAt03));
+                range.Cells[15, 9] = (cessAt03 == DBNull.Value ? 0 : Convert.ToDecimal(cessAt03))
+                    - (creditNoteCessAt03 == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCessAt03))
+                    + (debitNoteCessAt03 == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCessAt03));
 
 
                 // Row 23 holds the PT II (5) tax totals, not the sum of rows 7–15. Those totals
@@ -399,26 +396,26 @@ namespace JalsaVan
                 workSheet = (_Worksheet)workBook.Sheets["PT IV (12)"];
                 range = workSheet.Range["A1", "H11"];
 
-                System.Data.DataTable dt12 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9C_12(mFromDate, mToDate);
+                System.Data.DataTable table12 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9C_12(mFromDate, mToDate);
 
-                // dt12 tax − supplier debit notes + supplier credit notes gives the figure written
+                // table12 tax − supplier debit notes + supplier credit notes gives the figure written
                 // twice below.
-                object pigst = dt12.Compute("SUM(igst)", "");
-                object psgst = dt12.Compute("SUM(sgst)", "");
+                object pigst = table12.Compute("SUM(igst)", "");
+                object psgst = table12.Compute("SUM(sgst)", "");
                 object pcgst = psgst;
-                object pcess = dt12.Compute("SUM(cess)", "");
+                object pcess = table12.Compute("SUM(cess)", "");
 
                 // In note tables, tax1_amt counts as IGST when tax_code is 'C' and as SGST for any
                 // other code, and CGST copies SGST. Rows with gst_rate 0 add no tax.
-                object dnigst = dtStockistCrDr.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
-                object dnsgst = dtStockistCrDr.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
+                object dnigst = supplierDebitNotes.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
+                object dnsgst = supplierDebitNotes.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
                 object dncgst = dnsgst;
-                object dncess = dtStockistCrDr.Compute("SUM(cess)", "gst_rate<>0");
+                object dncess = supplierDebitNotes.Compute("SUM(cess)", "gst_rate<>0");
 
-                object crigst = dtStockistCrNote.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
-                object crsgst = dtStockistCrNote.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
+                object crigst = supplierCreditNotes.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
+                object crsgst = supplierCreditNotes.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
                 object crcgst = crsgst;
-                object crcess = dtStockistCrNote.Compute("SUM(cess)", "gst_rate<>0");
+                object crcess = supplierCreditNotes.Compute("SUM(cess)", "gst_rate<>0");
 
                 Decimal cgst = (pcgst == DBNull.Value ? 0 : Convert.ToDecimal(pcgst))
                     - (dncgst == DBNull.Value ? 0 : Convert.ToDecimal(dncgst))
@@ -440,88 +437,88 @@ namespace JalsaVan
                 workSheet = (_Worksheet)workBook.Sheets["PT IV (14)"];
                 range = workSheet.Range["A1", "H24"];
                 // Collects the combined tax of rows 6, 20 and 19 for H24.
-                Decimal tIGST = 0;
-                System.Data.DataTable dt3BT = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_6B_T(mFromDate, mToDate);
-                object t3BT = dt3BT.Compute("SUM(taxable_amt)", "");
-                object i3BT = dt3BT.Compute("SUM(igst)", "");
-                object s3BT = dt3BT.Compute("SUM(sgst)", "");
-                object c3BT = s3BT;
-                object ce3BT = dt3BT.Compute("SUM(cess)", "");
+                Decimal totalTax = 0;
+                System.Data.DataTable table6BT = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_6B_T(mFromDate, mToDate);
+                object taxable6BT = table6BT.Compute("SUM(taxable_amt)", "");
+                object igst6BT = table6BT.Compute("SUM(igst)", "");
+                object sgst6BT = table6BT.Compute("SUM(sgst)", "");
+                object cgst6BT = sgst6BT;
+                object cess6BT = table6BT.Compute("SUM(cess)", "");
 
                 // The taxable sums have no gst_rate filter, so zero-rated notes still move D6,
                 // while the tax sums below skip them.
-                object dit12 = dtStockistCrDr.Compute("SUM(taxable_amt)", "");
-                object digst12b = dtStockistCrDr.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
-                object dsgst12b = dtStockistCrDr.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
-                object dcgst12b = dsgst12b;
-                object dcess12b = dtStockistCrDr.Compute("SUM(cess)", "gst_rate<>0");
+                object debitNoteTaxable = supplierDebitNotes.Compute("SUM(taxable_amt)", "");
+                object debitNoteIgst = supplierDebitNotes.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
+                object debitNoteSgst = supplierDebitNotes.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
+                object debitNoteCgst = debitNoteSgst;
+                object debitNoteCess = supplierDebitNotes.Compute("SUM(cess)", "gst_rate<>0");
 
-                object ngt12 = dtStockistCrNote.Compute("SUM(taxable_amt)", "");
-                object ngigst12 = dtStockistCrNote.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
-                object ngsgst12 = dtStockistCrNote.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
-                object ngcgst12 = ngsgst12;
-                object ngcess12 = dtStockistCrNote.Compute("SUM(cess)", "gst_rate<>0");
+                object creditNoteTaxable = supplierCreditNotes.Compute("SUM(taxable_amt)", "");
+                object creditNoteIgst = supplierCreditNotes.Compute("SUM(tax1_amt)", "tax_code='C' AND gst_rate<>0");
+                object creditNoteSgst = supplierCreditNotes.Compute("SUM(tax1_amt)", "tax_code<>'C' AND gst_rate<>0");
+                object creditNoteCgst = creditNoteSgst;
+                object creditNoteCess = supplierCreditNotes.Compute("SUM(cess)", "gst_rate<>0");
 
                 // Row 6 = 6B_T − supplier debit notes + supplier credit notes. D gets taxable
                 // value, and F and H get the same combined tax.
-                range.Cells[6, 4] = (t3BT == DBNull.Value ? 0 : Convert.ToDecimal(t3BT))
-                    - (dit12 == DBNull.Value ? 0 : Convert.ToDecimal(dit12))
-                    + (ngt12 == DBNull.Value ? 0 : Convert.ToDecimal(ngt12));
-                Decimal tCGST = (c3BT == DBNull.Value ? 0 : Convert.ToDecimal(c3BT))
-                    - (dcgst12b == DBNull.Value ? 0 : Convert.ToDecimal(dcgst12b))
-                    + (ngcgst12 == DBNull.Value ? 0 : Convert.ToDecimal(ngcgst12));
-                Decimal tSGST = (s3BT == DBNull.Value ? 0 : Convert.ToDecimal(s3BT))
-                    - (dsgst12b == DBNull.Value ? 0 : Convert.ToDecimal(dsgst12b))
-                    + (ngsgst12 == DBNull.Value ? 0 : Convert.ToDecimal(ngsgst12));
-                Decimal tigstUTGST = (i3BT == DBNull.Value ? 0 : Convert.ToDecimal(i3BT))
-                    - (digst12b == DBNull.Value ? 0 : Convert.ToDecimal(digst12b))
-                    + (ngigst12 == DBNull.Value ? 0 : Convert.ToDecimal(ngigst12));
-                Decimal tCess = (ce3BT == DBNull.Value ? 0 : Convert.ToDecimal(ce3BT))
-                    - (dcess12b == DBNull.Value ? 0 : Convert.ToDecimal(dcess12b))
-                    + (ngcess12 == DBNull.Value ? 0 : Convert.ToDecimal(ngcess12));
+                range.Cells[6, 4] = (taxable6BT == DBNull.Value ? 0 : Convert.ToDecimal(taxable6BT))
+                    - (debitNoteTaxable == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteTaxable))
+                    + (creditNoteTaxable == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteTaxable));
+                Decimal tCGST = (cgst6BT == DBNull.Value ? 0 : Convert.ToDecimal(cgst6BT))
+                    - (debitNoteCgst == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCgst))
+                    + (creditNoteCgst == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCgst));
+                Decimal tSGST = (sgst6BT == DBNull.Value ? 0 : Convert.ToDecimal(sgst6BT))
+                    - (debitNoteSgst == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteSgst))
+                    + (creditNoteSgst == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteSgst));
+                Decimal tIGST = (igst6BT == DBNull.Value ? 0 : Convert.ToDecimal(igst6BT))
+                    - (debitNoteIgst == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteIgst))
+                    + (creditNoteIgst == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteIgst));
+                Decimal tCess = (cess6BT == DBNull.Value ? 0 : Convert.ToDecimal(cess6BT))
+                    - (debitNoteCess == DBNull.Value ? 0 : Convert.ToDecimal(debitNoteCess))
+                    + (creditNoteCess == DBNull.Value ? 0 : Convert.ToDecimal(creditNoteCess));
 
-                range.Cells[6, 6] = tCGST + tSGST + tigstUTGST + tCess;
-                range.Cells[6, 8] = tCGST + tSGST + tigstUTGST + tCess;
-                tIGST += tCGST + tSGST + tigstUTGST + tCess;
+                range.Cells[6, 6] = tCGST + tSGST + tIGST + tCess;
+                range.Cells[6, 8] = tCGST + tSGST + tIGST + tCess;
+                totalTax += tCGST + tSGST + tIGST + tCess;
 
-                System.Data.DataTable dt3CT = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_6B_C(mFromDate, mToDate);
-                object t3CT = dt3CT.Compute("SUM(taxable_amt)", "");
-                object i3CT = dt3CT.Compute("SUM(igst)", "");
-                object s3CT = dt3CT.Compute("SUM(sgst)", "");
-                object c3CT = s3CT;
-                object ce3CT = dt3CT.Compute("SUM(cess)", "");
+                System.Data.DataTable table6BC = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_6B_C(mFromDate, mToDate);
+                object taxable6BC = table6BC.Compute("SUM(taxable_amt)", "");
+                object igst6BC = table6BC.Compute("SUM(igst)", "");
+                object sgst6BC = table6BC.Compute("SUM(sgst)", "");
+                object cgst6BC = sgst6BC;
+                object cess6BC = table6BC.Compute("SUM(cess)", "");
 
                 // Row 20 comes from 6B_C alone, with no note adjustment.
-                range.Cells[20, 4] = (t3CT == DBNull.Value ? 0 : Convert.ToDecimal(t3CT));
-                Decimal CCGST = (c3CT == DBNull.Value ? 0 : Convert.ToDecimal(c3CT));
-                Decimal CSGST = (s3CT == DBNull.Value ? 0 : Convert.ToDecimal(s3CT));
-                Decimal CIGST = (i3CT == DBNull.Value ? 0 : Convert.ToDecimal(i3CT));
-                Decimal CCess = (ce3CT == DBNull.Value ? 0 : Convert.ToDecimal(ce3CT));
+                range.Cells[20, 4] = (taxable6BC == DBNull.Value ? 0 : Convert.ToDecimal(taxable6BC));
+                Decimal CCGST = (cgst6BC == DBNull.Value ? 0 : Convert.ToDecimal(cgst6BC));
+                Decimal CSGST = (sgst6BC == DBNull.Value ? 0 : Convert.ToDecimal(sgst6BC));
+                Decimal CIGST = (igst6BC == DBNull.Value ? 0 : Convert.ToDecimal(igst6BC));
+                Decimal CCess = (cess6BC == DBNull.Value ? 0 : Convert.ToDecimal(cess6BC));
 
                 range.Cells[20, 6] = CCGST + CSGST + CIGST + CCess;
                 range.Cells[20, 8] = CCGST + CSGST + CIGST + CCess;
-                tIGST += CCGST + CSGST + CIGST + CCess;
-                System.Data.DataTable dt3ET = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_6B_E(mFromDate, mToDate);
-                object t3ET = dt3ET.Compute("SUM(taxable_amt)", "");
-                object i3ET = dt3ET.Compute("SUM(igst)", "");
-                object s3ET = dt3ET.Compute("SUM(sgst)", "");
-                object c3ET = s3ET;
-                object ce3ET = dt3ET.Compute("SUM(cess)", "");
+                totalTax += CCGST + CSGST + CIGST + CCess;
+                System.Data.DataTable table6BE = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_6B_E(mFromDate, mToDate);
+                object taxable6BE = table6BE.Compute("SUM(taxable_amt)", "");
+                object igst6BE = table6BE.Compute("SUM(igst)", "");
+                object sgst6BE = table6BE.Compute("SUM(sgst)", "");
+                object cgst6BE = sgst6BE;
+                object cess6BE = table6BE.Compute("SUM(cess)", "");
 
                 // Row 19 comes from 6B_E alone. It is written after row 20, but the order has no
                 // effect because each row uses only its own query.
-                range.Cells[19, 4] = (t3ET == DBNull.Value ? 0 : Convert.ToDecimal(t3ET));
-                Decimal ECGST = (c3ET == DBNull.Value ? 0 : Convert.ToDecimal(c3ET));
-                Decimal ESGST = (s3ET == DBNull.Value ? 0 : Convert.ToDecimal(s3ET));
-                Decimal EIGST = (i3ET == DBNull.Value ? 0 : Convert.ToDecimal(i3ET));
-                Decimal ECess = (ce3ET == DBNull.Value ? 0 : Convert.ToDecimal(ce3ET));
+                range.Cells[19, 4] = (taxable6BE == DBNull.Value ? 0 : Convert.ToDecimal(taxable6BE));
+                Decimal ECGST = (cgst6BE == DBNull.Value ? 0 : Convert.ToDecimal(cgst6BE));
+                Decimal ESGST = (sgst6BE == DBNull.Value ? 0 : Convert.ToDecimal(sgst6BE));
+                Decimal EIGST = (igst6BE == DBNull.Value ? 0 : Convert.ToDecimal(igst6BE));
+                Decimal ECess = (cess6BE == DBNull.Value ? 0 : Convert.ToDecimal(cess6BE));
 
                 range.Cells[19, 6] = ECGST + ESGST + EIGST + ECess;
                 range.Cells[19, 8] = ECGST + ESGST + EIGST + ECess;
-                tIGST += ECGST + ESGST + EIGST + ECess;
+                totalTax += ECGST + ESGST + EIGST + ECess;
 
                 // Example: row 6 tax 900, row 20 tax 40 and row 19 tax 60 give H24 = 1000.
-                range.Cells[24, 8] = tIGST;
+                range.Cells[24, 8] = totalTax;
 
                 // Excel is made visible before the dialog closes, so the user is handed the filled
                 // workbook. The instance is not quit.
@@ -579,7 +576,7 @@ namespace JalsaVan
         /// the form was shown. Example: shown at 10:00, a close at 10:02 is cancelled and one at
         /// 10:04 goes through. Closes for other reasons are never blocked.
         /// </summary>
-        private void GSTR9ExcelExportUI_FormClosing(object sender, FormClosingEventArgs e)
+        private void GSTR9CExcelExportUI_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)
             {
@@ -679,7 +676,7 @@ namespace JalsaVan
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Shown += new System.EventHandler(this.GSTR9ExcelExportUI_Shown);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GSTR9ExcelExportUI_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GSTR9CExcelExportUI_FormClosing);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.tableLayoutPanel1.PerformLayout();
             this.ResumeLayout(false);
