@@ -65,7 +65,6 @@ namespace JalsaVan
             Microsoft.Office.Interop.Excel.Worksheet workSheet;
             try
             {
-                string fullpath = saveFilePath;
                 DateTime dateFrom = userInputParameters.Period.FromDate, dateTo = userInputParameters.Period.ToDate;
 
                 object misValue = System.Reflection.Missing.Value;
@@ -73,7 +72,7 @@ namespace JalsaVan
                 excelApp.Visible = false;
                 // Positional Open arguments: ReadOnly false so the file can be saved in place,
                 // IgnoreReadOnlyRecommended true, AddToMru false; the rest stay Missing.
-                workbook = excelApp.Workbooks.Open(fullpath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
+                workbook = excelApp.Workbooks.Open(saveFilePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
                 // Manual calculation keeps Excel from recalculating the workbook on every cell
                 // write; it is automatic again before Excel is shown.
                 excelApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
@@ -192,11 +191,8 @@ namespace JalsaVan
         {
             DataSetStockist.GSTR4_PurchaseDataTable dt = new DataSetStockist.GSTR4_PurchaseDataTable();
             new DataSetStockistTableAdapters.GSTR4_PurchaseTableAdapter().Fill_B2B_ExcelOfflineTool(dt, fromDate, toDate);
-
-            DataColumn dtcInvDate = new DataColumn("invoice_date", typeof(string));
-            dt.Columns.Add(dtcInvDate);
-            DataColumn dtcAction = new DataColumn("action", typeof(string));
-            dt.Columns.Add(dtcAction);
+            dt.Columns.Add("invoice_date", typeof(string));
+            dt.Columns.Add("action", typeof(string));
 
             foreach (DataRow dr in dt.Rows)
             {
@@ -230,25 +226,16 @@ namespace JalsaVan
         /// </summary>
         private DataTable Get_CDNR_5B_DataTable(DateTime fromDate, DateTime toDate)
         {
-            DataSetStockist.CrDrNoteDataTable dt = new DataSetStockist.CrDrNoteDataTable();
-            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_DebitNote_Supp(dt, fromDate, toDate);
-            DataColumn dtcSupplyType = new DataColumn("supply_type", typeof(string));
-            DataColumn dtcReverse = new DataColumn("reverse_charge", typeof(string));
-            DataColumn dtcInvDate = new DataColumn("inv_dt", typeof(string));
-            DataColumn dtcNoteDate = new DataColumn("note_dt", typeof(string));
-            DataColumn dtcIGST = new DataColumn("igst", typeof(decimal));
-            DataColumn dtcCGST = new DataColumn("cgst", typeof(decimal));
-            DataColumn dtcSGST = new DataColumn("sgst", typeof(decimal));
-            DataColumn dtcAction = new DataColumn("action", typeof(string));
+            DataSetStockist.CrDrNoteDataTable supplierDebitNotes = new DataSetStockist.CrDrNoteDataTable();
+            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_DebitNote_Supp(supplierDebitNotes, fromDate, toDate);
+            supplierDebitNotes.Columns.Add("inv_dt", typeof(string));
+            supplierDebitNotes.Columns.Add("note_dt", typeof(string));
+            supplierDebitNotes.Columns.Add("igst", typeof(decimal));
+            supplierDebitNotes.Columns.Add("cgst", typeof(decimal));
+            supplierDebitNotes.Columns.Add("sgst", typeof(decimal));
+            supplierDebitNotes.Columns.Add("action", typeof(string));
 
-            dt.Columns.Add(dtcInvDate);
-            dt.Columns.Add(dtcNoteDate);
-            dt.Columns.Add(dtcIGST);
-            dt.Columns.Add(dtcCGST);
-            dt.Columns.Add(dtcSGST);
-            dt.Columns.Add(dtcAction);
-
-            foreach (DataRow dr in dt.Rows)
+            foreach (DataRow dr in supplierDebitNotes.Rows)
             {
                 dr["reverse_charge"] = "No";
                 dr["note_type"] = "Debit Note";
@@ -283,26 +270,17 @@ namespace JalsaVan
                     dr["reason"] = "Others";
             }
 
-            dt.AcceptChanges();
+            supplierDebitNotes.AcceptChanges();
 
-            var dt1 = new DataSetStockist.CrDrNoteDataTable();
-            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_CreditNote_Supp(dt1, fromDate, toDate);
-            DataColumn dtcSuppTyp = new DataColumn("supply_type", typeof(string));
-            DataColumn dtcReversed = new DataColumn("reverse_charge", typeof(string));
-            DataColumn dtcInDate = new DataColumn("inv_dt", typeof(string));
-            DataColumn dtcNotDate = new DataColumn("note_dt", typeof(string));
-            DataColumn dtcIntGST = new DataColumn("igst", typeof(decimal));
-            DataColumn dtcCenGST = new DataColumn("cgst", typeof(decimal));
-            DataColumn dtcSttGST = new DataColumn("sgst", typeof(decimal));
-            DataColumn dtcActn = new DataColumn("action", typeof(string));
-
-            dt1.Columns.Add(dtcInDate);
-            dt1.Columns.Add(dtcNotDate);
-            dt1.Columns.Add(dtcIntGST);
-            dt1.Columns.Add(dtcCenGST);
-            dt1.Columns.Add(dtcSttGST);
-            dt1.Columns.Add(dtcActn);
-            foreach (DataRow dr in dt1.Rows)
+            var supplierCreditNotes = new DataSetStockist.CrDrNoteDataTable();
+            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_CreditNote_Supp(supplierCreditNotes, fromDate, toDate);
+            supplierCreditNotes.Columns.Add("inv_dt", typeof(string));
+            supplierCreditNotes.Columns.Add("note_dt", typeof(string));
+            supplierCreditNotes.Columns.Add("igst", typeof(decimal));
+            supplierCreditNotes.Columns.Add("cgst", typeof(decimal));
+            supplierCreditNotes.Columns.Add("sgst", typeof(decimal));
+            supplierCreditNotes.Columns.Add("action", typeof(string));
+            foreach (DataRow dr in supplierCreditNotes.Rows)
             {
                 dr["reverse_charge"] = "No";
                 dr["note_type"] = "Credit Note";
@@ -334,27 +312,19 @@ namespace JalsaVan
                     dr["reason"] = "Others";
             }
 
-            dt1.AcceptChanges();
+            supplierCreditNotes.AcceptChanges();
 
 
-            var dt2 = new DataSetStockist.CrDrNoteDataTable();
-            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_DebitNote_Cust(dt2, fromDate, toDate);
-            DataColumn dtcSuTy = new DataColumn("supply_type", typeof(string));
-            DataColumn dtcRev = new DataColumn("reverse_charge", typeof(string));
-            DataColumn dtcIDate = new DataColumn("inv_dt", typeof(string));
-            DataColumn dtcNDate = new DataColumn("note_dt", typeof(string));
-            DataColumn dtcIGS = new DataColumn("igst", typeof(decimal));
-            DataColumn dtcCGS = new DataColumn("cgst", typeof(decimal));
-            DataColumn dtcSGS = new DataColumn("sgst", typeof(decimal));
-
-            dt2.Columns.Add(dtcIDate);
-            dt2.Columns.Add(dtcNDate);
-            dt2.Columns.Add(dtcIGS);
-            dt2.Columns.Add(dtcCGS);
-            dt2.Columns.Add(dtcSGS);
+            var customerDebitNotes = new DataSetStockist.CrDrNoteDataTable();
+            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_DebitNote_Cust(customerDebitNotes, fromDate, toDate);
+            customerDebitNotes.Columns.Add("inv_dt", typeof(string));
+            customerDebitNotes.Columns.Add("note_dt", typeof(string));
+            customerDebitNotes.Columns.Add("igst", typeof(decimal));
+            customerDebitNotes.Columns.Add("cgst", typeof(decimal));
+            customerDebitNotes.Columns.Add("sgst", typeof(decimal));
 
 
-            foreach (DataRow dr in dt2.Rows)
+            foreach (DataRow dr in customerDebitNotes.Rows)
             {
                 dr["reverse_charge"] = "No";
                 dr["note_type"] = "Debit Note";
@@ -381,40 +351,32 @@ namespace JalsaVan
                     dr["reason"] = "Others";
             }
 
-            dt2.AcceptChanges();
+            customerDebitNotes.AcceptChanges();
 
-            if (dt2 != null)
+            if (customerDebitNotes != null)
             {
                 // Zero-rate and non-zero-rate notes are summed separately to match the two
                 // turnover figures. Compute returns DBNull when no row matches, and the field then
                 // keeps whatever it held before.
-                var sum = dt2.Compute("SUM(taxable_amt)", "gst_rate<>0");
-                if (sum != null && sum != DBNull.Value)
-                    _custTaxableDNTotal = Convert.ToDecimal(sum);
+                var taxableDN = customerDebitNotes.Compute("SUM(taxable_amt)", "gst_rate<>0");
+                if (taxableDN != null && taxableDN != DBNull.Value)
+                    _custTaxableDNTotal = Convert.ToDecimal(taxableDN);
 
-                var sum1 = dt2.Compute("SUM(taxable_amt)", "gst_rate=0");
-                if (sum1 != null && sum1 != DBNull.Value)
-                    _custNonTaxableDNTotal = Convert.ToDecimal(sum1);
+                var nonTaxableDN = customerDebitNotes.Compute("SUM(taxable_amt)", "gst_rate=0");
+                if (nonTaxableDN != null && nonTaxableDN != DBNull.Value)
+                    _custNonTaxableDNTotal = Convert.ToDecimal(nonTaxableDN);
             }
 
-            var dt3 = new DataSetStockist.CrDrNoteDataTable();
-            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_CreditNote_Cust(dt3, fromDate, toDate);
-            DataColumn dtcSuTyp = new DataColumn("supply_type", typeof(string));
-            DataColumn dtcRevC = new DataColumn("reverse_charge", typeof(string));
-            DataColumn dtcIDat = new DataColumn("inv_dt", typeof(string));
-            DataColumn dtcNDat = new DataColumn("note_dt", typeof(string));
-            DataColumn dtcIGSt = new DataColumn("igst", typeof(decimal));
-            DataColumn dtcCGSt = new DataColumn("cgst", typeof(decimal));
-            DataColumn dtcSGSt = new DataColumn("sgst", typeof(decimal));
-
-            dt3.Columns.Add(dtcIDat);
-            dt3.Columns.Add(dtcNDat);
-            dt3.Columns.Add(dtcIGSt);
-            dt3.Columns.Add(dtcCGSt);
-            dt3.Columns.Add(dtcSGSt);
+            var customerCreditNotes = new DataSetStockist.CrDrNoteDataTable();
+            new DataSetStockistTableAdapters.CrDrNoteTableAdapter().Fill_CreditNote_Cust(customerCreditNotes, fromDate, toDate);
+            customerCreditNotes.Columns.Add("inv_dt", typeof(string));
+            customerCreditNotes.Columns.Add("note_dt", typeof(string));
+            customerCreditNotes.Columns.Add("igst", typeof(decimal));
+            customerCreditNotes.Columns.Add("cgst", typeof(decimal));
+            customerCreditNotes.Columns.Add("sgst", typeof(decimal));
 
 
-            foreach (DataRow dr in dt3.Rows)
+            foreach (DataRow dr in customerCreditNotes.Rows)
             {
                 dr["reverse_charge"] = "No";
                 dr["note_type"] = "Credit Note";
@@ -441,25 +403,25 @@ namespace JalsaVan
                     dr["reason"] = "Others";
             }
 
-            dt3.AcceptChanges();
+            customerCreditNotes.AcceptChanges();
 
-            if (dt3 != null)
+            if (customerCreditNotes != null)
             {
-                var sum2 = dt3.Compute("SUM(taxable_amt)", "gst_rate<>0");
-                if (sum2 != null && sum2 != DBNull.Value)
-                    _custTaxableCNTotal = Convert.ToDecimal(sum2);
+                var taxableCN = customerCreditNotes.Compute("SUM(taxable_amt)", "gst_rate<>0");
+                if (taxableCN != null && taxableCN != DBNull.Value)
+                    _custTaxableCNTotal = Convert.ToDecimal(taxableCN);
 
-                var sum3 = dt3.Compute("SUM(taxable_amt)", "gst_rate=0");
-                if (sum3 != null && sum3 != DBNull.Value)
-                    _custNonTaxableCNTotal = Convert.ToDecimal(sum3);
+                var nonTaxableCN = customerCreditNotes.Compute("SUM(taxable_amt)", "gst_rate=0");
+                if (nonTaxableCN != null && nonTaxableCN != DBNull.Value)
+                    _custNonTaxableCNTotal = Convert.ToDecimal(nonTaxableCN);
             }
 
             // Merge appends rows, so credit notes come before debit notes in the result.
-            var dtMerge = new DataSetStockist.CrDrNoteDataTable();
-            dtMerge.Merge(dt1);
-            dtMerge.Merge(dt);
+            var mergedNotes = new DataSetStockist.CrDrNoteDataTable();
+            mergedNotes.Merge(supplierCreditNotes);
+            mergedNotes.Merge(supplierDebitNotes);
 
-            return new DataView(dtMerge).ToTable(false, "gstin", "note_no", "note_dt", "invoice_no", "inv_dt", "note_type", "supply_type", "reverse_charge", "note_value", "gst_rate", "taxable_amt", "igst", "cgst", "sgst", "cess", "action");
+            return new DataView(mergedNotes).ToTable(false, "gstin", "note_no", "note_dt", "invoice_no", "inv_dt", "note_type", "supply_type", "reverse_charge", "note_value", "gst_rate", "taxable_amt", "igst", "cgst", "sgst", "cess", "action");
         }
 
         /// <summary>
@@ -472,10 +434,10 @@ namespace JalsaVan
             {
                 DataSetStockist.GSTR4_SaleDataTable dtSale = new DataSetStockist.GSTR4_SaleDataTable();
                 new DataSetStockistTableAdapters.GSTR4_SaleTableAdapter().Fill_TaxableTurnover(dtSale, fromDate, toDate);
-                decimal taxbleTurnover = 0;
+                decimal taxableTurnover = 0;
                 if (dtSale != null && dtSale.Rows.Count > 0 && (dtSale.Rows[0]["total_value"] != DBNull.Value))
-                    taxbleTurnover = Convert.ToDecimal(dtSale.Rows[0]["total_value"]);
-                return taxbleTurnover;
+                    taxableTurnover = Convert.ToDecimal(dtSale.Rows[0]["total_value"]);
+                return taxableTurnover;
             }
             catch (Exception ex)
             {
@@ -490,10 +452,10 @@ namespace JalsaVan
             {
                 DataSetStockist.GSTR4_SaleDataTable dtSale = new DataSetStockist.GSTR4_SaleDataTable();
                 new DataSetStockistTableAdapters.GSTR4_SaleTableAdapter().Fill_NonTaxableTurnover(dtSale, fromDate, toDate);
-                decimal nontaxbleTurnover = 0;
+                decimal nonTaxableTurnover = 0;
                 if (dtSale != null && dtSale.Rows.Count > 0 && (dtSale.Rows[0]["total_value"] != DBNull.Value))
-                    nontaxbleTurnover = Convert.ToDecimal(dtSale.Rows[0]["total_value"]);
-                return nontaxbleTurnover;
+                    nonTaxableTurnover = Convert.ToDecimal(dtSale.Rows[0]["total_value"]);
+                return nonTaxableTurnover;
             }
             catch (Exception ex)
             {
@@ -730,26 +692,26 @@ namespace JalsaVan
 
                 // These reads come after Get_CDNR_5B_DataTable above, which sets the customer note
                 // totals used in the netting.
-                decimal nonTaxTurnOver = Math.Round(GetNonTaxableTurnover(dateFrom, dateTo), 2);
-                decimal taxbletTurnOver = Math.Round(GetTaxableTurnover(dateFrom, dateTo), 2);
+                decimal nonTaxableTurnover = Math.Round(GetNonTaxableTurnover(dateFrom, dateTo), 2);
+                decimal taxableTurnover = Math.Round(GetTaxableTurnover(dateFrom, dateTo), 2);
                 // Central and state amounts are each 0.5% of net taxable turnover: a net of 97000
                 // gives 485.00 each.
-                decimal ico_s_Amt = Math.Round((0.5m) * (taxbletTurnOver - _custTaxableCNTotal + _custTaxableDNTotal) / 100, 2);
+                decimal halfGstAmt = Math.Round((0.5m) * (taxableTurnover - _custTaxableCNTotal + _custTaxableDNTotal) / 100, 2);
                 var txos_row = new DataObjectsGSTR4.txos();
                 List<DataObjectsGSTR4.txos_itms> ltxos_itms_rows = new List<DataObjectsGSTR4.txos_itms>();
                 var txos_itms_row0 = new DataObjectsGSTR4.txos_itms();
                 // The rt 0 row carries zero-rate turnover with no tax; the rt 1 row carries
                 // taxable turnover and the computed amounts.
                 txos_itms_row0.rt = 0;
-                txos_itms_row0.trnovr = nonTaxTurnOver - _custNonTaxableCNTotal + _custNonTaxableDNTotal;
+                txos_itms_row0.trnovr = nonTaxableTurnover - _custNonTaxableCNTotal + _custNonTaxableDNTotal;
                 txos_itms_row0.samt = 0;
                 txos_itms_row0.camt = 0;
                 ltxos_itms_rows.Add(txos_itms_row0);
 
                 var txos_itms_row1 = new DataObjectsGSTR4.txos_itms();
                 txos_itms_row1.rt = 1;
-                txos_itms_row1.trnovr = taxbletTurnOver - _custTaxableCNTotal + _custTaxableDNTotal;
-                txos_itms_row1.samt = ico_s_Amt;
+                txos_itms_row1.trnovr = taxableTurnover - _custTaxableCNTotal + _custTaxableDNTotal;
+                txos_itms_row1.samt = halfGstAmt;
                 txos_itms_row1.camt = txos_itms_row1.samt;
                 ltxos_itms_rows.Add(txos_itms_row1);
 
