@@ -68,14 +68,13 @@ namespace JalsaVan
             Excel.Range xlRange = null;
             try
             {
-                string fileName = saveFilePath;
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
                 SetCustomerNoteTotals(fromDate, toDate);
                 object misValue = System.Reflection.Missing.Value;
                 xlApp = new Excel.Application();
                 xlApp.Visible = false;
-                xlWorkBook = xlApp.Workbooks.Open(fileName, misValue, false, misValue, misValue, misValue,
+                xlWorkBook = xlApp.Workbooks.Open(saveFilePath, misValue, false, misValue, misValue, misValue,
                     true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
                 // Set calculation to happen manually; automatic again before Excel is shown.
                 xlApp.Calculation = Excel.XlCalculation.xlCalculationManual;
@@ -266,9 +265,9 @@ namespace JalsaVan
                     invList = new List<inv>();
                     // Single quotes are doubled to escape them inside the Select filter. Rows of
                     // one invoice that differ in date, value or pos produce separate inv entries.
-                    DataTable AllInvoicesWithThisSupplier = new DataView(dataTable4A.Select("supplier_gstin='" + Convert.ToString(row["supplier_gstin"]).Replace("'", "''") + "'")
+                    DataTable allInvoicesWithThisSupplier = new DataView(dataTable4A.Select("supplier_gstin='" + Convert.ToString(row["supplier_gstin"]).Replace("'", "''") + "'")
                         .CopyToDataTable()).ToTable(true, new string[] { "purch_invoice_no", "invoice_date", "purch_invoice_value", "pos" });
-                    foreach (DataRow innerRow in AllInvoicesWithThisSupplier.Rows)
+                    foreach (DataRow innerRow in allInvoicesWithThisSupplier.Rows)
                     {
                         itemsList = new List<itms>();
                         // This filter always matches at least the invoice's own rows, so

@@ -62,7 +62,6 @@ namespace JalsaVan
             Excel.Range Orng = null;
             try
             {
-                String FilePath = saveFilePath;
                 var FromDate = userInputParameters.Period.FromDate;
                 var ToDate = userInputParameters.Period.ToDate;
 
@@ -73,7 +72,7 @@ namespace JalsaVan
                 // The positional arguments open the file with ReadOnly false,
                 // IgnoreReadOnlyRecommended true and AddToMru false. The later Save therefore
                 // writes back into this same file.
-                Owb = Oexcel.Workbooks.Open(FilePath, Omissing, false, Omissing, Omissing, Omissing, true, Omissing, Omissing, Omissing, Omissing, Omissing, false, Omissing, Omissing);
+                Owb = Oexcel.Workbooks.Open(saveFilePath, Omissing, false, Omissing, Omissing, Omissing, true, Omissing, Omissing, Omissing, Omissing, Omissing, false, Omissing, Omissing);
 
                 // Manual calculation stops Excel from recalculating after every cell written
                 // below; it is automatic again before Excel is shown.

@@ -94,7 +94,6 @@ namespace JalsaVan
             try
             {
 
-                string filePath = saveFilePath;
 
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
@@ -105,7 +104,7 @@ namespace JalsaVan
                 // Workbooks.Open opens the file for writing (ReadOnly false), ignores a read-only
                 // recommendation, and leaves the file off the recent-files list (AddToMru false).
                 // The template file itself is the one being filled.
-                xlWorkbook = xlApp.Workbooks.Open(filePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
+                xlWorkbook = xlApp.Workbooks.Open(saveFilePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
 
                 //Cr-Dr Notes
                 DataSetStockist.CrDrNoteDataTable debitNotes_Supplier = new DataSetStockist.CrDrNoteDataTable();
@@ -240,21 +239,21 @@ namespace JalsaVan
                 xlWorksheet = (Excel._Worksheet)xlWorkbook.Sheets["5 Outward"];
                 xlRange = xlWorksheet.Range["A1", "I24"];
 
-                DataTable exemptOrNilRatedSale = new JalsaVan.DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5D(fromDate, toDate);
+                DataTable table5D = new JalsaVan.DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5D(fromDate, toDate);
 
-                var amount5d = exemptOrNilRatedSale.Compute("SUM(taxable_amt)", "");
+                var amount5d = table5D.Compute("SUM(taxable_amt)", "");
 
                 xlRange.Cells[11, 4] = amount5d == DBNull.Value ? 0 : Convert.ToDecimal(amount5d);
 
-                DataTable nonGSTOutwardSupplies = new JalsaVan.DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5E(fromDate, toDate);
+                DataTable table5E = new JalsaVan.DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5E(fromDate, toDate);
 
-                var amount5e = nonGSTOutwardSupplies.Compute("SUM(taxable_amt)", "");
+                var amount5e = table5E.Compute("SUM(taxable_amt)", "");
 
                 xlRange.Cells[12, 4] = amount5e == DBNull.Value ? 0 : Convert.ToDecimal(amount5e);
 
-                DataTable docsNotissued = new JalsaVan.DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5F(fromDate, toDate);
+                DataTable table5F = new JalsaVan.DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9_5F(fromDate, toDate);
 
-                var amount5f = docsNotissued.Compute("SUM(taxable_amt)", "");
+                var amount5f = table5F.Compute("SUM(taxable_amt)", "");
 
                 xlRange.Cells[13, 4] = amount5f == DBNull.Value ? 0 : Convert.ToDecimal(amount5f);
                 
@@ -402,21 +401,21 @@ namespace JalsaVan
                         // inserted unquoted in its string form. Example: hsn 3004 at rate 12 gives
                         // "hsn='3004' AND gst_rate=12 AND ...". Rows are picked by all four values of
                         // the distinct row, so each row of sale and note lines is summed once.
-                        DataRow[] drs = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'" );
+                        DataRow[] matchingRows = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'" );
 
                         // Sale, credit-note and debit-note rows are all added as they come, with
                         // no sign applied here. Any reduction from a note depends on the sign its
                         // row already carries. Example: sale 1000, a note row of -100 and a note
                         // row of 50 give 950. A null in any summed column makes Convert.ToDecimal
                         // throw.
-                        foreach(DataRow i in drs)
+                        foreach(DataRow matchingRow in matchingRows)
                         {
-                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(i["total_qty"]);
-                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(i["taxable_amt"]);
-                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(i["igst"]);
-                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(i["cgst"]);
-                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(i["sgst"]);
-                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(i["cess"]);
+                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(matchingRow["total_qty"]);
+                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(matchingRow["taxable_amt"]);
+                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(matchingRow["igst"]);
+                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(matchingRow["cgst"]);
+                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(matchingRow["sgst"]);
+                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(matchingRow["cess"]);
                         }
 
                         mergedSaleHSNDatatable.Rows.Add(newRow);
@@ -483,16 +482,16 @@ namespace JalsaVan
                         newRow["sgst"] = 0;
                         newRow["cess"] = 0;
 
-                        DataRow[] drs = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
+                        DataRow[] matchingRows = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
 
-                        foreach (DataRow i in drs)
+                        foreach (DataRow matchingRow in matchingRows)
                         {
-                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(i["total_qty"]);
-                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(i["taxable_amt"]);
-                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(i["igst"]);
-                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(i["cgst"]);
-                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(i["sgst"]);
-                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(i["cess"]);
+                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(matchingRow["total_qty"]);
+                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(matchingRow["taxable_amt"]);
+                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(matchingRow["igst"]);
+                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(matchingRow["cgst"]);
+                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(matchingRow["sgst"]);
+                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(matchingRow["cess"]);
                         }
 
                         mergedPurchaseHSNDatatable.Rows.Add(newRow);
@@ -597,7 +596,6 @@ namespace JalsaVan
             try
             {
 
-                string filePath = saveFilePath;
 
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
@@ -605,7 +603,7 @@ namespace JalsaVan
                 object misValue = System.Reflection.Missing.Value;
                 xlApp = new Excel.Application();
                 xlApp.Visible = false;
-                xlWorkbook = xlApp.Workbooks.Open(filePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
+                xlWorkbook = xlApp.Workbooks.Open(saveFilePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
 
                 // Switches this Excel instance to manual calculation, so the many single-cell
                 // writes below do not each trigger a recalculation. The mode is switched back
@@ -907,16 +905,16 @@ namespace JalsaVan
                         newRow["sgst"] = 0;
                         newRow["cess"] = 0;
 
-                        DataRow[] drs = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
+                        DataRow[] matchingRows = bigmergedSaleHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
 
-                        foreach (DataRow i in drs)
+                        foreach (DataRow matchingRow in matchingRows)
                         {
-                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(i["total_qty"]);
-                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(i["taxable_amt"]);
-                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(i["igst"]);
-                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(i["cgst"]);
-                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(i["sgst"]);
-                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(i["cess"]);
+                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(matchingRow["total_qty"]);
+                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(matchingRow["taxable_amt"]);
+                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(matchingRow["igst"]);
+                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(matchingRow["cgst"]);
+                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(matchingRow["sgst"]);
+                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(matchingRow["cess"]);
                         }
 
                         mergedSaleHSNDatatable.Rows.Add(newRow);
@@ -979,16 +977,16 @@ namespace JalsaVan
                         newRow["sgst"] = 0;
                         newRow["cess"] = 0;
 
-                        DataRow[] drs = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
+                        DataRow[] matchingRows = bigmergedPurchaseHSNDatatable1.Select("hsn='" + dr["hsn"] + "' AND gst_rate=" + dr["gst_rate"] + " AND description='" + Convert.ToString(dr["description"]).Replace("'", "''") + "' AND uqc='" + Convert.ToString(dr["uqc"]).Replace("'", "''") + "'");
 
-                        foreach (DataRow i in drs)
+                        foreach (DataRow matchingRow in matchingRows)
                         {
-                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(i["total_qty"]);
-                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(i["taxable_amt"]);
-                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(i["igst"]);
-                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(i["cgst"]);
-                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(i["sgst"]);
-                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(i["cess"]);
+                            newRow["total_qty"] = Convert.ToDecimal(newRow["total_qty"]) + Convert.ToDecimal(matchingRow["total_qty"]);
+                            newRow["taxable_amt"] = Convert.ToDecimal(newRow["taxable_amt"]) + Convert.ToDecimal(matchingRow["taxable_amt"]);
+                            newRow["igst"] = Convert.ToDecimal(newRow["igst"]) + Convert.ToDecimal(matchingRow["igst"]);
+                            newRow["cgst"] = Convert.ToDecimal(newRow["cgst"]) + Convert.ToDecimal(matchingRow["cgst"]);
+                            newRow["sgst"] = Convert.ToDecimal(newRow["sgst"]) + Convert.ToDecimal(matchingRow["sgst"]);
+                            newRow["cess"] = Convert.ToDecimal(newRow["cess"]) + Convert.ToDecimal(matchingRow["cess"]);
                         }
 
                         mergedPurchaseHSNDatatable.Rows.Add(newRow);
@@ -1095,7 +1093,6 @@ namespace JalsaVan
             try
             {
 
-                string filePath = saveFilePath;
 
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
@@ -1103,7 +1100,7 @@ namespace JalsaVan
                 object misValue = System.Reflection.Missing.Value;
                 xlApp = new Excel.Application();
                 xlApp.Visible = false;
-                xlWorkbook = xlApp.Workbooks.Open(filePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
+                xlWorkbook = xlApp.Workbooks.Open(saveFilePath, misValue, false, misValue, misValue, misValue, true, misValue, misValue, misValue, misValue, misValue, false, misValue, misValue);
 
                 xlApp.Calculation = Microsoft.Office.Interop.Excel.XlCalculation.xlCalculationManual;
 
