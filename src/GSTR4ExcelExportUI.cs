@@ -81,12 +81,12 @@ namespace JalsaVan
                 // The firm's own GSTIN goes in cell B7 of the Home sheet.
                 xlRange.Cells[1, 1] = Firm.FirmGSTIN;
 
-                var dt = GetB2BDataTable(dateFrom, dateTo);
+                var b2bTable = GetB2BDataTable(dateFrom, dateTo);
                 workSheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Sheets["4-A&B(B2B)"];
-                xlRange = workSheet.Range["B7", "B" + (dt.Rows.Count + 7)];
-                for (int row = 0; row < dt.Rows.Count; row++)
+                xlRange = workSheet.Range["B7", "B" + (b2bTable.Rows.Count + 7)];
+                for (int row = 0; row < b2bTable.Rows.Count; row++)
                 {
-                    for (int col = 0; col < dt.Columns.Count; col++)
+                    for (int col = 0; col < b2bTable.Columns.Count; col++)
                     {
                         // Indexes follow the ToTable column order in GetB2BDataTable: 9, 10 and 11
                         // are igst, cgst and sgst, so those cells are left as the template has
@@ -94,19 +94,19 @@ namespace JalsaVan
                         if (col == 9 || col == 10 || col == 11)
                             continue;
                         else
-                            xlRange.Cells[row + 1, col + 1] = dt.Rows[row][col];
+                            xlRange.Cells[row + 1, col + 1] = b2bTable.Rows[row][col];
                     }
                 }
 
                 // Besides the supplier notes, this call fills the four customer note totals, so it
                 // must run before the turnover cells below are written; moved after them, the
                 // netting would use stale or zero totals.
-                var dt2 = Get_CDNR_5B_DataTable(dateFrom, dateTo);
+                var cdnrTable = Get_CDNR_5B_DataTable(dateFrom, dateTo);
                 workSheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Sheets["5B(CDNR)"];
-                xlRange = workSheet.Range["B7", "B" + (dt2.Rows.Count + 7)];
-                for (int row = 0; row < dt2.Rows.Count; row++)
+                xlRange = workSheet.Range["B7", "B" + (cdnrTable.Rows.Count + 7)];
+                for (int row = 0; row < cdnrTable.Rows.Count; row++)
                 {
-                    for (int col = 0; col < dt2.Columns.Count; col++)
+                    for (int col = 0; col < cdnrTable.Columns.Count; col++)
                     {
                         // With the projection in Get_CDNR_5B_DataTable, 11, 12 and 13 are igst,
                         // cgst and sgst, which are added there as empty columns and are not
@@ -114,7 +114,7 @@ namespace JalsaVan
                         if (col == 11 || col == 12 || col == 13)
                             continue;
                         else
-                            xlRange.Cells[row + 1, col + 1] = dt2.Rows[row][col];
+                            xlRange.Cells[row + 1, col + 1] = cdnrTable.Rows[row][col];
                     }
                 }
 
@@ -491,12 +491,12 @@ namespace JalsaVan
             {
                 DateTime dateFrom = userInputParameters.Period.FromDate, dateTo = userInputParameters.Period.ToDate;
 
-                var dt = GetB2BDataTable(dateFrom, dateTo);
+                var b2bTable = GetB2BDataTable(dateFrom, dateTo);
 
                 DataObjectsGSTR4.GSTR4 g_str_4 = new DataObjectsGSTR4.GSTR4();
 
                 List<DataObjectsGSTR4.b2b> lb2b_rows = new List<DataObjectsGSTR4.b2b>();
-                var dv_sup_gstin = new DataView(dt);
+                var dv_sup_gstin = new DataView(b2bTable);
                 var dt_sup_gstins = dv_sup_gstin.ToTable(true, "supplier_gstin");
 
                 foreach (DataRow drb2b in dt_sup_gstins.Rows)
@@ -506,7 +506,7 @@ namespace JalsaVan
 
                     // Single quotes are doubled so a value containing ' stays a valid Select
                     // filter literal.
-                    var dv_invno = new DataView(dt.Select("supplier_gstin='" + Convert.ToString(drb2b["supplier_gstin"]).Replace("'", "''") + "'").CopyToDataTable());
+                    var dv_invno = new DataView(b2bTable.Select("supplier_gstin='" + Convert.ToString(drb2b["supplier_gstin"]).Replace("'", "''") + "'").CopyToDataTable());
                     var dt_invoices = dv_invno.ToTable(true, "purch_invoice_no", "invoice_date", "purch_invoice_value", "pos");
 
                     foreach (DataRow drinv in dt_invoices.Rows)
@@ -515,7 +515,7 @@ namespace JalsaVan
 
                         // Items are matched on GSTIN and invoice number only, while the
                         // distinct-invoice key above also includes date, value and pos.
-                        var filteredRows = dt.Select("supplier_gstin='" + Convert.ToString(drb2b["supplier_gstin"]).Replace("'", "''") +
+                        var filteredRows = b2bTable.Select("supplier_gstin='" + Convert.ToString(drb2b["supplier_gstin"]).Replace("'", "''") +
                             "' AND purch_invoice_no='" + Convert.ToString(drinv["purch_invoice_no"]).Replace("'", "''") + "'").CopyToDataTable();
 
                         // Item numbers restart at 1 for each invoice.
@@ -590,25 +590,25 @@ namespace JalsaVan
                     lb2b_rows.Add(b2b_row);
                 }
 
-                var dt2 = Get_CDNR_5B_DataTable(dateFrom, dateTo);
+                var cdnrTable = Get_CDNR_5B_DataTable(dateFrom, dateTo);
                 List<DataObjectsGSTR4.cdnr> lcdnr_rows = new List<DataObjectsGSTR4.cdnr>();
-                var dv_NOgstin = new DataView(dt2);
-                var dt_gstins = dv_NOgstin.ToTable(true, "gstin");
+                var dv_notes = new DataView(cdnrTable);
+                var dt_gstins = dv_notes.ToTable(true, "gstin");
 
                 foreach (DataRow drcdnr in dt_gstins.Rows)
                 {
                     DataObjectsGSTR4.cdnr cdnr_row = new DataObjectsGSTR4.cdnr();
                     List<DataObjectsGSTR4.nt> lnt_rows = new List<DataObjectsGSTR4.nt>();
 
-                    var dv_nt = new DataView(dt2.Select("gstin='" + Convert.ToString(drcdnr["gstin"]).Replace("'", "''") + "'").CopyToDataTable());
-                    var dt_invoices = dv_nt.ToTable(true, "note_no", "note_dt", "invoice_no", "inv_dt", "note_value", "note_type", "supply_type");
+                    var dv_nt = new DataView(cdnrTable.Select("gstin='" + Convert.ToString(drcdnr["gstin"]).Replace("'", "''") + "'").CopyToDataTable());
+                    var dt_notes = dv_nt.ToTable(true, "note_no", "note_dt", "invoice_no", "inv_dt", "note_value", "note_type", "supply_type");
 
-                    foreach (DataRow drnt in dt_invoices.Rows)
+                    foreach (DataRow drnt in dt_notes.Rows)
                     {
                         List<DataObjectsGSTR4.cdnr_itms> lcdnr_itms_rows = new List<DataObjectsGSTR4.cdnr_itms>();
 
                         // Items are selected by GSTIN and note_no, so each note carries its own lines.
-                        var filteredRows = dt2.Select("gstin='" + Convert.ToString(drcdnr["gstin"]).Replace("'", "''") +
+                        var filteredRows = cdnrTable.Select("gstin='" + Convert.ToString(drcdnr["gstin"]).Replace("'", "''") +
                             "' AND note_no='" + Convert.ToString(drnt["note_no"]).Replace("'", "''") + "'").CopyToDataTable();
                         // Item numbers restart at 1 for each note.
                         int num = 1;
