@@ -1469,8 +1469,8 @@ namespace JalsaVan
                                     int totNumCount = saleInvoiceNumbers.Rows.Count;
                                     // The Substring(2, 5) slice assumes a two-character series
                                     // prefix followed by five digits. Invoice numbers of other
-                                    // shapes throw here, and the
-                                    // catch below leaves doc_issue without invoice rows.
+                                    // shapes throw here, and the catch below leaves doc_issue
+                                    // without invoice rows.
                                     var firstInvoiceNumber = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[0]["invoice_no"]).Substring(2, 5));
                                     var lastInvoiceNumber = Convert.ToInt32(Convert.ToString(saleInvoiceNumbers.Rows[totNumCount - 1]["invoice_no"]).Substring(2, 5));
 

@@ -210,8 +210,8 @@ namespace JalsaVan
 
                 System.Data.DataTable table9 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9C_9(mFromDate, mToDate);
 
-                // table9 must have a gst_rate column, or the filter throws. Only the rates 5, 12, 18,
-                // 28 and 3 are summed, so rows at any other rate reach no cell on this sheet.
+                // table9 must have a gst_rate column, or the filter throws. Only the rates 5, 12,
+                // 18, 28 and 3 are summed, so rows at any other rate reach no cell on this sheet.
                 object taxableAt5 = table9.Compute("SUM(taxable_amt)", "gst_rate=5");
                 object taxableAt12 = table9.Compute("SUM(taxable_amt)", "gst_rate=12");
                 object taxableAt18 = table9.Compute("SUM(taxable_amt)", "gst_rate=18");
@@ -398,8 +398,8 @@ namespace JalsaVan
 
                 System.Data.DataTable table12 = new DataSetStockistTableAdapters.GSTR9TableAdapter().GetData_GSTR9C_12(mFromDate, mToDate);
 
-                // table12 tax − supplier debit notes + supplier credit notes gives the figure written
-                // twice below.
+                // table12 tax − supplier debit notes + supplier credit notes gives the figure
+                // written twice below.
                 object pigst = table12.Compute("SUM(igst)", "");
                 object psgst = table12.Compute("SUM(sgst)", "");
                 object pcgst = psgst;

@@ -94,7 +94,6 @@ namespace JalsaVan
             try
             {
 
-
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
                 
@@ -596,7 +595,6 @@ namespace JalsaVan
             try
             {
 
-
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
 
@@ -1092,7 +1090,6 @@ namespace JalsaVan
             Excel.Range xlRange = null;
             try
             {
-
 
                 DateTime fromDate = userInputParameters.Period.FromDate;
                 DateTime toDate = userInputParameters.Period.ToDate;
